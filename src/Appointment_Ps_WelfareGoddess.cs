@@ -1,0 +1,75 @@
+using GameLibrary;
+using UnityEngine;
+
+public class Appointment_Ps_WelfareGoddess : Appointment_Person
+{
+    public Appointment_Ps_WelfareGoddess()
+    {
+    }
+
+    /// <summary>
+    /// 有机会出现
+    /// </summary>
+    public override void Associate()
+    {
+
+    }
+
+    /// <summary>
+    /// 已婚
+    /// </summary>
+    public override void Marry()
+    {
+        UIController.AppointmentSpecialEventForEveryYear += ChangeDefaultPropertyEveryYear;
+        objRedPoint.SetActive(true);
+        objKnapsackRedPoint.SetActive(true);
+    }
+
+    /// <summary>
+    /// 结婚条件
+    /// </summary>
+    /// <returns></returns>
+    public override bool MarryCondition()
+    {
+        if (m_Player.ifHasIndustryForAppointment() && m_Player.GetTotalIndustryMoney() >= 3000000)
+        {
+            return true;
+        }
+        else
+        {
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// 离婚
+    /// </summary>
+    public override void Divorce()
+    {
+        UIController.AppointmentSpecialEventForEveryYear -= ChangeDefaultPropertyEveryYear;
+        SetHideOnDivorcing();
+    }
+
+    /// <summary>
+    /// 检查出现条件
+    /// </summary>
+    public override void CheckAppearCondition()
+    {
+        if (tag_Show) { return; }
+
+        tag_Show = true;
+        objAppointmentRedPoint.SetActive(true);
+        string _str = string.Format(LanguageController.GetText("tx_code_MeetPersonTip"), name, meetWords);
+        GameHintController._instance.ShowAppointmentHidePersonEventHint(_str, true);
+        objBtn.transform.SetSiblingIndex(0);
+        objBtn.SetActive(true);
+    }
+
+    /// <summary>
+    /// 游戏整提时候重置数据
+    /// </summary>
+    public override void ResetData()
+    {
+        ResetDefaultData();
+    }
+}

@@ -1,0 +1,13 @@
+using LitJson;
+using UnityEngine;
+
+public class CompanyNameData
+{
+    public CharactorSort charactorSort;
+    public string name;
+
+    public CompanyNameData()
+    {
+
+    }
+}

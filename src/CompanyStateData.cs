@@ -1,0 +1,11 @@
+using LitJson;
+using UnityEngine;
+
+public class CompanyStateData : ChildPropertyData
+{
+    public CompanyState companyState;
+    public CompanyStateData()
+    {
+
+    }
+}

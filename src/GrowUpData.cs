@@ -1,0 +1,12 @@
+using LitJson;
+using UnityEngine;
+
+public class GrowUpData : ChildPropertyData
+{
+    public long cost;
+    public GrowUpData()
+    {
+
+    }
+
+}

@@ -1,0 +1,7 @@
+public class InvestData
+{
+    public int id;
+    public long investNum;
+    public int luckyNum;
+    public float marketNum;
+}

@@ -1,0 +1,18 @@
+using LitJson;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class JobChoose
+{
+    public List<JobData> investigativeJobs = new List<JobData>();
+    public List<JobData> artisticJobs = new List<JobData>();
+    public List<JobData> socialJobs = new List<JobData>();
+    public List<JobData> enterprisingJobs = new List<JobData>();
+    public List<JobData> conventionalJobs = new List<JobData>();
+    public List<JobData> realisticJobs = new List<JobData>();
+
+    public JobChoose()
+    {
+
+    }
+}
