@@ -93,7 +93,7 @@ public class Appointment_Ps_BunnyGirl : Appointment_Person
     {
         foreach (KeyValuePair<int, ItemData> keyValuePairs in GameDataController.itemMidDatas)
         {
-            if (keyValuePairs.Value.m_ItemName == ItemMidName.CryptoFuturesInvestment)
+            if (keyValuePairs.Value.m_ItemName == ItemName.BTC)
             {
                 item_BuyController.BuyItemForAppointment(BunnyGirlBTC_Item, 10, false);
                 return;
@@ -102,7 +102,7 @@ public class Appointment_Ps_BunnyGirl : Appointment_Person
 
         foreach (ItemData itemData in GameDataController.itemDatas)
         {
-            if (itemData.m_ItemName == ItemMidName.CryptoFuturesInvestment)
+            if (itemData.m_ItemName == ItemName.BTC)
             {
                 long p = 23000L;
                 m_Player.money += p;

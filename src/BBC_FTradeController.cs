@@ -49,6 +49,24 @@ public class BBC_FTradeController : MonoBehaviour
     /// </summary>
     public void NextYear()
     {
+        //每一部分要所有地区都算完才能进行下一部分(资产流动要用到所有地区的涨幅差)
+        foreach (BBC_FTradeArea area in listAreas)
+        {
+            area.NextYear_Part1();
+        }
+        foreach (BBC_FTradeArea area in listAreas)
+        {
+            area.NextYear_Part2();
+        }
+        foreach (BBC_FTradeArea area in listAreas)
+        {
+            area.NextYear_Part3();
+        }
+
+        if (m_BBC_FTradeMsg.curArea != null)
+        {
+            m_BBC_FTradeMsg.ShowMsg(m_BBC_FTradeMsg.curArea);
+        }
     }
 
     /// <summary>

@@ -87,7 +87,7 @@ public class DailyEvent_SpecialEvent : MonoBehaviour {
     }
     private void AddRoom1003()
     {
-        m_Player.BuyPackRoom(10);
+        m_Player.BuyPackRoom(10, 0);
         m_Player.m_Pack.UpdatePackCount();
     }
     private void AddShopItem1004()
@@ -96,7 +96,7 @@ public class DailyEvent_SpecialEvent : MonoBehaviour {
     }
     private void AddRoom1005()
     {
-        m_Player.BuyPackRoom(5);
+        m_Player.BuyPackRoom(5, 0);
         m_Player.m_Pack.UpdatePackCount();
     }
     private void IncreseIndustryCurrentPrice2001()

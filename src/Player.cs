@@ -403,8 +403,8 @@ public class Player : MonoBehaviour
         gamblingMoney = 0;
 
         // 娼妓基因
-        ap_NurseSister = GameDataController.Appointment_Persons_Datas[(int)Appointment_Persons.NurseSister] as Appointment_Ps_NurseSister;
-        ap_BunnyGirl = GameDataController.Appointment_Persons_Datas[(int)Appointment_Persons.BunnyGirl] as Appointment_Ps_BunnyGirl;
+        ap_NurseSister = GameDataController.Appointment_Persons_Datas[(int)Appointment_Ps_ID.nurseSister] as Appointment_Ps_NurseSister;
+        ap_BunnyGirl = GameDataController.Appointment_Persons_Datas[(int)Appointment_Ps_ID.bunnyGirl] as Appointment_Ps_BunnyGirl;
         this.ap_BunnyGirl.BunnyGirlBTC_Item.SetData(ItemName.BTC);
 
         // 购买界面的数据初始化

@@ -103,7 +103,12 @@ public enum IndustryState
     create,
     freeze,
     open,
-    close
+    close,
+    /// <summary>
+    /// Another name for close: a slot not yet created reports close (BuyIndustryController then
+    /// offers the first creation), and Player.BuyIndustry resets the freeze timer for it.
+    /// </summary>
+    NoHaveThisIndustry = close
 }
 
 /// <summary>
@@ -751,4 +756,249 @@ namespace  Umeng{
 		Boolean = 6,
 		None = 7
 	}
+}
+
+/// <summary>
+/// 电影类型
+/// </summary>
+public enum FilmingType
+{
+    /// <summary>
+    /// Twelve values from 0 in the order of the affinity columns 3 to 14 of the actor and director
+    /// tables; FilmHeatData counts the names and casts 0..11, and the UI casts toggle number - 1.
+    /// </summary>
+    Action,//动作
+    Comedy,//喜剧
+    Romance,//爱情
+    Suspense,//悬疑
+    Science,//科幻
+    Plot,//剧情
+    Terror,//恐怖
+    MartialArts,//武侠
+    Erotic,//情色
+    War,//战争
+    History,//历史
+    Fantasy//奇幻
+}
+
+/// <summary>
+/// 电影热度变化
+/// </summary>
+public enum FilmHeatState
+{
+    /// <summary>
+    /// BBC_FilmHeat casts 0, 1 or 2 to this enum, so the values are fixed.
+    /// </summary>
+    constant = 0,//持平
+    rise = 1,//上升
+    decline = 2//下降
+}
+
+/// <summary>
+/// 影人类型
+/// </summary>
+public enum FilmerType
+{
+    Actor,//演员
+    Director//导演
+}
+
+/// <summary>
+/// 演员位状态
+/// </summary>
+public enum ActorState
+{
+    /// <summary>
+    /// NotOpen is 0, the default of BBC_FilmActor.Init.
+    /// </summary>
+    NotOpen,//未开放
+    Open//已开放
+}
+
+/// <summary>
+/// 演员位操作
+/// </summary>
+public enum ActorOperating
+{
+    Random,//随机
+    Create//创建
+}
+
+/// <summary>
+/// 交易弹窗类型
+/// </summary>
+public enum DealType
+{
+    buy,//买
+    sale,//卖
+    reset,//重置
+    askconfirm,//确认
+    askconfirmAge70//70岁确认
+}
+
+/// <summary>
+/// 外贸地区
+/// </summary>
+public enum AreaType
+{
+    /// <summary>
+    /// None is 0; the area IDs 1001 to 1008 map to NorthAmerica to Australia in this order.
+    /// </summary>
+    None,
+    NorthAmerica,//北美
+    SouthAmerica,//南美
+    European,//欧洲
+    Africa,//非洲
+    MiddleEast,//中东
+    Asia,//亚洲
+    SoutheastAsia,//东南亚
+    Australia//澳洲
+}
+
+/// <summary>
+/// BBC提示类型
+/// </summary>
+public enum BBCHint
+{
+    BBC_Normal,//普通
+    BBC_CoalMineClose,//煤矿关闭
+    BBC_ShowAnimation//播放动画
+}
+
+/// <summary>
+/// 煤矿状态
+/// </summary>
+public enum CoalMineStats
+{
+    /// <summary>
+    /// normal is 0, so a new mine is open for work.
+    /// </summary>
+    normal,//正常
+    close,//关闭
+    banned,//停业整顿
+    over//采完
+}
+
+/// <summary>
+/// 煤矿开采状态
+/// </summary>
+public enum CoalMineExploitStats
+{
+    /// <summary>
+    /// The five exploit levels, index i matching CoalMine_config row 11 + i.
+    /// </summary>
+    state_01,
+    state_02,
+    state_03,
+    state_04,
+    state_05
+}
+
+/// <summary>
+/// 挑战属性
+/// </summary>
+public enum ChallengeSort
+{
+    /// <summary>
+    /// None is 0; Challenge_data IDs 1001 to 1007 map to TotalMoney to BallTeamRank.
+    /// </summary>
+    None,
+    TotalMoney,//总资产
+    Room,//房间
+    HouseValue,//房产价值
+    CompanyEarning,//公司收益
+    CompanyAsset,//公司资产
+    Reputation,//名望
+    BallTeamRank//球队排名
+}
+
+/// <summary>
+/// 同学会属性
+/// </summary>
+public enum ClassmatesReunionSort
+{
+    /// <summary>
+    /// None is 0; ClassmatesReunion_typeRate IDs 1001 to 1005 map to TotalMoney to Car.
+    /// </summary>
+    None,
+    TotalMoney,//总资产
+    Health,//健康
+    Reputation,//名望
+    House,//房子
+    Car//车
+}
+
+/// <summary>
+/// 性格分类
+/// </summary>
+public enum CharactorSort
+{
+    /// <summary>
+    /// None is 0, the value FileController.JudgeSort gives an unknown name.
+    /// </summary>
+    None,
+    Investigative,//调查
+    Artistic,//艺术
+    Social,//社会
+    Enterprising,//企业家
+    Conventional,//传统
+    Realistic//实际
+}
+
+/// <summary>
+/// 子女成长路线
+/// </summary>
+public enum ChildGrowUpMode
+{
+    /// <summary>
+    /// Child is serializable, so a saved value is this integer; GrowUp (1) is a new child's mode.
+    /// </summary>
+    None,
+    GrowUp,//成长
+    Domestic,//国内读书
+    Foreign,//国外读书
+    Work,//工作
+    Company//开公司
+}
+
+/// <summary>
+/// 公司状态
+/// </summary>
+public enum CompanyState
+{
+    /// <summary>
+    /// None is 0, the value FileController.JudgeCompanyState gives an unknown name.
+    /// </summary>
+    None,
+    Up,//资产增长
+    Tie,//资产持平
+    Down,//资产缩小
+    Break//破产
+}
+
+/// <summary>
+/// 传家宝强化花费类型
+/// </summary>
+public enum HeirloomCostType
+{
+    None,
+    TalentPoint,//天赋点
+    Diamond//钻石
+}
+
+/// <summary>
+/// 约会对象ID
+/// </summary>
+public enum Appointment_Ps_ID
+{
+    /// <summary>
+    /// Each value is the person's ID in Appointment_Person_data, the key of
+    /// GameDataController.Appointment_Persons_Datas.
+    /// </summary>
+    landlord = 2003,//包租婆
+    nurseSister = 2004,//护士姐姐
+    bunnyGirl = 2005,//兔女郎
+    artAndYoungMan = 2006,//文艺青年
+    elbowsSoldier = 2007,//大哥
+    ironGiant = 2008//金融巨鳄
 }

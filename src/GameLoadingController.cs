@@ -1,0 +1,48 @@
+using UnityEngine;
+
+/// <summary>
+/// 加载界面：闪屏结束后显示，FileController读完所有数据表后离开加载界面，进入菜单
+/// </summary>
+public class GameLoadingController : MonoBehaviour
+{
+    //加载界面
+    public GameObject objLoading;
+
+    private bool tag_start;//闪屏是否已结束
+    private bool tag_loadFinished;//数据是否已加载完成
+
+    /// <summary>
+    /// 闪屏结束时调用：数据还没加载完就显示加载界面，加载完了直接进菜单
+    /// </summary>
+    public void DoStart()
+    {
+        tag_start = true;
+        if (tag_loadFinished)
+        {
+            ShowMenu();
+        }
+        else
+        {
+            objLoading.SetActive(true);
+        }
+    }
+
+    /// <summary>
+    /// FileController加载完所有数据后调用：闪屏已结束就进菜单，否则等闪屏结束
+    /// </summary>
+    public void EnterGame()
+    {
+        tag_loadFinished = true;
+        if (tag_start)
+        {
+            ShowMenu();
+        }
+    }
+
+    //隐藏加载界面，显示开始菜单（GameStrartController所在的菜单面板）
+    private void ShowMenu()
+    {
+        objLoading.SetActive(false);
+        GameDataController._instance.m_GameStrartController.transform.parent.gameObject.SetActive(true);
+    }
+}

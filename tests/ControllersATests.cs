@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The rules carried by the loading screen, the industry panel, the shop slot, the achievements and
+/// the talent-point hint.
+/// </summary>
+public class ControllersATests
+{
+    static void NewScene()
+    {
+        Engine.Reset(Path.Combine(Path.GetTempPath(), "gctrla-" + Guid.NewGuid().ToString("N")));
+        PlayerPrfsTools.PlayData = new LocalSelfJsonData();
+        GameProcessData.Instance.ResetAllData();
+        GameDataController.Achievement_Item_Datas.Clear();
+        GameDataController.isill = false;
+        Engine.BeginScene();
+    }
+
+    /// <summary>The player and what the hint queue looks up.</summary>
+    static Player AddPlayer()
+    {
+        GameObject playerObj = new GameObject("Player");
+        playerObj.tag = "Player";
+        Player player = playerObj.AddComponent<Player>();
+        new GameObject("UIController").tag = "UIController";
+        new GameObject("GameSoundController").AddComponent<GameSoundController>();
+        new GameObject("GameHintController").AddComponent<GameHintController>();
+        return player;
+    }
+
+    [Fact]
+    public void LoadingScreenShowsUntilTheDataIsLoadedThenTheMenu()
+    {
+        NewScene();
+        GameDataController data = new GameObject("GameDataController").AddComponent<GameDataController>();
+        GameObject menu = new GameObject("Menu");
+        GameObject start = new GameObject("GameStrartController");
+        start.transform.SetParent(menu.transform);
+        data.m_GameStrartController = start.AddComponent<GameStrartController>();
+        menu.SetActive(false);
+        GameLoadingController loading = new GameObject("GameLoadingController").AddComponent<GameLoadingController>();
+        Engine.EndScene();
+        loading.objLoading.SetActive(false);
+
+        loading.DoStart(); // the splash ends while FileController still loads
+        Assert.True(loading.objLoading.activeSelf);
+        Assert.False(menu.activeSelf);
+        loading.EnterGame();
+        Assert.False(loading.objLoading.activeSelf);
+        Assert.True(menu.activeSelf);
+    }
+
+    [Fact]
+    public void IndustryPanelListsTheShownIndustriesAndASlotGoesFromCreationThroughFreezeToAPriceStop()
+    {
+        NewScene();
+        Player player = AddPlayer();
+        IndustryController panel = new GameObject("IndustryPanel").AddComponent<IndustryController>();
+        GameObject slotPrefab = new GameObject("Industry_Type");
+        slotPrefab.AddComponent<Industry_Type>();
+        Engine.EndScene();
+        panel.industry_Pre = new[] { slotPrefab };
+        Engine.Frame();
+        GameDataController.Appointment_Persons_Datas[2001] = new Appointment_Ps_ThreeLineIdol { IndustryBrokeNum = 1 };
+        GameHintController._instance.Init();
+
+        IndustryData game = new IndustryData { name = "Game", m_IndustryName = IndustryName.Game, freezeTime = 1, basePrice = 10,
+            stop_K = 0.6f, sale_K = 0.5f, price_Min_K = 0.1f };
+        IndustryData estate = new IndustryData { name = "Estate", m_IndustryName = IndustryName.Estate, basePrice = 10, tag_show = false };
+        IndustryData elec = new IndustryData { name = "Elec", m_IndustryName = IndustryName.Elec, basePrice = 10 };
+        GameDataController.IndustryDatas = new List<IndustryData> { game, estate, elec };
+        List<IndustryBuyData> held = (List<IndustryBuyData>)typeof(Player)
+            .GetField("m_IndustryBuyData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(player);
+        foreach (IndustryData item in GameDataController.IndustryDatas) // as Player.Init does
+        {
+            item.Init();
+            held.Add(new IndustryBuyData { m_Data = item });
+        }
+
+        panel.UpdateIndustryPanel();
+        Assert.Equal(2, panel.tfContent.childCount);
+        Industry_Type slot = panel.tfContent.GetChild(0).GetComponent<Industry_Type>();
+        Assert.Equal(2, panel.tfContent.GetChild(1).GetComponent<Industry_Type>().GetIndustryNo());
+        Assert.Equal(IndustryState.close, slot.GetCurrentState());
+
+        player.money = 10000; // the first creation, as BuyIndustryController.OnClickBuyIndustry does it
+        player.BuyIndustry(slot.GetIndustryNo(), 100, Convert.ToDouble(slot.GetPrice()), slot.GetCurrentState());
+        slot.UpdateIndustryCountUI();
+        Assert.Equal(IndustryState.freeze, slot.GetCurrentState());
+
+        player.UpdateAllIndustryBuyData(); // next year
+        panel.UpdateIndustryUI();
+        Assert.Equal(IndustryState.open, slot.GetCurrentState());
+
+        game.RecalculatePriceData(IndustryName.Game, -0.5f); // 10 -> 5, below 10 x stop_K
+        panel.UpdateIndustryUI();
+        Assert.Equal(IndustryState.close, slot.GetCurrentState());
+        Assert.Equal(10000 - 1000 + 250, player.money); // 100 shares x 5 x sale_K
+        Assert.Equal(1, GameProcessData.Instance.industyBankruptTimes);
+    }
+
+    [Fact]
+    public void DailyEventMultipliesTheMarketPriceWithoutCompounding()
+    {
+        NewScene();
+        new GameObject("GameDataController").AddComponent<GameDataController>();
+        AddPlayer();
+        ShopController shop = new GameObject("Shop").AddComponent<ShopController>();
+        GameObject slotPrefab = new GameObject("Item_Shop");
+        slotPrefab.AddComponent<Item_Shop>();
+        Engine.EndScene();
+        shop.item_Shop = new[] { slotPrefab };
+        shop.buy_UI.transform.SetParent(null); // the buy panel is not one of the shop's slots
+        ItemData btc = new ItemData { m_ItemName = ItemName.BTC, price_min = 100, price_max = 100, p_Normal = 1, x_Normal = 1 };
+        GameDataController.itemDatas = new List<ItemData> { btc };
+        GameDataController._instance.currentItems = new List<ItemData> { btc };
+
+        shop.UpdateShop();
+        Item_Shop slot = shop.GetMShopItems()[0];
+        Assert.Equal(100, slot.price);
+        shop.ChangeAllShopItemPrice(2);
+        shop.ChangeAllShopItemPrice(2);
+        Assert.Equal(200, slot.price);
+        Assert.Equal("200", slot.price_UI.text);
+
+        Item_Shop gift = new Item_Shop(); // an event's free goods are valued at the market price
+        gift.SetData(ItemName.BTC);
+        Assert.Equal(100, gift.price);
+    }
+
+    [Fact]
+    public void AnAchievementCountsOncePerRunIsSavedAndLightsItsIcon()
+    {
+        NewScene();
+        AchievementController achievement = new GameObject("AchievementController").AddComponent<AchievementController>();
+        Engine.EndScene();
+
+        AchievementController.Instance.Renowned(2999);
+        AchievementController.Instance.Renowned(3000);
+        AchievementController.Instance.Renowned(5000);
+        Assert.Equal(1, PlayerPrfsTools.PlayData.renowned);
+        GameProcessData.Instance.ResetAllData(); // the next run
+        AchievementController.Instance.Renowned(3000);
+        PlayerPrfsTools.PlayData = new LocalSelfJsonData();
+        PlayerPrfsTools.Instance.GetUserData();
+        Assert.Equal(2, PlayerPrfsTools.PlayData.renowned);
+
+        GameDataController.Achievement_Item_Datas[1005] = new Achievement_Item { ID = 1005, name = "Renowned",
+            strNormalSpritePath = "a/renowned", strHighlightSpritePath = "a/renowned_high" };
+        GameDataController.Achievement_Item_Datas[1006] = new Achievement_Item { ID = 1006, name = "Infamy",
+            strNormalSpritePath = "a/infamy", strHighlightSpritePath = "a/infamy_high" };
+        achievement.gameObject.SetActive(false);
+        achievement.gameObject.SetActive(true); // GameStrartController.ShowAchievement
+        Assert.Equal(2, achievement.tfContent.childCount);
+        Assert.Equal("a/renowned_high", GameDataController.Achievement_Item_Datas[1005].imgIcon.sprite.name);
+        Assert.Equal("a/infamy", GameDataController.Achievement_Item_Datas[1006].imgIcon.sprite.name);
+    }
+
+    [Fact]
+    public void DoubledTalentPointsAreGrantedOnceBySharingAndOnceByTheAd()
+    {
+        NewScene();
+        new GameObject("GameDataController").AddComponent<GameDataController>();
+        new GameObject("GameSoundController").AddComponent<GameSoundController>();
+        HintForScienceTreePoint hint = new GameObject("HintForScienceTreePoint").AddComponent<HintForScienceTreePoint>();
+        ShareController share = new GameObject("ShareController").AddComponent<ShareController>();
+        new GameObject("SDkManager").AddComponent<SDkManager>();
+        new GameObject("ADManager").AddComponent<ADManager>();
+        Engine.EndScene();
+        Engine.Frame();
+        int points = PlayerPrfsTools.PlayData.sciencePoint;
+
+        hint.SetMsg("50");
+        Assert.True(hint.objBtnDoubleShare.activeSelf);
+        share.Share_DoubleReward();
+        Engine.Run(2);
+        Assert.Equal(points + 50, PlayerPrfsTools.PlayData.sciencePoint);
+        Assert.Equal("+100", hint.txPoint.text);
+
+        hint.SetMsg("50");
+        GameDataController._instance.tag_DoubelSciencePointAD = true; // SDkManager.ShowAdOnDoubleScienceTree
+        E8GameSDK.E8RewardCallback();
+        Assert.Equal(points + 100, PlayerPrfsTools.PlayData.sciencePoint);
+        Assert.Equal("+100", hint.txPoint.text);
+    }
+}
