@@ -8,30 +8,258 @@ using UnityEngine;
 /// </summary>
 public static class SceneBuilder
 {
+    static GameObject prefabHolder;
+
     public static void Build(bool withSignatureCheck)
     {
         Engine.BeginScene();
+        prefabHolder = Panel("Prefabs");
         if (withSignatureCheck)
             Root<VerifySolvizoGame>();
+        Root<NetManager>();
         Root<GameDataController>();
         Root<FileController>();
         Root<GameSoundController>();
         Root<SplashScreenManager>();
         Root<GameLoadingController>();
-        Root<GameStrartController>();
-        Root<UIController>("UIController");
-        Root<Player>("Player");
-        Root<ShopController>("shop");
-        Root<IndustryController>("IndustryPanel");
-        Root<PackControl>("pack");
+        // The menu panel: the loading screen shows it by activating the menu controller's parent.
+        GameStrartController menu = Root<GameStrartController>();
+        menu.transform.SetParent(new GameObject("Menu").transform);
+        menu.objAchievement = Panel<AchievementController>("objAchievement");
+        // The menu's cover animation (on the menu's own object): its clip ends with the event that
+        // starts the run's entry (test), one second after the start button.
+        menu.ani = menu.gameObject.AddComponent<Animator>();
+        menu.ani.events["cover"] = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<float, string>> { new(1f, "test") };
+        // The menu's panels that hold a component: the career summary, the talent panel, the
+        // gift-code dialog (a menu button opens it); and the exit dialog's manager.
+        menu.objSummary = Panel<SelfSummaryController>("objSummary");
+        TalentPanel(menu);
+        Panel<ExchangeManager>("objExchange");
+        Root<ExitGameManager>();
+        // The game's screen: its panels are opened by the code; the game-over panel and the
+        // appointment panel (looked up by name under ui_obj) are the scene's one instance of each.
+        UIController ui = Root<UIController>("UIController");
+        ui.ui_obj = Panel("ui_obj");
+        // ui_obj sits under the UIController's root (AppointmentController looks it up by transform.root).
+        ui.ui_obj.transform.SetParent(ui.transform);
+        Panel<AppointmentController>("Appointment").transform.SetParent(ui.ui_obj.transform);
+        ui.gameOver_UI = Panel<GameOverUIController>("gameOver_UI");
+        Player player = Root<Player>("Player");
+        // The daily-event panel's player and special-event handler are hidden fields the scene sets.
+        DailyEventController dailyEvents = Panel<DailyEventController>("DailyEvent").GetComponent<DailyEventController>();
+        dailyEvents.m_Player = player;
+        dailyEvents.dailyEvent_SpecialEvent = Root<DailyEvent_SpecialEvent>();
+        // The goods and industry slots are prefabs, one a kind (11 goods, 8 industries); the buy and
+        // sell dialogs are closed panels beside the slot lists.
+        ShopController shop = Root<ShopController>("shop");
+        shop.item_Shop = Prefabs("Item_Shop", 11);
+        NamePictures<Item_Shop>(shop.item_Shop, (slot, picture) => slot.itemNameImage_UI = picture);
+        shop.buy_UI = Panel<BuyController>("buy_UI");
+        IndustryController industries = Root<IndustryController>("IndustryPanel");
+        industries.industry_Pre = Prefabs("Industry_Type", 8);
+        NamePictures<Industry_Type>(industries.industry_Pre, (slot, picture) => slot.industryImage_UI = picture);
+        industries.buyIndustry_UI = Panel<BuyIndustryController>("buyIndustry_UI");
+        industries.saleIndustry_UI = Panel<SaleIndustryController>("saleIndustry_UI");
+        PackControl pack = Root<PackControl>("pack");
+        pack.item_P = Prefabs("Item_Pack", 11);
+        NamePictures<Item_Pack>(pack.item_P, (slot, picture) => slot.itemNameImage_UI = picture);
+        pack.seal_UI = Panel<SealController>("seal_UI");
+        pack.buyPackRoom_UI = Panel<BuyPackRoom>("buyPackRoom_UI");
+        // The possessions bag: a tab a kind (houses, cars), each opening its own list.
+        KnapsackController bag = Panel<KnapsackController>("Knapsack").GetComponent<KnapsackController>();
+        bag.listKnapsackShow = new System.Collections.Generic.List<KnapsackShow>();
+        foreach (Knapsack_Payment kind in new[] { Knapsack_Payment.DwellingHouse, Knapsack_Payment.Car })
+        {
+            KnapsackShow list = Panel<KnapsackShow>("Knapsack" + kind).GetComponent<KnapsackShow>();
+            list.kp = kind;
+            list.transform.SetParent(bag.transform);
+            bag.listKnapsackShow.Add(list);
+            bag.listObj.Add(list.gameObject);
+            KnapsackItemBtn tab = new GameObject("Tab" + kind).AddComponent<KnapsackItemBtn>();
+            tab.transform.SetParent(bag.transform);
+            tab.objContent = list.gameObject;
+        }
+        // The cinema page of the recreation panel (no code refers to it; its buttons are the scene's).
+        Panel<Payment_Recreation_Cinema>("Cinema");
         Root<GuidController>("guidController");
         Root<GameHintController>();
+        Root<ButtonController>();
         Root<MainHintController>();
-        Root<NetManager>();
         Root<SDkManager>();
         Root<ADManager>();
         Root<Pay>();
+        Root<AndroidNativeShare>();
+        BbcPanel(ui);
         Engine.EndScene();
+    }
+
+    /// <summary>The BBC panel: active and hidden by scale (its businesses run coroutines while hidden),
+    /// one child panel a business; the art arrays hold as many blank sprites as the code indexes.</summary>
+    static void BbcPanel(UIController ui)
+    {
+        // The BBC button is hidden until its animation (10 M in assets) shows it by an animation event.
+        ui.BBC_Button = Panel("BBC_Button");
+        ui.BBC_Button.AddComponent<UnityEngine.UI.Button>();
+        ui.BBC_Button.transform.SetParent(ui.transform);
+        ui.BBC_Button_Animation = Panel<BBC_AnimationEvent>("BBC_Button_Animation");
+        ui.BBC_Button_Animation.transform.SetParent(ui.transform);
+        ui.BBC_Button_Animation.GetComponent<BBC_AnimationEvent>().BBC_button = ui.BBC_Button;
+        ui.BBC_Button_Animation.AddComponent<Animator>().events["BBC_Button"] = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<float, string>> { new(1f, "ShowButton"), new(2f, "AnimationOver") };
+        BBCController bbc = Root<BBCController>();
+        bbc.m_FilmingController = BbcChild<BBC_FilmingController>(bbc);
+        bbc.m_CoalMineController = BbcChild<BBC_CoalMineController>(bbc);
+        bbc.m_BallTeamController = BbcChild<BBC_BallTeamController>(bbc);
+        bbc.m_FTradeController = BbcChild<BBC_FTradeController>(bbc);
+        bbc.m_ResearchController = BbcChild<BBC_ResearchController>(bbc);
+        // Total box office: same, up, down.
+        bbc.m_FilmingController.TotalBoxOfficeSprites = Sprites("TotalBoxOffice", 3);
+        // A film type's heat row: same, up, down.
+        BBC_FilmHeat heat = Prefabs("BBC_FilmHeat", 1)[0].AddComponent<BBC_FilmHeat>();
+        heat.sprites = Sprites("FilmHeat", 3);
+        bbc.m_FilmingController.FilmingHeatController = BbcChild<BBC_FilmingHeatController>(bbc.m_FilmingController);
+        bbc.m_FilmingController.FilmingHeatController.filmHeatPf = heat;
+        // A film's button (background closed, open) and its operating panel, which holds its own
+        // director, name field, three chosen-type slots and the add-type button's art (1 to 3 types).
+        BBC_Filming film = Prefabs("BBC_Filming", 1)[0].AddComponent<BBC_Filming>();
+        film.btnbg = Sprites("FilmBtnBg", 2);
+        bbc.m_FilmingController.filmBtnPf = film.gameObject;
+        BBC_FilmingOperating operating = Prefabs("BBC_FilmingOperating", 1)[0].AddComponent<BBC_FilmingOperating>();
+        operating.addTypesBtnSprites = Sprites("AddTypesBtn", 3);
+        operating.director = BbcChild<BBC_FilmDirector>(operating);
+        operating.s_FilmName = BbcChild<BBC_FilmName>(operating);
+        operating.selectType = new[] { BbcChild<BBC_SelectedType>(operating), BbcChild<BBC_SelectedType>(operating), BbcChild<BBC_SelectedType>(operating) };
+        bbc.m_FilmingController.filmingPf = operating.gameObject;
+        // The film-type picker (scaled open by the add-type button, two levels up): a toggle a type, IDs 1 to 12.
+        Transform typePicker = new GameObject("FilmTypes").transform;
+        typePicker.SetParent(bbc.m_FilmingController.transform);
+        Transform typeList = new GameObject("List").transform;
+        typeList.SetParent(typePicker);
+        ToggleController toggles = BbcChild<ToggleController>(typeList);
+        bbc.m_FilmingController.toggleController = toggles;
+        for (int i = 0; i < 12; i++)
+        {
+            ToggleBase toggle = BbcChild<ToggleBase>(toggles);
+            toggle.ID = i + 1;
+            toggle.toggleController = toggles;
+        }
+        // A mine's and a team's row: background not owned, owned.
+        BBC_CoalMine mine = Prefabs("BBC_CoalMine", 1)[0].AddComponent<BBC_CoalMine>();
+        mine.bg_Image_sprite.AddRange(Sprites("CoalMineBg", 2));
+        bbc.m_CoalMineController.coalMine_obj = mine.gameObject;
+        BBC_BallTeam team = Prefabs("BBC_BallTeam", 1)[0].AddComponent<BBC_BallTeam>();
+        team.bg_Image_sprite.AddRange(Sprites("BallTeamBg", 2));
+        bbc.m_BallTeamController.team_obj = team.gameObject;
+        // Foreign trade: a button a region (the eight of AreaType after None); the detail's sliders
+        // call its slider events.
+        for (int i = 1; i <= 8; i++)
+        {
+            BBC_FTradeArea area = BbcChild<BBC_FTradeArea>(bbc.m_FTradeController);
+            area.areaType = (AreaType)i;
+            bbc.m_FTradeController.listAreas.Add(area);
+        }
+        BBC_FTradeMsg detail = BbcChild<BBC_FTradeMsg>(bbc.m_FTradeController);
+        bbc.m_FTradeController.m_BBC_FTradeMsg = detail;
+        detail.sd_invest = BbcChild<UnityEngine.UI.Slider>(detail);
+        detail.sd_invest.onValueChanged.AddListener(value => detail.SliderValueChangeEvent_Invest());
+        detail.sd_sell = BbcChild<UnityEngine.UI.Slider>(detail);
+        detail.sd_sell.onValueChanged.AddListener(value => detail.SliderValueChangeEvent_Sell());
+    }
+
+    static T BbcChild<T>(Component parent) where T : Component
+    {
+        T child = new GameObject(typeof(T).Name).AddComponent<T>();
+        child.transform.SetParent(parent.transform);
+        return child;
+    }
+
+    /// <summary>The talent panel: its tab bar switches between the tree, family influence, the goods
+    /// choice and the heirlooms (each tab's label carries two outlines); the icon lists are blank
+    /// sprites under the names the tables give.</summary>
+    static void TalentPanel(GameStrartController menu)
+    {
+        ScienceTreeController tree = Panel<ScienceTreeController>("objScienceTree").GetComponent<ScienceTreeController>();
+        menu.objScienceTree = tree.gameObject;
+        ScienceTreeTabBtnController tabs = BbcChild<ScienceTreeTabBtnController>(tree);
+        FamilyInfluenceController influence = BbcChild<FamilyInfluenceController>(tree);
+        influence.iconSprites = Named("fi_goods", "fi_industry", "fi_car", "fi_house", "fi_fere", "fi_company", "fi_team");
+        GoodsSelect goods = BbcChild<GoodsSelect>(tree);
+        goods.iconSprites = Named("item_btc_1", "item_phone_1", "item_gold_1", "item_car_1", "item_liquor_1", "item_seeds_1",
+            "item_domain_1", "item_jade_1", "item_dogfood_1", "item_bag_1", "item_toy_1");
+        HeirloomCtrl heirlooms = BbcChild<HeirloomCtrl>(tree);
+        heirlooms.listIcon = new System.Collections.Generic.List<Sprite>(Named("heirloom_watch", "heirloom_watch_max",
+            "heirloom_thread", "heirloom_thread_max", "heirloom_jade", "heirloom_jade_max"));
+        Tab_ScienceTree treeTab = Tab<Tab_ScienceTree>(tabs, new GameObject("treeView"));
+        treeTab.InfluenceTab = Tab<Tab_Influence>(tabs, influence.gameObject);
+        treeTab.InfluenceMarkTab = Tab<Tab_GoodsSelect>(tabs, goods.gameObject);
+        treeTab.HeirloomTab = tree.m_ScienceTreeTabButtonBase_heirloom = Tab<Tab_Heirloom>(tabs, heirlooms.gameObject);
+        foreach (Component content in new Component[] { influence, goods, heirlooms })
+            content.gameObject.SetActive(false);
+    }
+
+    static T Tab<T>(ScienceTreeTabBtnController tabs, GameObject content) where T : ScienceTreeTabButtonBase
+    {
+        T tab = BbcChild<T>(tabs);
+        tab.objRelationCont = content;
+        content.transform.SetParent(tabs.transform.parent);
+        GameObject label = new GameObject("label");
+        label.transform.SetParent(tab.transform);
+        label.AddComponent<UnityEngine.UI.Outline>();
+        label.AddComponent<UnityEngine.UI.Outline>();
+        tabs.btns.Add(tab);
+        return tab;
+    }
+
+    static Sprite[] Named(params string[] names)
+    {
+        return Array.ConvertAll(names, name => Resources.Load<Sprite>(name));
+    }
+
+    static Sprite[] Sprites(string name, int count)
+    {
+        Sprite[] sprites = new Sprite[count];
+        for (int i = 0; i < count; i++)
+            sprites[i] = Resources.Load<Sprite>(name + i);
+        return sprites;
+    }
+
+    /// <summary>Prefabs are assets, not in the scene: kept under an inactive holder.</summary>
+    static GameObject[] Prefabs(string name, int count)
+    {
+        GameObject[] prefabs = new GameObject[count];
+        for (int i = 0; i < count; i++)
+        {
+            prefabs[i] = new GameObject(name + i);
+            prefabs[i].transform.SetParent(prefabHolder.transform);
+        }
+        return prefabs;
+    }
+
+    /// <summary>Each slot prefab shows its goods' or industry's name as a picture (blank art), which
+    /// the buy and sell dialogs copy and size themselves by.</summary>
+    static void NamePictures<T>(GameObject[] prefabs, Action<T, UnityEngine.UI.Image> set) where T : MonoBehaviour
+    {
+        foreach (GameObject prefab in prefabs)
+        {
+            UnityEngine.UI.Image picture = new GameObject("name").AddComponent<UnityEngine.UI.Image>();
+            picture.transform.SetParent(prefab.transform);
+            picture.sprite = Resources.Load<Sprite>(prefab.name);
+            set(prefab.AddComponent<T>(), picture);
+        }
+    }
+
+    /// <summary>A panel that the game opens itself: closed at load.</summary>
+    static GameObject Panel(string name)
+    {
+        GameObject panel = new GameObject(name);
+        panel.SetActive(false);
+        return panel;
+    }
+
+    static GameObject Panel<T>(string name) where T : MonoBehaviour
+    {
+        GameObject panel = Panel(name);
+        panel.AddComponent<T>();
+        return panel;
     }
 
     static T Root<T>(string tag = null) where T : MonoBehaviour

@@ -158,6 +158,13 @@ public class BBC_FTradeMsg : MonoBehaviour
     /// </summary>
     public void ShowInvestTable()
     {
+        //滑杆上限：玩家的钱按粒度向上取整(确认时超出部分按全部的钱投入)，至少为开启投资最低标准
+        long money = GameDataController._instance.m_Player.money;
+        sdCount_invest = Math.Max(investLowestMoney, (money + granularity - 1) / granularity * granularity);
+        sd_invest.maxValue = sdCount_invest;
+        sd_invest.value = 0;
+        SliderValueChangeEvent_Invest();
+        objInvest.SetActive(true);
     }
 
     /// <summary>
@@ -165,6 +172,12 @@ public class BBC_FTradeMsg : MonoBehaviour
     /// </summary>
     public void ShowSellTable()
     {
+        //滑杆上限：玩家在该地区的投资
+        sdCount_sell = curArea.playerInvest;
+        sd_sell.maxValue = sdCount_sell;
+        sd_sell.value = 0;
+        SliderValueChangeEvent_Sell();
+        objSell.SetActive(true);
     }
 
     /// <summary>

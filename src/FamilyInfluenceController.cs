@@ -381,7 +381,7 @@ public class FamilyInfluenceController : MonoBehaviour
     {
         LocalSelfJsonData localData = PlayerPrfsTools.PlayData;
 
-        if (curItem.cost < localData.sciencePoint)
+        if (curItem.cost <= localData.sciencePoint)
         {
             localData.sciencePoint -= curItem.cost;
             m_scienceTreeController.ShowSciencePoint();

@@ -169,6 +169,7 @@ public class ControllersATests
         new GameObject("GameSoundController").AddComponent<GameSoundController>();
         HintForScienceTreePoint hint = new GameObject("HintForScienceTreePoint").AddComponent<HintForScienceTreePoint>();
         ShareController share = new GameObject("ShareController").AddComponent<ShareController>();
+        new GameObject("AndroidNativeShare").AddComponent<AndroidNativeShare>();
         new GameObject("SDkManager").AddComponent<SDkManager>();
         new GameObject("ADManager").AddComponent<ADManager>();
         Engine.EndScene();

@@ -37,9 +37,13 @@ namespace UnityEngine
                     var child = owner.tr.AddBlankChild(name);
                     return typeof(Transform).IsAssignableFrom(t) ? child : child.go.AddComponent(t);
                 }
-                // One of the game's behaviours: the scene's instance, else one on a new root object.
-                return Engine.components.FirstOrDefault(c => c.Alive && t.IsInstanceOfType(c))
-                    ?? new GameObject(t.Name).AddComponent(t);
+                // One of the game's behaviours: the scene's instance, else one on a new root object,
+                // inactive as a panel that the game has not opened yet.
+                var existing = Engine.components.FirstOrDefault(c => c.Alive && t.IsInstanceOfType(c));
+                if (existing != null) return existing;
+                var panel = new GameObject(t.Name);
+                panel.SetActive(false);
+                return panel.AddComponent(t);
             }
             if (t == typeof(Sprite)) return new Sprite(new Texture2D(Sprite.BlankSize, Sprite.BlankSize) { name = name }, name);
             if (t == typeof(Texture2D) || t == typeof(Texture)) return new Texture2D(Sprite.BlankSize, Sprite.BlankSize) { name = name };

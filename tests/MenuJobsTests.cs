@@ -1,0 +1,322 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The menu's jobs and what is kept between runs, reached as the player reaches them.</summary>
+public class MenuJobsTests
+{
+    static GameStrartController Menu => Scene.Get<GameStrartController>();
+    static LocalSelfJsonData Save => PlayerPrfsTools.PlayData;
+
+    /// <summary>A fresh start, and the name typed into the name dialog.</summary>
+    static GameStrartController Named(string name = "Tester")
+    {
+        Scene.Load();
+        Menu.infSetName.text = name;
+        Menu.InputFieldEnterEvent();
+        return Menu;
+    }
+
+    /// <summary>The program restarted on a save as earlier play left it.</summary>
+    static GameStrartController Restart(Action<LocalSelfJsonData> earlierPlay)
+    {
+        earlierPlay(Save);
+        PlayerPrfsTools.Instance.SaveUserData(Save);
+        Scene.Load(keepSave: true);
+        return Menu;
+    }
+
+    static void NoErrors() => Assert.DoesNotContain(Engine.Exceptions, e => !(e is AndroidJavaException));
+
+    [Fact]
+    public void LoadingShowsTheMenuAndTheExitDialogCloses()
+    {
+        Scene.Load();
+        Assert.True(Scene.MenuShown());
+        Assert.False(Scene.Get<SplashScreenManager>().gameObject.activeSelf);
+        Assert.Equal("180", Menu.txPoint.text);
+        ExitGameManager exit = Scene.Get<ExitGameManager>();
+        exit.exitGame_Obj.SetActive(true);
+        Engine.PressKey(KeyCode.Escape);
+        Engine.Frame();
+        Assert.False(Engine.QuitRequested); // the exit is the ad SDK's (Java), absent here
+        exit.OnClickClose();
+        Assert.False(exit.exitGame_Obj.activeSelf);
+        NoErrors();
+    }
+
+    [Fact]
+    public void MenuMakesTheDefaultSaveAndKeepsTheSwitches()
+    {
+        Scene.Load();
+        Assert.True(PlayerPrefs.HasKey("LocalSelfData"));
+        Assert.Contains("王校长", PlayerPrefs.GetString("RanklistData"));
+        Assert.True(GameSoundController._instance.ifplaySound);
+        Menu.SetSound();
+        Menu.SetLanguage();
+        Assert.Same(Menu.sp_SoundOff, Menu.img_Sound.sprite);
+        Scene.Load(keepSave: true);
+        Assert.False(GameSoundController._instance.ifplaySound);
+        Assert.Same(Menu.sp_SoundOff, Menu.img_Sound.sprite);
+        Assert.Equal("ch_td", Save.language);
+        Menu.ClearAllLocalData();
+        Scene.Load(keepSave: true);
+        Assert.True(GameSoundController._instance.ifplaySound);
+        Assert.Equal("ch_sp", Save.language);
+    }
+
+    [Fact]
+    public void ANewDayResetsTheShareAndAdCounters()
+    {
+        Scene.Load();
+        Save.scienceTreeAdTime = 2;
+        Save.shareTime = 3;
+        Engine.Frame();
+        Assert.Equal("+120", Menu.txWatchADGetSciencePoint.text); // same day: kept
+        Assert.Equal(3, Save.shareTime);
+        Save.shareFormerTime = DateTime.Now.AddDays(-1).ToShortDateString();
+        Engine.Frame();
+        Assert.Equal("+300", Menu.txWatchADGetSciencePoint.text);
+        Assert.Equal(0, Save.shareTime);
+        Assert.Equal(0, Save.scienceTreeAdTime);
+    }
+
+    [Fact]
+    public void NameIsSetAndChanged()
+    {
+        Scene.Load();
+        Menu.ShowSummary();
+        Assert.True(Menu.objSetName.activeSelf);
+        Menu.infSetName.text = "Tester";
+        Menu.InputFieldEnterEvent();
+        Assert.True(Menu.objSetNameFinish.activeSelf);
+        Assert.False(Menu.objSetName.activeSelf);
+        Menu.infRewriteName.text = " Other ";
+        Menu.RewriteName();
+        Menu.ShowSummary();
+        Engine.Frame();
+        Assert.Equal("Other", Scene.Get<SelfSummaryController>().txName.text);
+        Scene.Load(keepSave: true);
+        Assert.Equal("Other", Save.name);
+    }
+
+    [Fact]
+    public void EmptyOrSensitiveNamesAreRefused()
+    {
+        Scene.Load();
+        Menu.CheckName();
+        Text placeholder = Menu.infSetName.placeholder.GetComponent<Text>();
+        Menu.infSetName.text = "   ";
+        Menu.InputFieldEnterEvent();
+        Assert.Equal(LanguageController.GetText("tx_code_nameNone"), placeholder.text);
+        Menu.infSetName.text = "客 服";
+        Menu.InputFieldEnterEvent();
+        Assert.Equal(LanguageController.GetText("tx_code_nameSensitiveWord"), placeholder.text);
+        Assert.Equal("", Menu.infSetName.text);
+        Assert.True(Menu.objSetName.activeSelf);
+        Menu.infRewriteName.text = "GM";
+        Menu.RewriteName();
+        Assert.Equal(string.Empty, Save.name);
+        Assert.False(Menu.CheckName());
+    }
+
+    [Fact]
+    public void NormalRunStartsFromTheMenu()
+    {
+        Scene.Load();
+        Scene.StartRun();
+        UIController ui = Scene.Get<UIController>();
+        Assert.True(GameDataController.isGameStart);
+        Assert.False(Menu.transform.parent.gameObject.activeSelf);
+        Assert.Equal("100,000", ui.money_UI.text); // the first run is a simple one
+        Assert.Equal("20", ui.yera_UI.text);
+        Assert.Equal(LanguageController.GetText("tx_ui_earlyOver"), Menu.txAheadRetired.text);
+    }
+
+    [Fact]
+    public void RunDoesNotStartWithoutAName()
+    {
+        Scene.Load();
+        Menu.StartNormalGame();
+        Engine.Run(3f);
+        Assert.True(Menu.objSetName.activeSelf);
+        Assert.True(Menu.btnStart.gameObject.activeSelf);
+        Assert.True(Scene.MenuShown());
+        Assert.False(GameDataController.isGameStart);
+    }
+
+    [Fact]
+    public void SummaryAndAchievementsShowTheSavedCareer()
+    {
+        Named();
+        Restart(save => { save.allRound = 3; save.historicHighMoney = 2500000; save.renowned = 1; });
+        Menu.ShowSummary();
+        Engine.Frame();
+        Assert.Contains(LanguageController.GetText("tx_code_totalNumber_summ") + "3\n" + LanguageController.GetText("tx_code_MaxMoney_summ") + "2,500,000\n",
+            Scene.Get<SelfSummaryController>().tx.text);
+        Menu.ShowAchievement();
+        Engine.Frame();
+        Achievement_Item renowned = GameDataController.Achievement_Item_Datas[1005];
+        Achievement_Item infamy = GameDataController.Achievement_Item_Datas[1006];
+        Assert.Same(renowned.HightlightSprite, renowned.imgIcon.sprite);
+        Assert.Same(infamy.normalSprite, infamy.imgIcon.sprite);
+        renowned.objBtn.GetComponent<Button>().onClick.Invoke();
+        Assert.Equal(renowned.name, Scene.Get<AchievementController>().txName.text);
+        NoErrors();
+    }
+
+    [Fact]
+    public void GiftCodePaysOnce()
+    {
+        Named();
+        ExchangeManager exchange = Scene.Get<ExchangeManager>();
+        exchange.gameObject.SetActive(true);
+        Engine.Frame();
+        exchange.key_InputField.text = "我的超能力是有钱";
+        exchange.keyExchange();
+        Assert.Equal("1000", exchange.txScienceHit.text);
+        Assert.Equal("1180", Menu.txPoint.text);
+        exchange.keyExchange();
+        Assert.Equal("您已成功领取该礼包", exchange.txOutsideHit.text);
+        exchange.key_InputField.text = "我的超能力";
+        exchange.keyExchange();
+        Assert.Equal("无效的兑换码", exchange.txOutsideHit.text);
+        exchange.key_InputField.text = "";
+        exchange.keyExchange();
+        Assert.Equal("请输入兑换码", exchange.txOutsideHit.text);
+        Scene.Load(keepSave: true);
+        Assert.Equal(1180, Save.sciencePoint);
+    }
+
+    [Fact]
+    public void FirstStartTypesTheIntroAndGuidesToTheStartButton()
+    {
+        Scene.Load();
+        Assert.True(Menu.introduce_UI.activeSelf);
+        Assert.True(Menu.guidTouch_Obj.activeSelf);
+        Assert.True(Menu.btnStart.enabled);
+        Assert.False(Menu.btnScienceTree.enabled);
+        Scene.StartRun();
+        Assert.Equal(LanguagePackage.introduce_text, Menu.introduce_UI.GetComponent<TextController>().text_Obj.text);
+        Assert.NotEqual("", LanguagePackage.introduce_text);
+        Assert.False(Menu.introduce_UI.activeSelf);
+        GuidController guide = Scene.Get<GuidController>();
+        for (int i = 0; i < 5; i++)
+            guide.GuidNextEvent(); // the in-run guide to its end
+        Scene.Load(keepSave: true);
+        Assert.False(Menu.introduce_UI.activeSelf);
+        Assert.False(Menu.guidTouch_Obj.activeSelf);
+        Assert.True(Menu.btnScienceTree.enabled);
+    }
+
+    [Fact]
+    public void ScienceTreeGuideLeadsToTheFirstNodeOnce()
+    {
+        Named();
+        GameOverUIController gameOver = Scene.Get<GameOverUIController>();
+        gameOver.CheckScienceTreeGuid(); // on the way back from a run's end
+        Assert.True(Menu.btnScienceTree.enabled);
+        Assert.False(Menu.btnStart.enabled);
+        Menu.ShowScienceTree();
+        ScienceTreeController tree = Scene.Get<ScienceTreeController>();
+        Assert.True(tree.objGuid.activeSelf);
+        tree.btnGuid.onClick.Invoke();
+        Assert.Equal("开局资金", tree.txSkillName.text);
+        Assert.True(Menu.btnStart.enabled);
+        Assert.True(Save.tag_scienceTreeGuid);
+        gameOver.objScienceTreeGuid_out.SetActive(false);
+        gameOver.CheckScienceTreeGuid();
+        Assert.False(gameOver.objScienceTreeGuid_out.activeSelf);
+        Assert.True(Menu.btnStart.enabled);
+    }
+
+    static ScienceTreeSonData Leaf(int markID) => GameDataController.ScienceTree_Datas.First(l => l.markID == markID);
+
+    [Fact]
+    public void ScienceTreeNodeIsBoughtKeptAndActsAtTheNextRun()
+    {
+        Named();
+        Menu.ShowScienceTree();
+        ScienceTreeController tree = Scene.Get<ScienceTreeController>();
+        Leaf(1004).btn.onClick.Invoke(); // start money
+        Assert.Equal("20", tree.txSkillCost.text);
+        tree.Pay();
+        Assert.Equal("160", Menu.txPoint.text);
+        Assert.Equal("1", Leaf(1004).txLevel.text);
+        Scene.Load(keepSave: true);
+        Assert.Equal(1, Leaf(1004).curLevel);
+        Assert.Equal(1, GameDataController.familyLevel);
+        Scene.StartRun();
+        Assert.Equal("105,000", Scene.Get<UIController>().money_UI.text);
+    }
+
+    [Fact]
+    public void ScienceTreeRefusesShortPointsAndLockedNodes()
+    {
+        Named();
+        Restart(save => save.sciencePoint = 19);
+        Menu.ShowScienceTree();
+        ScienceTreeController tree = Scene.Get<ScienceTreeController>();
+        Leaf(1001).btn.onClick.Invoke(); // the second node of the start-money branch: its first is not bought
+        Assert.True(tree.objCost_OnlyLook.activeSelf);
+        tree.Cancel();
+        Leaf(1004).btn.onClick.Invoke();
+        tree.Pay();
+        Assert.Equal(LanguageController.GetText("tx_code_SciencePointNotHint"), tree.txHint.text);
+        Assert.Equal("+300", tree.text_adPoint.text);
+        Assert.Equal(0, Leaf(1004).curLevel);
+        Assert.Equal("19", Menu.txPoint.text);
+    }
+
+    static FamilyInfluenceController OpenInfluence()
+    {
+        Restart(save => { save.sciencePoint = 1000; save.tag_unlockFamilyInfluence = true; });
+        Menu.ShowScienceTree();
+        ScienceTreeTabBtnController tabs = Scene.Get<ScienceTreeTabBtnController>();
+        tabs.ShowCurTab(tabs.btns[1]);
+        return Scene.Get<FamilyInfluenceController>();
+    }
+
+    static FamilyInfluenceItem Influence(int id) => GameDataController.FamilyInfluenceItem_Data.First(i => i.ID == id);
+
+    [Fact]
+    public void FamilyInfluenceUnlocksAreBoughtAndKept()
+    {
+        Named();
+        FamilyInfluenceController influence = OpenInfluence();
+        Assert.True(influence.gameObject.activeInHierarchy);
+        for (int id = 1001; id <= 1005; id++)
+        {
+            Influence(id).btn.onClick.Invoke();
+            influence.Buy();
+        }
+        Assert.Equal("750", Menu.txPoint.text); // 30+40+50+60+70
+        Scene.Load(keepSave: true);
+        Assert.True(GameDataController.itemDatas.First(i => i.m_ItemName == ItemName.Gouliang).tag_unlock);
+        Assert.True(GameDataController.IndustryDatas.First(i => i.m_IndustryName == IndustryName.ZhiYaoChang).tag_show);
+        Assert.True(GameDataController.Payment_Car_Datas.First(c => c.ID == 1005).tag_show);
+        Assert.True(GameDataController.Payment_DwellingHouse_Datas.First(h => h.ID == 1009).tag_show);
+        Assert.False(GameDataController.Appointment_Persons_Datas[3001].tag_BelongFamilyInfluence);
+    }
+
+    [Fact]
+    public void FamilyInfluenceRefusesOutOfOrderAndShortPoints()
+    {
+        Named();
+        FamilyInfluenceController influence = OpenInfluence();
+        ScienceTreeController tree = Scene.Get<ScienceTreeController>();
+        Influence(1002).btn.onClick.Invoke();
+        Assert.Equal(string.Format(LanguageController.GetText("tx_code_canFamilyInfluenceHint"), "解锁", "制药厂"), tree.txHint.text);
+        Save.sciencePoint = 30;
+        Influence(1001).btn.onClick.Invoke();
+        influence.Buy(); // exactly the cost
+        Assert.Equal(1, Influence(1001).curLevel);
+        Influence(1002).btn.onClick.Invoke();
+        influence.Buy();
+        Assert.Equal(0, Influence(1002).curLevel);
+        Assert.Equal(LanguageController.GetText("tx_code_SciencePointNotHint"), tree.txHint.text);
+        Assert.Equal("0", Menu.txPoint.text);
+    }
+}

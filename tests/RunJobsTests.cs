@@ -1,0 +1,309 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// A run, year by year, and the market (areas D, E, F of the job list): each job from the scene the
+/// start builds, through the method its button calls, reading what the player sees.
+/// </summary>
+public class RunJobsTests
+{
+    /// <summary>A player who has finished the first run's guide starts a new run.</summary>
+    static Player Begin(long money = 0)
+    {
+        Scene.Load();
+        PlayerPrefs.SetInt("IsFirst_Record", 1);
+        Scene.StartRun();
+        Player player = Scene.Get<Player>();
+        if (money > 0)
+            player.money = money;
+        Engine.Frame();
+        return player;
+    }
+
+    static UIController Ui => Scene.Get<UIController>();
+    static GameHintController Hint => GameHintController._instance;
+
+    static void NoFaults() => Assert.DoesNotContain(Engine.Exceptions, e => !(e is AndroidJavaException));
+
+    static void NextYear()
+    {
+        Ui.OnClickNextYear();
+        Engine.Run(0.5f);
+    }
+
+    // D1 D3: the first run starts rich, with the HUD, the name, the shop and the industries shown.
+    [Fact]
+    public void BeginRunShowsTheStartOnTheHud()
+    {
+        Scene.Load();
+        Scene.StartRun();
+        Engine.Frame();
+
+        Assert.True(GameDataController.isGameStart);
+        Assert.Equal("100,000", Ui.money_UI.text);
+        Assert.Equal("100,000", Ui.totalMoney_UI.text);
+        Assert.Equal("100", Ui.health_UI.text);
+        Assert.Equal("20", Ui.yera_UI.text);
+        Assert.Equal("70", Ui.maxYera_UI.text);
+        Assert.Equal("Player", Scene.Get<IdentityController>().txName.text);
+        Assert.Equal(LanguageController.GetText("tx_code_indentityTip_03"), Hint.hint_Text.text);
+        Item_Shop phone = Scene.Get<ShopController>().GetMShopItems().Single();
+        Assert.Equal(phone.price.ToString("N0"), phone.price_UI.text);
+        Assert.Equal(5, Scene.Get<IndustryController>().tfContent.childCount);
+        NoFaults();
+    }
+
+    // D4: several years in a row: the year, the market, the pack's value and the records move on.
+    [Fact]
+    public void NextYearsMoveTheMarketAndThePack()
+    {
+        Player player = Begin();
+        Item_Shop goods = Scene.Get<ShopController>().GetMShopItems()[0];
+        goods.OnClickItem();
+        BuyController buy = Scene.Get<BuyController>();
+        buy.input_UI.text = "10";
+        buy.OnClickBuyItem();
+        int bought = goods.price;
+
+        for (int i = 0; i < 3; i++)
+            NextYear();
+
+        Assert.Equal(23, GameDataController.year);
+        Assert.Equal("23", Ui.yera_UI.text);
+        Assert.Equal(player.GetTotalMoney().ToString("N0"), Ui.totalMoney_UI.text);
+        Assert.Equal(10L * goods.GetData().GetCurrentPrice(), player.GetPackTotalMoney());
+        Assert.NotEqual(bought, goods.GetData().GetCurrentPrice());
+        Assert.Equal(player.money + player.GetPackTotalMoney(), player.GetTotalMoney());
+        Assert.Equal(5, Scene.Get<ShopController>().GetMShopItems().Count);
+        NoFaults();
+    }
+
+    // D5 D6: the first run's popups come one a press, then the guide's steps; its end marks the
+    // guide as seen.
+    [Fact]
+    public void HintQueueThenGuideToItsEnd()
+    {
+        Scene.Load();
+        Scene.StartRun();
+        GuidController guide = Scene.Get<GuidController>();
+        Assert.True(Hint.hint_UI.activeSelf);
+
+        Hint.ShowHintText();
+        Assert.True(Hint.objGoodsMsg.activeSelf);
+        Assert.Equal(LanguageController.GetText("tx_code_NoMaskEvent"), Hint.txGoodsMsg.text);
+        Hint.ShowHintText();
+        Assert.False(Hint.hint_UI.activeSelf);
+        Assert.True(guide.guid_01.activeSelf);
+
+        guide.Click_Event();
+        Assert.True(guide.guid_02.activeSelf);
+        guide.Click_Event();
+        guide.Click_Event();
+        Assert.True(guide.guid_04.activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("IsFirst_Record", 0));
+        guide.Click_Event();
+        Assert.False(guide.gameObject.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("IsFirst_Record", 0));
+        NoFaults();
+    }
+
+    // D7: at the last year the retirement panel opens; with ads removed, the delay adds five years.
+    [Fact]
+    public void RetirementDelayAddsFiveYears()
+    {
+        Scene.Load();
+        PlayerPrefs.SetInt("IsFirst_Record", 1);
+        PlayerPrfsTools.PlayData.tag_deleteAD = true;
+        Scene.StartRun();
+        GameDataController.year = 69;
+        NextYear();
+
+        Ui.OnClickNextYear();
+        Assert.True(Ui.beforeGameOver_UI.activeSelf);
+        Assert.True(Ui.btn_DelayRetired.gameObject.activeSelf);
+        Assert.False(Ui.btn_RetiredAD.gameObject.activeSelf);
+        Assert.Equal(70, GameDataController.year);
+
+        Ui.DelayRetired();
+        Engine.Frame();
+        Assert.Equal("71", Ui.yera_UI.text);
+        Assert.Equal("75", Ui.maxYera_UI.text);
+        NoFaults();
+    }
+
+    // D7: without the ad-free voucher the delay is an ad; with no ad to show the player is told so,
+    // and a second press on next year retires.
+    [Fact]
+    public void RetirementWithoutAnAdEndsTheRun()
+    {
+        Begin();
+        GameDataController.year = 70;
+        Ui.OnClickNextYear();
+        Assert.True(Ui.btn_RetiredAD.gameObject.activeSelf);
+        Assert.False(Ui.btn_DelayRetired.gameObject.activeSelf);
+
+        Scene.Get<SDkManager>().ShowRetireADAtOnce();
+        Assert.Equal(LanguageController.GetText("tx_code_hasntCinemaTip").Replace('，', ','), Hint.hint_Text.text);
+
+        LocationByIP.currentLocation = "Zhejiang";
+        Ui.OnClickNextYear();
+        Assert.Equal(70, GameDataController.year);
+        Assert.False(GameDataController.isGameStart);
+        Assert.True(Scene.Get<GameOverUIController>().gameObject.activeSelf);
+    }
+
+    // D8 D9: the memoir of a full run, the talent points and the local rank list; then the Ok
+    // button back to the menu and a second run.
+    [Fact]
+    public void GameOverMemoirThenASecondRun()
+    {
+        Begin();
+        // The location was found earlier (LocationByIP is not in the scene: it would ask outside hosts).
+        LocationByIP.currentLocation = "Zhejiang";
+        int points = PlayerPrfsTools.PlayData.sciencePoint;
+        GameDataController.year = 70;
+        Ui.OnClickNextYear();
+        Ui.OnClickNextYear();
+        GameOverUIController gameOver = Scene.Get<GameOverUIController>();
+        Engine.Run(60f);
+
+        string line = string.Format(LanguageController.GetText("tx_code_gameOverLine01"), 70, "100,000");
+        Assert.Contains(line, gameOver.record_UI.text);
+        Assert.NotEqual(string.Empty, gameOver.evaluation_UI.text);
+        Assert.True(gameOver.Ok_Button.activeSelf);
+        Assert.True(PlayerPrfsTools.PlayData.sciencePoint > points);
+        Assert.Contains("\"name\":\"Player\",\"money\":100000", PlayerPrefs.GetString("RanklistData"));
+
+        // The Ok button: the data reset, the game-over panel closed and the menu shown.
+        gameOver.ResetData();
+        gameOver.gameObject.SetActive(false);
+        GameStrartController menu = Scene.Get<GameStrartController>();
+        menu.transform.parent.gameObject.SetActive(true);
+        Scene.StartRun();
+        Engine.Frame();
+        Assert.True(GameDataController.isGameStart);
+        Assert.Equal("20", Ui.yera_UI.text);
+        Assert.Equal(Scene.Get<Player>().money.ToString("N0"), Ui.money_UI.text);
+        NoFaults();
+    }
+
+    // E1: the buy dialog offers what the money buys; buying fills the pack and costs 1 health.
+    [Fact]
+    public void BuyGoodsIntoThePack()
+    {
+        Player player = Begin();
+        Item_Shop goods = Scene.Get<ShopController>().GetMShopItems()[0];
+        goods.OnClickItem();
+        BuyController buy = Scene.Get<BuyController>();
+        long most = 100000 / goods.price;
+        Assert.Equal(most.ToString(), buy.input_UI.text);
+        Assert.Equal(string.Format(LanguageController.GetText("tx_code_buyMaxItem_Tip"), most, goods.GetData().name), buy.hint_UI.text);
+
+        buy.input_UI.text = "3";
+        buy.OnClickBuyItem();
+        Engine.Frame();
+        Assert.False(buy.gameObject.activeSelf);
+        Assert.Equal((100000 - 3 * goods.price).ToString("N0"), Ui.money_UI.text);
+        Assert.Equal("99", Ui.health_UI.text);
+        Assert.Equal("( 3/100 )", Scene.Get<PackControl>().showPackCount_UI.text);
+        NoFaults();
+    }
+
+    // E1: short of money the dialog offers none, a typed count is cut to what the money buys, and
+    // buying none buys nothing.
+    [Fact]
+    public void BuyGoodsIsRefusedWhenMoneyIsShort()
+    {
+        Player player = Begin();
+        Item_Shop goods = Scene.Get<ShopController>().GetMShopItems()[0];
+        player.money = goods.price - 1;
+        goods.OnClickItem();
+        BuyController buy = Scene.Get<BuyController>();
+        Assert.Equal("0", buy.input_UI.text);
+
+        buy.input_UI.text = "5";
+        buy.OnEndEdit();
+        Assert.Equal("0", buy.input_UI.text);
+        buy.input_UI.text = "5";
+        buy.OnClickBuyItem();
+        Assert.False(buy.gameObject.activeSelf);
+        Assert.Equal(goods.price - 1, player.money);
+        Assert.Equal(0, player.GetItemCurrentCount());
+    }
+
+    // E2 E3: selling goods back at the market price; buying pack room at 10,000 a place.
+    [Fact]
+    public void SellGoodsAndExpandThePack()
+    {
+        Player player = Begin();
+        Item_Shop goods = Scene.Get<ShopController>().GetMShopItems()[0];
+        goods.OnClickItem();
+        BuyController buy = Scene.Get<BuyController>();
+        buy.input_UI.text = "4";
+        buy.OnClickBuyItem();
+        PackControl pack = Scene.Get<PackControl>();
+
+        pack.transform.GetChild(0).GetComponent<Item_Pack>().OnClickItem();
+        SealController sell = Scene.Get<SealController>();
+        Assert.Equal("4", sell.input_UI.text);
+        sell.input_UI.text = "1";
+        sell.OnClickSealItem();
+        Assert.Equal(100000 - 3 * goods.price, player.money);
+        Assert.Equal("( 3/100 )", pack.showPackCount_UI.text);
+
+        pack.OnClickBuyPackRoom();
+        BuyPackRoom room = Scene.Get<BuyPackRoom>();
+        room.m_Input_UI.text = "2";
+        room.OnEndEdit();
+        Assert.Equal(string.Format(LanguageController.GetText("tx_code_costBuyPack"), 2), room.m_Hint_UI.text);
+        room.OnClickBuy();
+        Assert.Equal(100000 - 3 * goods.price - 20000, player.money);
+        Assert.Equal("( 3/102 )", pack.showPackCount_UI.text);
+        NoFaults();
+    }
+
+    // E4 E5: creating a company, its frozen years, the one-company limit, its income, and selling it.
+    [Fact]
+    public void IndustryCreateFreezeIncomeAndSale()
+    {
+        Player player = Begin(2000000);
+        IndustryController panel = Scene.Get<IndustryController>();
+        Industry_Type company = panel.tfContent.GetChild(0).GetComponent<Industry_Type>();
+        company.OnClickBuy();
+        BuyIndustryController buy = Scene.Get<BuyIndustryController>();
+        Assert.Equal(LanguageController.GetText("tx_code_firstCreateIndustry") + "1,000,000", buy.hint_UI.text);
+        buy.OnClickBuyIndustry();
+        Assert.Equal(1000000, player.money);
+        Assert.Equal(IndustryState.freeze, company.GetCurrentState());
+        Assert.Equal("10,000", company.count_UI.text);
+        Assert.Equal(90, player.GetHealth());
+
+        company.OnClickBuy();
+        Assert.False(buy.gameObject.activeSelf);
+        panel.tfContent.GetChild(1).GetComponent<Industry_Type>().OnClickBuy();
+        buy.OnClickBuyIndustry();
+        Assert.Equal(LanguageController.GetText("tx_code_oneIndustry"), Hint.hint_Text.text);
+        Assert.Equal(1000000, player.money);
+
+        NextYear();
+        NextYear();
+        Assert.Equal(IndustryState.open, company.GetCurrentState());
+        NextYear();
+        string income = company.GetData().name + LanguageController.GetText("tx_code_IndusGetIncome_Tip") + "100,000";
+        bool shown = false;
+        for (int i = 0; i < 10 && !shown; i++, Hint.ShowHintText())
+            shown = Hint.hint_Text.text == income;
+        Assert.True(shown);
+
+        company.OnClickSale();
+        SaleIndustryController sale = Scene.Get<SaleIndustryController>();
+        Assert.Equal("100", sale.input_UI.text);
+        long money = player.money;
+        sale.OnClickSaleIndustry();
+        Assert.Equal(money + (long)(10000 * company.GetPrice()), player.money);
+        Assert.Equal(IndustryState.close, company.GetCurrentState());
+        NoFaults();
+    }
+}

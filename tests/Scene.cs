@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+/// <summary>
+/// A fresh run of the game for a test: the game's statics as at process start, an empty save folder,
+/// and the scene the start builds, behind the signature check (without it).
+/// </summary>
+public static class Scene
+{
+    public static string SaveFolder;
+
+    /// <summary>Builds the scene with a new save and runs the loading until the menu shows.</summary>
+    public static void Load(bool keepSave = false)
+    {
+        ResetStatics();
+        if (!keepSave || SaveFolder == null)
+            SaveFolder = Path.Combine(Path.GetTempPath(), "lifegame-tests", Guid.NewGuid().ToString("N"));
+        Engine.Reset(SaveFolder);
+        UnityEngine.Random.InitState(1);
+        SceneBuilder.Build(false);
+        for (int i = 0; i < 400 && !MenuShown(); i++)
+            Engine.Frame();
+    }
+
+    /// <summary>
+    /// From the menu, a normal run started as the player does: the start button asks for a name first
+    /// if none is saved; the cover animation's end event then enters the run (the first run types the
+    /// intro first) and hides the menu.
+    /// </summary>
+    public static void StartRun()
+    {
+        GameStrartController menu = Get<GameStrartController>();
+        if (PlayerPrfsTools.PlayData.name == string.Empty)
+        {
+            menu.StartNormalGame();
+            menu.infSetName.text = "Player";
+            menu.InputFieldEnterEvent();
+        }
+        menu.StartNormalGame();
+        for (int i = 0; i < 2000 && (menu.gameObject.activeInHierarchy || !GameDataController.isGameStart); i++)
+            Engine.Frame();
+    }
+
+    public static bool MenuShown()
+    {
+        GameStrartController menu = Object.FindObjectOfType<GameStrartController>();
+        return menu != null && menu.gameObject.activeInHierarchy && GameDataController.IndustryDatas.Count > 0
+            && !Object.FindObjectOfType<GameLoadingController>().objLoading.activeSelf;
+    }
+
+    public static T Get<T>() where T : Component
+    {
+        return Engine.All<T>().First();
+    }
+
+    /// <summary>The game's statics as the process started: taken before any test runs.</summary>
+    static readonly List<(FieldInfo field, object value)> initial = new List<(FieldInfo, object)>();
+
+    [ModuleInitializer]
+    internal static void TakeInitialStatics()
+    {
+        foreach (Type type in typeof(Player).Assembly.GetTypes())
+        {
+            if (type.IsGenericTypeDefinition)
+                continue;
+            RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (!field.IsLiteral && !field.IsInitOnly)
+                    initial.Add((field, Copy(field.GetValue(null), new Dictionary<object, object>(ReferenceEqualityComparer.Instance))));
+            }
+        }
+    }
+
+    /// <summary>Every static field of the game's classes back to its value at process start.</summary>
+    static void ResetStatics()
+    {
+        foreach ((FieldInfo field, object value) in initial)
+            field.SetValue(null, Copy(value, new Dictionary<object, object>(ReferenceEqualityComparer.Instance)));
+    }
+
+    /// <summary>A deep copy; engine objects (scene objects) become null.</summary>
+    static object Copy(object value, Dictionary<object, object> seen)
+    {
+        if (value == null || value is Object)
+            return null;
+        Type type = value.GetType();
+        if (type.IsPrimitive || type.IsEnum || value is string || value is Delegate || value is Type)
+            return value;
+        if (seen.TryGetValue(value, out object done))
+            return done;
+        if (value is Array array)
+        {
+            Array arrayCopy = (Array)array.Clone();
+            seen[value] = arrayCopy;
+            for (int i = 0; i < array.Length; i++)
+                arrayCopy.SetValue(Copy(array.GetValue(i), seen), i);
+            return arrayCopy;
+        }
+        object copy = RuntimeHelpers.GetUninitializedObject(type);
+        seen[value] = copy;
+        for (Type t = type; t != null; t = t.BaseType)
+            foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                field.SetValue(copy, Copy(field.GetValue(value), seen));
+        return copy;
+    }
+}
