@@ -16,7 +16,8 @@ public static class SceneBuilder
         prefabHolder = Panel("Prefabs");
         if (withSignatureCheck)
             Root<VerifySolvizoGame>();
-        Root<NetManager>();
+        // The game's client points at the game-server stand-in that the start runs.
+        Root<NetManager>().port = Program.Port;
         Root<GameDataController>();
         Root<FileController>();
         Root<GameSoundController>();
@@ -49,12 +50,16 @@ public static class SceneBuilder
         DailyEventController dailyEvents = Panel<DailyEventController>("DailyEvent").GetComponent<DailyEventController>();
         dailyEvents.m_Player = player;
         dailyEvents.dailyEvent_SpecialEvent = Root<DailyEvent_SpecialEvent>();
+        // The panel closes itself: the hint queue opens the controller's object and its choices close it.
+        dailyEvents.objDailyEvent = dailyEvents.gameObject;
         // The goods and industry slots are prefabs, one a kind (11 goods, 8 industries); the buy and
         // sell dialogs are closed panels beside the slot lists.
         ShopController shop = Root<ShopController>("shop");
         shop.item_Shop = Prefabs("Item_Shop", 11);
         NamePictures<Item_Shop>(shop.item_Shop, (slot, picture) => slot.itemNameImage_UI = picture);
         shop.buy_UI = Panel<BuyController>("buy_UI");
+        // The player buys goods for the partners' and events' gifts through the same buy dialog.
+        player.buy_UI = shop.buy_UI;
         IndustryController industries = Root<IndustryController>("IndustryPanel");
         industries.industry_Pre = Prefabs("Industry_Type", 8);
         NamePictures<Industry_Type>(industries.industry_Pre, (slot, picture) => slot.industryImage_UI = picture);
@@ -82,15 +87,63 @@ public static class SceneBuilder
         // The cinema page of the recreation panel (no code refers to it; its buttons are the scene's).
         Panel<Payment_Recreation_Cinema>("Cinema");
         Root<GuidController>("guidController");
-        Root<GameHintController>();
+        // The hint queue opens the naming panel by its object: the panel that holds SetChildName.
+        Root<GameHintController>().objSetChildName = Panel<SetChildName>("SetChildName");
         Root<ButtonController>();
         Root<MainHintController>();
         Root<SDkManager>();
         Root<ADManager>();
-        Root<Pay>();
         Root<AndroidNativeShare>();
+        // The share buttons' owner (game over, qualifying): nothing in the code refers to it.
+        Root<ShareController>();
+        // The ranked mode's art (blank): tier icons, title and corner pictures, and the share
+        // pictures, under the names the QualifyingGrade table gives.
+        IconGatherController icons = Root<IconGatherController>();
+        icons.listIcon_Qualifying.AddRange(Named("qf_big_1", "qf_big_2", "qf_big_3", "qf_big_4", "qf_big_5", "qf_big_6", "qf_big_7",
+            "qf_small_0", "qf_small_1", "qf_small_2", "qf_small_3", "qf_title_1", "qf_title_2", "qf_title_3", "qf_title_4",
+            "qf_title_5", "qf_title_6", "qf_title_7", "qf_corner_LU", "qf_corner_LD", "qf_corner_RU", "qf_corner_RD"));
+        for (int i = 1; i <= 7; i++)
+            icons.listShare_Qualifying.Add(Resources.Load<Texture2D>("qf_share_" + i));
+        // The location lookup asks this machine, where nothing answers (port 1), instead of the
+        // addresses the code names: its requests fail and the province stays empty.
+        LocationByIP location = Root<LocationByIP>();
+        location.url = "http://127.0.0.1:1/dyndns/getip";
+        location.localUrl_01 = "http://127.0.0.1:1/location/ip?ip=";
+        // The ranked settlement's level message: its animator's level-change clips swap the tier icon
+        // half-way and end with the event that lets the message go on.
+        QualifyingSettlementLevelMsg levelMsg = Panel<QualifyingSettlementLevelMsg>("LevelMsg").GetComponent<QualifyingSettlementLevelMsg>();
+        levelMsg.animator = BbcChild<Animator>(levelMsg);
+        levelMsg.animator.gameObject.AddComponent<QualifyingAniOver>();
+        foreach (string clip in new[] { "BigLvUp", "SmallLvUp", "LvDown" })
+            levelMsg.animator.events[clip] = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<float, string>> { new(0.5f, "SetLvIcon"), new(1f, "PlayAniOver") };
+        StorePanel();
         BbcPanel(ui);
+        RankPanels(menu, ui);
         Engine.EndScene();
+    }
+
+    /// <summary>The rank panels (closed). The menu's: the world list, and the last season's list on
+    /// its own page, which receives it. The game's: its own tab bar (local list, world list) and the
+    /// local list's seven rows (six fixed rivals and the player).</summary>
+    static void RankPanels(GameStrartController menu, UIController ui)
+    {
+        TopControllerForMenu menuTop = Panel<TopControllerForMenu>("objMenuTop").GetComponent<TopControllerForMenu>();
+        menu.objMenuTop = menuTop.gameObject;
+        ReceiveFormerRankData former = BbcChild<ReceiveFormerRankData>(menuTop);
+        menuTop.objFormerTop = former.objFormerTop = former.gameObject;
+        former.gameObject.SetActive(false);
+        TopController top = ui.topController = Panel<TopController>("topController").GetComponent<TopController>();
+        ScienceTreeTabBtnController tabs = top.m_ScienceTreeTabBtnController = BbcChild<ScienceTreeTabBtnController>(top);
+        Tab<Tab_LocalTop>(tabs, top.objLocalTop = new GameObject("objLocalTop")).m_TopController = top;
+        Tab<Tab_WorldTop>(tabs, top.objWorldTop = new GameObject("objWorldTop")).m_TopController = top;
+        top.arrObjTopItem = new GameObject[7];
+        for (int i = 0; i < 7; i++)
+        {
+            top.arrObjTopItem[i] = new GameObject("TopItem" + i);
+            top.arrObjTopItem[i].transform.SetParent(top.objLocalTop.transform);
+        }
+        foreach (ScienceTreeTabButtonBase tab in tabs.btns)
+            tab.m_TabBtnAndContentController = tabs;
     }
 
     /// <summary>The BBC panel: active and hidden by scale (its businesses run coroutines while hidden),
@@ -163,6 +216,44 @@ public static class SceneBuilder
         detail.sd_invest.onValueChanged.AddListener(value => detail.SliderValueChangeEvent_Invest());
         detail.sd_sell = BbcChild<UnityEngine.UI.Slider>(detail);
         detail.sd_sell.onValueChanged.AddListener(value => detail.SliderValueChangeEvent_Sell());
+    }
+
+    /// <summary>The store panel: its tab bar holds the four tabs in TabType_OutLine's order (the
+    /// store's btn_* objects), each opening its page (the heirloom page's content is not known: a blank
+    /// panel), each tab's label carrying two outlines; the goods icons are blank sprites under the names
+    /// the store tables give; the billing's wait cover is the store's loading cover.</summary>
+    static void StorePanel()
+    {
+        StoreCtrl store = Panel<StoreCtrl>("StoreCtrl").GetComponent<StoreCtrl>();
+        TabCtrl_OutLine tabs = store.m_TabCtrl_OutLine = BbcChild<TabCtrl_OutLine_Store>(store);
+        StoreDiamond diamonds = BbcChild<StoreDiamond>(store);
+        diamonds.listIcon.AddRange(Named("diamond_1", "diamond_2", "diamond_3", "diamond_4", "diamond_5", "diamond_6"));
+        StoreTalent talents = BbcChild<StoreTalent>(store);
+        talents.listIcon.AddRange(Named("talent_1", "talent_2"));
+        GameObject[] pages = { BbcChild<StoreCardRoll>(store).gameObject, diamonds.gameObject, talents.gameObject, new GameObject("Heirloom") };
+        GameObject[] buttons = new GameObject[4];
+        for (int i = 0; i < 4; i++)
+        {
+            TabBase_OutLine tab = i == 3 ? BbcChild<TabBase_OutLine_StoreHeirloom>(tabs) : BbcChild<TabBase_OutLine>(tabs);
+            tab.type = (TabType_OutLine)(i + 1);
+            tab.objRelationCont = pages[i];
+            pages[i].transform.SetParent(store.transform);
+            pages[i].SetActive(false);
+            GameObject label = new GameObject("label");
+            label.transform.SetParent(tab.transform);
+            label.AddComponent<UnityEngine.UI.Outline>();
+            label.AddComponent<UnityEngine.UI.Outline>();
+            tabs.btns.Add(tab);
+            buttons[i] = tab.gameObject;
+        }
+        store.btn_cardRoll = buttons[0];
+        store.btn_diamond = buttons[1];
+        store.btn_talent = buttons[2];
+        store.btn_heirloom = buttons[3];
+        store.objLoading = Panel("objLoading");
+        store.objLoading.transform.SetParent(store.transform);
+        Root<Pay>().waitGameObject = store.objLoading;
+        BbcChild<StoreDiamondExchangeTalent>(store).gameObject.SetActive(false);
     }
 
     static T BbcChild<T>(Component parent) where T : Component

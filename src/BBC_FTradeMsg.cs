@@ -158,7 +158,8 @@ public class BBC_FTradeMsg : MonoBehaviour
     /// </summary>
     public void ShowInvestTable()
     {
-        //滑杆上限：玩家的钱按粒度向上取整(确认时超出部分按全部的钱投入)，至少为开启投资最低标准
+        //The slider's top: the player's money rounded up to the granularity (OK_Invest invests all the
+        //money when the pick is above it), and at least the lowest first investment
         long money = GameDataController._instance.m_Player.money;
         sdCount_invest = Math.Max(investLowestMoney, (money + granularity - 1) / granularity * granularity);
         sd_invest.maxValue = sdCount_invest;
@@ -172,7 +173,7 @@ public class BBC_FTradeMsg : MonoBehaviour
     /// </summary>
     public void ShowSellTable()
     {
-        //滑杆上限：玩家在该地区的投资
+        //The slider's top: what the player has invested in this area
         sdCount_sell = curArea.playerInvest;
         sd_sell.maxValue = sdCount_sell;
         sd_sell.value = 0;

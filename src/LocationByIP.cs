@@ -6,7 +6,8 @@ public class LocationByIP : MonoBehaviour {
     public static LocationByIP instance;
     private localData m_localData = null;
     public static string currentLocation = string.Empty;
-    private string url = "http://www.3322.org/dyndns/getip";
+    public string url = "http://www.3322.org/dyndns/getip";
+    public string localUrl_01 = "http://api.map.baidu.com/location/ip?ip=";
 
     void Awake()
     {
@@ -51,7 +52,6 @@ public class LocationByIP : MonoBehaviour {
         {
             print(e);
         }
-        string localUrl_01 = "http://api.map.baidu.com/location/ip?ip=";
         string localUrl_02 = "&ak=YOUR_BAIDU_MAP_AK&coor=bd09ll";
         string localUrl = localUrl_01 + ip + localUrl_02;
         WWW www_local = new WWW(localUrl);

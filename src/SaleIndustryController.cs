@@ -161,6 +161,9 @@ public class SaleIndustryController : MonoBehaviour
 
         current_Count *= p_K;
         double price = Convert.ToDouble(data.GetPrice());
+        // A sale at a profit is paid at the raised price the panel shows (talent: sealIndustryUpRate).
+        if (price > Convert.ToDouble(m_Player.GetIndustryPerPrice(data.GetIndustryNo())))
+            price *= (100d + m_Player.sealIndustryUpRate) / 100d;
         if(m_Player.SaleIndustry(data.GetIndustryNo(), current_Count, price))
         {
             data.UpdateIndustryCountUI();

@@ -341,6 +341,10 @@ public class TopController : MonoBehaviour, IRecieveFromServer
     IEnumerator GetRankListData()
     {
         yield return null;
+        if (!NetManager.instance.ifIsInit())
+        {
+            yield return StartCoroutine(NetManager.instance.InitSocket());
+        }
         try
         {
             objLoading.SetActive(true);

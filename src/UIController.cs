@@ -720,7 +720,7 @@ public partial class UIController : MonoBehaviour
         //原始逻辑
         if (blAptribute == false)
         {
-            if (GameDataController.year != 20 && 10 == GameDataController.year % 10) // 能被10整除,且不包括20岁
+            if (GameDataController.year != 20 && 0 == GameDataController.year % 10) // 能被10整除,且不包括20岁
             {
                 GameHintController._instance.ShowClassmatesReunion();
             }

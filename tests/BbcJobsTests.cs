@@ -5,6 +5,10 @@ using UnityEngine.UI;
 using Xunit;
 using Xunit.Abstractions;
 
+/// <summary>
+/// The BBC businesses (films, coal mines, ball teams, foreign trade, research), reached from a run
+/// started at the menu, through the buttons a player presses.
+/// </summary>
 public class BbcJobsTests
 {
     readonly ITestOutputHelper output;
@@ -14,15 +18,13 @@ public class BbcJobsTests
     static UIController ui;
     static BBCController bbc;
 
-    /// <summary>A run started from the menu with a name set, the player rich enough for the BBC.</summary>
+    /// <summary>A run started from the menu, the player given the money the test needs.</summary>
     static void StartRichRun(long money = 2000000000, bool keepScene = false)
     {
         if (!keepScene)
             Scene.Load();
-        GameStrartController menu = Scene.Get<GameStrartController>();
-        menu.infSetName.text = "Tester";
-        menu.InputFieldEnterEvent();
         Scene.StartRun();
+        Engine.Run(2f);     // the BBC lays out its mines and teams one by one
         player = Scene.Get<Player>();
         ui = Scene.Get<UIController>();
         bbc = ui.BBC_Controller;
@@ -75,13 +77,22 @@ public class BbcJobsTests
         operating.StartFilming.onClick.Invoke();
         deal.OkButton.onClick.Invoke();
         Assert.True(film.IfStartFilming());
-        before = player.money;
         NextYear();
         NoExceptions();
         Assert.Equal(name, film.tx_FilmName_Final.text);
         Assert.Contains(film.tx_rating.text, new[] { "3.5", "5.5", "6.8", "8.0", "9.2" });
         Assert.True(film.m_finishFilmData.boxOffice > 0);
-        output.WriteLine(film.tx_rating.text + " " + film.tx_boxoffice.text + " " + film.m_finishFilmData.boxOffice);
+        GameHintController hints = GameHintController._instance;
+        for (int i = 0; i < 30 && !hints.BBCHintMsg.text.Contains(name); i++)
+            hints.ShowHintText();
+        Assert.Contains(name, hints.BBCHintMsg.text);         // the box-office income popup
+        // The next film may not take a finished film's name.
+        list.GetChild(list.childCount - 1).GetComponentInChildren<Button>().onClick.Invoke();
+        deal.InvestBtn.onClick.Invoke();
+        operating = Made<BBC_FilmingOperating>(list);
+        operating.s_FilmName.inputField.text = name;
+        operating.StartFilming.onClick.Invoke();
+        Assert.Equal(LanguageController.GetText("tx_code_SameFilmName"), films.m_FilmingTip.HintText.text);
     }
 
     [Fact]
@@ -125,8 +136,8 @@ public class BbcJobsTests
         Assert.Equal(CoalMineExploitStats.state_05, mine.GetData().m_CoalMineExploitStats);
         long reserves = mine.GetData().reserves_real;
         NextYear();
-        output.WriteLine(mine.GetData().m_state + " " + reserves + " " + mine.GetData().reserves_real);
-        output.WriteLine(string.Join("|", player.GetType().GetField("records") == null ? new string[0] : new string[0]));
+        // A year of work digs coal out, unless a risk event stopped the mine.
+        Assert.True(mine.GetData().reserves_real < reserves || mine.GetData().m_state != CoalMineStats.normal);
         mine.sale_Button.onClick.Invoke();
         long value = mine.GetData().coalMine_value;
         before = player.money;
@@ -154,10 +165,9 @@ public class BbcJobsTests
         before = player.money;
         deal.upButton.onClick.Invoke();
         Assert.Equal(before - team.GetData().upMoney, player.money);
-        output.WriteLine(coach + " -> " + team.GetData().coach_data_01);
-        before = player.money;
+        Assert.Contains(team.GetData().coach_data_01, new[] { coach, coach + 1 });
         NextYear();
-        output.WriteLine(team.GetData().champion_Num + " " + team.num_Text.text + " " + (player.money - before));
+        Assert.Equal("<color=#FFCE87FF>" + team.GetData().champion_Num + "</color>", team.num_Text.text);
         team.sale_Button.onClick.Invoke();
         long value = team.GetData().buyMoney;
         before = player.money;
@@ -182,9 +192,9 @@ public class BbcJobsTests
         detail.OK_Invest();
         Assert.Equal(before - 20000000000, player.money);
         Assert.Equal(20000000000, asia.playerInvest);
-        output.WriteLine(detail.txProportion.text + " " + detail.txMarketShare.text);
         NextYear();
-        output.WriteLine(detail.txProportion.text + " " + detail.txMarketShare.text + " " + detail.txRemark.text + " " + asia.playerInvest);
+        Assert.NotEqual(20000000000, asia.playerInvest);     // the share moves with the region's market
+        Assert.NotEqual("", detail.txRemark.text);
         detail.ShowSellTable();
         detail.sd_sell.value = asia.playerInvest;
         before = player.money;
@@ -210,10 +220,141 @@ public class BbcJobsTests
             Assert.Equal("Cure", project.name_Text.text);
             long before = player.money;
             project.DoResearch();
-            for (int i = 0; i < 100; i++) { Engine.Frame(); System.Threading.Thread.Sleep(5); }
+            for (int i = 0; i < 40; i++) { Engine.Frame(); System.Threading.Thread.Sleep(5); }
+            Assert.True(Scene.Get<NetManager>().ifIsInit());
             Assert.Equal(before, player.money);     // the stand-in knows no project: refused, nothing paid
             Assert.Equal("0 %", project.txProgress.text);
+            player.money = 1000;
+            project.DoResearch();
+            Assert.Equal(LanguageController.GetText("tx_code_NotEnoughMoney_tip"), GameHintController._instance.hint_Text.text);
             NoExceptions();
         }
+    }
+
+    [Fact]
+    public void FilmHeatRanksAllTwelveTypesEveryYear()
+    {
+        StartRichRun();
+        Transform rows = bbc.m_FilmingController.FilmingHeatController.parent_trans;
+        for (int year = 0; year < 3; year++)
+        {
+            NextYear();
+            Assert.Equal(12, rows.childCount);
+            for (int i = 0; i < 12; i++)
+                Assert.Equal((i + 1).ToString(), rows.GetChild(i).GetComponent<BBC_FilmHeat>().tx_filmTypeNum.text);
+        }
+        Assert.Equal(12, rows.Cast<Transform>().Select(r => r.GetComponent<BBC_FilmHeat>().tx_filmType.text).Distinct().Count());
+        NoExceptions();
+    }
+
+    [Fact]
+    public void FilmIsRefusedWithoutMoneyNameOrTypes()
+    {
+        StartRichRun(5000000);
+        BBC_FilmingController films = bbc.m_FilmingController;
+        Transform list = films.parent_Transform;
+        Button invest = list.GetChild(list.childCount - 1).GetComponentInChildren<Button>();
+        invest.onClick.Invoke();                                    // the lowest tier is 10 M
+        Assert.Equal(LanguageController.GetText("tx_code_NotEnoughMoney_tip"), films.m_FilmingTip.HintText.text);
+        Assert.Equal(1, list.childCount);
+        player.money = 2000000000;
+        invest.onClick.Invoke();
+        BBC_FilmingOperating operating = Made<BBC_FilmingOperating>(list);
+        films.m_FilmingDeal.InvestBtn.onClick.Invoke();
+        operating.StartFilming.onClick.Invoke();
+        Assert.Equal(LanguageController.GetText("tx_code_EnterFilmName"), films.m_FilmingTip.HintText.text);
+        operating.s_FilmName.inputField.text = "Night";
+        operating.StartFilming.onClick.Invoke();
+        Assert.Equal(LanguageController.GetText("tx_code_NotSelect_tip"), films.m_FilmingTip.HintText.text);
+        for (int i = 0; i < 4; i++)
+            films.toggleController.transform.GetChild(i).GetComponent<ToggleBase>().toggle.isOn = true;
+        Assert.Equal(LanguageController.GetText("tx_code_OnlyThree_tip"), films.m_FilmingTip.HintText.text);
+        Assert.Equal(3, films.toggleController.m_SelectedTogglesDic.Count);
+        operating.StartFilming.onClick.Invoke();
+        Assert.Equal(LanguageController.GetText("tx_code_NeedDirector"), films.m_FilmingTip.HintText.text);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void MineAndTeamPurchasesKeepTheirLimits()
+    {
+        StartRichRun(1000);
+        BBC_CoalMineController mines = bbc.m_CoalMineController;
+        BBC_CoalMine mine = mines.parent_Transform.GetChild(0).GetComponent<BBC_CoalMine>();
+        mine.buy_Button.onClick.Invoke();
+        mines.deal_Obj.GetComponent<BBC_CoalMineDeal>().buyButton.onClick.Invoke();
+        Assert.Equal(LanguageController.GetText("tx_code_NotEnoughMoney_tip"), mines.tip_Obj.GetComponent<BBC_CoalMineTip>().HintText.text);
+        Assert.Equal(1000, player.money);
+        // Bought back after a sale, a mine costs half as much again.
+        player.money = 2000000000;
+        BBC_CoalMineDeal mineDeal = mines.deal_Obj.GetComponent<BBC_CoalMineDeal>();
+        mine.buy_Button.onClick.Invoke();
+        mineDeal.buyButton.onClick.Invoke();
+        mine.sale_Button.onClick.Invoke();
+        mineDeal.saleButton.onClick.Invoke();
+        long before = player.money;
+        mine.buy_Button.onClick.Invoke();
+        mineDeal.buyButton.onClick.Invoke();
+        Assert.Equal(before - Convert.ToInt64(mine.GetData().coalMine_value * 1.5), player.money);
+        // One team at a time.
+        BBC_BallTeamController teams = bbc.m_BallTeamController;
+        BBC_BallTeamDeal teamDeal = teams.deal_Obj.GetComponent<BBC_BallTeamDeal>();
+        BBC_BallTeam first = teams.parent_Transform.GetChild(0).GetComponent<BBC_BallTeam>();
+        BBC_BallTeam second = teams.parent_Transform.GetChild(2).GetComponent<BBC_BallTeam>();
+        first.buy_Button.onClick.Invoke();
+        teamDeal.buyButton.onClick.Invoke();
+        before = player.money;
+        second.buy_Button.onClick.Invoke();
+        Assert.False(teams.deal_Obj.activeSelf);
+        Assert.Equal(LanguageController.GetText("tx_code_OnlyOne_tip"), teams.tip_Obj.GetComponent<BBC_BallTeamTip>().HintText.text);
+        Assert.Equal(before, player.money);
+        // Ill, the player can't deal.
+        GameDataController.isill = true;
+        second.sale_Button.onClick.Invoke();
+        Assert.False(teams.deal_Obj.activeSelf);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void ForeignTradeFirstInvestmentNeedsTenBillion()
+    {
+        StartRichRun(5000000000);
+        BBC_FTradeMsg detail = bbc.m_FTradeController.m_BBC_FTradeMsg;
+        bbc.m_FTradeController.listAreas[0].ShowMsg();
+        detail.ShowInvestTable();
+        Assert.Equal(string.Format(LanguageController.GetText("tx_code_FTradeInvestTitile"), "北美", 100), detail.txTitle_invest.text);
+        detail.OK_Invest();
+        Assert.Equal(LanguageController.GetText("tx_code_NotEnoughMoney_tip"), GameHintController._instance.hint_Text.text);
+        Assert.Equal(5000000000, player.money);
+        Assert.Equal(0, bbc.m_FTradeController.GetTotalMoney());
+        NoExceptions();
+    }
+
+    [Fact]
+    public void GameOverClearsTheBusinessesAndTheNextRunStartsAfresh()
+    {
+        StartRichRun(30000000000);
+        BBC_CoalMine mine = bbc.m_CoalMineController.parent_Transform.GetChild(0).GetComponent<BBC_CoalMine>();
+        mine.buy_Button.onClick.Invoke();
+        bbc.m_CoalMineController.deal_Obj.GetComponent<BBC_CoalMineDeal>().buyButton.onClick.Invoke();
+        BBC_FTradeArea area = bbc.m_FTradeController.listAreas[0];
+        area.ShowMsg();
+        bbc.m_FTradeController.m_BBC_FTradeMsg.ShowInvestTable();
+        bbc.m_FTradeController.m_BBC_FTradeMsg.OK_Invest();
+        ui.BBC_Button.GetComponent<Button>().onClick.Invoke();
+        Assert.True(bbc.GetTotalMoney() > 10000000000);
+        LocationByIP.currentLocation = "Zhejiang";     // a known province: the game over asks for no geo lookup
+        ui.AheadRetired();
+        Engine.Run(1f);
+        Scene.Get<GameOverUIController>().ResetData();
+        Engine.Run(1f);
+        Assert.Equal(0f, bbc.transform.localScale.x);
+        Assert.Equal(0, bbc.GetTotalMoney());
+        Assert.Equal(0, bbc.m_CoalMineController.parent_Transform.childCount);
+        Scene.StartRun();
+        Engine.Run(3f);
+        Assert.Equal(2 * GameDataController.m_CoalMineData_list.Count, bbc.m_CoalMineController.parent_Transform.childCount);
+        Assert.Equal(0, bbc.GetTotalMoney());
+        NoExceptions();
     }
 }

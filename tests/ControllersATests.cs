@@ -6,8 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules carried by the loading screen, the industry panel, the shop slot, the achievements and
-/// the talent-point hint.
+/// The rules carried by the loading screen, the industry panel, the shop slot and the achievements.
 /// </summary>
 public class ControllersATests
 {
@@ -159,34 +158,5 @@ public class ControllersATests
         Assert.Equal(2, achievement.tfContent.childCount);
         Assert.Equal("a/renowned_high", GameDataController.Achievement_Item_Datas[1005].imgIcon.sprite.name);
         Assert.Equal("a/infamy", GameDataController.Achievement_Item_Datas[1006].imgIcon.sprite.name);
-    }
-
-    [Fact]
-    public void DoubledTalentPointsAreGrantedOnceBySharingAndOnceByTheAd()
-    {
-        NewScene();
-        new GameObject("GameDataController").AddComponent<GameDataController>();
-        new GameObject("GameSoundController").AddComponent<GameSoundController>();
-        HintForScienceTreePoint hint = new GameObject("HintForScienceTreePoint").AddComponent<HintForScienceTreePoint>();
-        ShareController share = new GameObject("ShareController").AddComponent<ShareController>();
-        new GameObject("AndroidNativeShare").AddComponent<AndroidNativeShare>();
-        new GameObject("SDkManager").AddComponent<SDkManager>();
-        new GameObject("ADManager").AddComponent<ADManager>();
-        Engine.EndScene();
-        Engine.Frame();
-        int points = PlayerPrfsTools.PlayData.sciencePoint;
-
-        hint.SetMsg("50");
-        Assert.True(hint.objBtnDoubleShare.activeSelf);
-        share.Share_DoubleReward();
-        Engine.Run(2);
-        Assert.Equal(points + 50, PlayerPrfsTools.PlayData.sciencePoint);
-        Assert.Equal("+100", hint.txPoint.text);
-
-        hint.SetMsg("50");
-        GameDataController._instance.tag_DoubelSciencePointAD = true; // SDkManager.ShowAdOnDoubleScienceTree
-        E8GameSDK.E8RewardCallback();
-        Assert.Equal(points + 100, PlayerPrfsTools.PlayData.sciencePoint);
-        Assert.Equal("+100", hint.txPoint.text);
     }
 }

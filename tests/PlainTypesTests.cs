@@ -87,6 +87,7 @@ public class PlainTypesTests
     [Fact]
     public void TextIsLookedUpAndFormattedAndAMissingKeyGivesTheKey()
     {
+        LanguagePackage.language.Clear(); // a table without tx_code_none
         LanguagePackage.language["tx_code_ResearchDateTime"] = "{0}年{1}月{2}日";
         try
         {

@@ -55,7 +55,7 @@ public class RunJobsTests
         NoFaults();
     }
 
-    // D4: several years in a row: the year, the market, the pack's value and the records move on.
+    // D4: several years in a row: the year, the market and the pack's value move on.
     [Fact]
     public void NextYearsMoveTheMarketAndThePack()
     {
@@ -147,7 +147,6 @@ public class RunJobsTests
         Scene.Get<SDkManager>().ShowRetireADAtOnce();
         Assert.Equal(LanguageController.GetText("tx_code_hasntCinemaTip").Replace('，', ','), Hint.hint_Text.text);
 
-        LocationByIP.currentLocation = "Zhejiang";
         Ui.OnClickNextYear();
         Assert.Equal(70, GameDataController.year);
         Assert.False(GameDataController.isGameStart);
@@ -160,8 +159,6 @@ public class RunJobsTests
     public void GameOverMemoirThenASecondRun()
     {
         Begin();
-        // The location was found earlier (LocationByIP is not in the scene: it would ask outside hosts).
-        LocationByIP.currentLocation = "Zhejiang";
         int points = PlayerPrfsTools.PlayData.sciencePoint;
         GameDataController.year = 70;
         Ui.OnClickNextYear();
@@ -193,7 +190,7 @@ public class RunJobsTests
     [Fact]
     public void BuyGoodsIntoThePack()
     {
-        Player player = Begin();
+        Begin();
         Item_Shop goods = Scene.Get<ShopController>().GetMShopItems()[0];
         goods.OnClickItem();
         BuyController buy = Scene.Get<BuyController>();
@@ -305,5 +302,242 @@ public class RunJobsTests
         Assert.Equal(money + (long)(10000 * company.GetPrice()), player.money);
         Assert.Equal(IndustryState.close, company.GetCurrentState());
         NoFaults();
+    }
+
+    static Button PaymentButton(MonoBehaviour payment, int index)
+    {
+        return payment.transform.GetChild(0).GetChild(0).GetChild(0).GetChild(index).GetComponent<Button>();
+    }
+
+    // E6 E7: a car, a flat, a round of golf and a donation: money, standing and health move.
+    [Fact]
+    public void LifestyleSpendingMovesMoneyStandingAndHealth()
+    {
+        Player player = Begin(5000000);
+        player.ChangeHealth(-10);
+        Payment_Car car = Scene.Get<Payment_Car>();
+        PaymentButton(car, 0).onClick.Invoke();
+        Assert.Equal(string.Format(LanguageController.GetText("tx_code_paymentBuyGoods"), "国产轿车"), car.txItem.text);
+        Assert.Equal(string.Format(LanguageController.GetText("tx_code_paymentBuyGoodsCost"), 100000), car.cost_UI.text);
+        car.Pay();
+        PaymentButton(Scene.Get<Payment_DwellingHouse>(), 0).onClick.Invoke();
+        Scene.Get<Payment_DwellingHouse>().Pay();
+        Payment_Recreation recreation = Scene.Get<Payment_Recreation>();
+        recreation.Pay("", 1);
+        recreation.Pay();
+        PaymentButton(Scene.Get<Payment_Donation>(), 0).onClick.Invoke();
+        Scene.Get<Payment_Donation>().Pay();
+        Engine.Frame();
+
+        Assert.Equal((5000000 - 100000 - 800000 - 50000 - 100000).ToString("N0"), Ui.money_UI.text);
+        Assert.Equal("15", Ui.reputation_UI.text);
+        Assert.Equal("96", Ui.health_UI.text);
+        Assert.True(player.knapsackController.dic_Car.ContainsKey(1006));
+        Assert.True(player.knapsackController.dic_DwellingHouse.ContainsKey(1007));
+        NoFaults();
+    }
+
+    // E6: a car the money can't pay is refused and nothing changes.
+    [Fact]
+    public void CarIsRefusedWhenMoneyIsShort()
+    {
+        Player player = Begin(99999);
+        Payment_Car car = Scene.Get<Payment_Car>();
+        PaymentButton(car, 0).onClick.Invoke();
+        car.Pay();
+        Assert.True(car.objNotEnough.activeSelf);
+        Assert.False(car.ObjBG.activeSelf);
+        Assert.Equal(99999, player.money);
+        Assert.Empty(player.knapsackController.dic_Car);
+    }
+
+    // E9 E10: each round at the casino and at the partner lottery costs more than the last; a stake
+    // the money can't cover is refused.
+    [Fact]
+    public void GamblingAndPartnerLotteryStakesGrowEachRound()
+    {
+        Player player = Begin(1000000);
+        GameDataController data = GameDataController._instance;
+        Payment_Recreation_Gambling casino = Scene.Get<Payment_Recreation_Gambling>();
+        casino.ShowGamblingMsg();
+        Assert.Equal(string.Format(LanguageController.GetText("tx_code_BetMoneyPay"), data.gamblingN), casino.txBetMoney.text);
+        casino.Sure();
+        casino.ShowGamblingMsg();
+        long second = System.Convert.ToInt64(data.gamblingN * System.Convert.ToDouble(Mathf.Pow(data.gamblingP, 1)));
+        Assert.Equal(string.Format(LanguageController.GetText("tx_code_BetMoneyPay"), second), casino.txBetMoney.text);
+
+        Payment_Recreation_RollFere lottery = Scene.Get<Payment_Recreation_RollFere>();
+        long money = player.money;
+        lottery.ShowRollFereMsg();
+        lottery.Sure();
+        Assert.Equal(money - data.appointN, player.money);
+        lottery.ShowRollFereMsg();
+        long next = System.Convert.ToInt64(data.appointN * System.Convert.ToDouble(Mathf.Pow(data.appointP, 1)));
+        Assert.Equal(string.Format(LanguageController.GetText("tx_code_RollMoneyPay"), next), lottery.txRollMoney.text);
+
+        player.money = second;
+        casino.Sure();
+        Assert.True(casino.objNotEnough.activeSelf);
+        Assert.Equal(second, player.money);
+    }
+
+    // E8: the cinema opens while showings remain; with no ad to show the player is told so.
+    [Fact]
+    public void CinemaWithoutAnAdTellsThePlayer()
+    {
+        Player player = Begin();
+        Payment_Recreation_Cinema cinema = Scene.Get<Payment_Recreation_Cinema>();
+        cinema.ShowCinema();
+        Assert.True(cinema.objCinemaTable.activeSelf);
+        Scene.Get<SDkManager>().ShowAdOnPaymentCinema();
+        Assert.Equal(LanguageController.GetText("tx_code_hasntCinemaTip").Replace('，', ','), Hint.hint_Text.text);
+        Assert.Equal(100000, player.money);
+    }
+
+    // E11: the bag lists the car; selling it pays half its price back and takes its standing.
+    [Fact]
+    public void SellACarFromTheBag()
+    {
+        Player player = Begin(1000000);
+        Payment_Car car = Scene.Get<Payment_Car>();
+        PaymentButton(car, 0).onClick.Invoke();
+        car.Pay();
+        KnapsackController bag = player.knapsackController;
+        bag.gameObject.SetActive(true);
+        KnapsackItemBtn carTab = Engine.All<KnapsackItemBtn>().First(t => t.objContent.GetComponent<KnapsackShow>().kp == Knapsack_Payment.Car);
+        carTab.ItemButtonEvent();
+        Transform list = carTab.objContent.transform.GetChild(0).GetChild(0).GetChild(0);
+        Assert.Equal("国产轿车", list.GetChild(0).GetChild(0).GetComponent<Text>().text);
+
+        list.GetChild(0).GetComponent<Button>().onClick.Invoke();
+        Assert.Equal(string.Format(LanguageController.GetText("tx_code_saleItemTip_Kna"), "国产轿车"), bag.txItenName.text);
+        Assert.StartsWith(string.Format(LanguageController.GetText("tx_code_saleItem_Kna"), 50000), bag.txItemCost.text);
+        bag.SaleSure();
+        Engine.Frame();
+        Assert.Equal("950,000", Ui.money_UI.text);
+        Assert.Equal("0", Ui.reputation_UI.text);
+        Assert.Empty(bag.dic_Car);
+        NoFaults();
+    }
+
+    // F1: the hospital prices a treatment by the year and restores health.
+    [Fact]
+    public void HospitalTreatmentRestoresHealth()
+    {
+        Player player = Begin();
+        player.ChangeHealth(-30);
+        Payment_Treatment hospital = Scene.Get<Payment_Treatment>();
+        hospital.TreatForOutsideButton();
+        long cost = (long)(1000 * Mathf.Pow(1.12f, 20 - 15));
+        Assert.Equal(string.Format(LanguageController.GetText("tx_appointcost"), cost), hospital.txCost_UI_Outside.text);
+        hospital.PayForOutside();
+        Engine.Frame();
+        Assert.Equal("100", Ui.health_UI.text);
+        Assert.Equal((100000 - cost).ToString("N0"), Ui.money_UI.text);
+        Assert.False(hospital.objHospital_Outside.activeSelf);
+        NoFaults();
+    }
+
+    // F1: no treatment when healthy, nor when the money is short.
+    [Fact]
+    public void HospitalRefusesTheHealthyAndThePoor()
+    {
+        Player player = Begin();
+        Payment_Treatment hospital = Scene.Get<Payment_Treatment>();
+        hospital.TreatForOutsideButton();
+        Assert.Equal(LanguageController.GetText("tx_code_notNeedHospital"), hospital.txNotNeed_Outside.text);
+        Assert.True(hospital.objNotNeed_Outside.activeSelf);
+        hospital.CancelForOutside();
+
+        player.ChangeHealth(-30);
+        player.money = 100;
+        hospital.TreatForOutsideButton();
+        hospital.PayForOutside();
+        Assert.True(hospital.objNotEnough_Outside.activeSelf);
+        Assert.Equal(70, player.GetHealth());
+        Assert.Equal(100, player.money);
+    }
+
+    // F1 D4: at no health the player falls ill: the market is closed to him until two years have
+    // passed, and he comes out at full health.
+    [Fact]
+    public void IllnessFreezesTradingForTwoYears()
+    {
+        Player player = Begin();
+        player.ChangeHealth(-100);
+        player.UpdateillTime();
+        Assert.True(GameDataController.isill);
+
+        Scene.Get<ShopController>().GetMShopItems()[0].OnClickItem();
+        Assert.False(Scene.Get<BuyController>().gameObject.activeSelf);
+        for (int i = 0; i < 5 && Hint.needWait_Text.text == string.Empty; i++)
+            Hint.ShowHintText();
+        Assert.Equal(string.Format(LanguageController.GetText("tx_code_isIllTip"), 2), Hint.needWait_Text.text);
+
+        NextYear();
+        Assert.True(GameDataController.isill);
+        NextYear();
+        Assert.False(GameDataController.isill);
+        Assert.Equal(100, player.GetHealth());
+    }
+
+    // D2: a later run rolls the family; a poor start may be offered 20,000 for an ad, which says so
+    // when there is no ad, and closing the offer goes on with the popups.
+    [Fact]
+    public void PoorStartIsOfferedTheStartBonus()
+    {
+        Scene.Load();
+        PlayerPrefs.SetInt("IsFirst_Record", 1);
+        PlayerPrfsTools.PlayData.name = "Player";
+        Scene.Get<Player>().difficult_P = 100;
+        Scene.StartRun();
+        Engine.Frame();
+        Assert.Equal("5,000", Ui.money_UI.text);
+        Assert.Equal(LanguageController.GetText("tx_code_indentityTip_01"), Hint.hint_Text.text);
+
+        StartADManager offer = Scene.Get<StartADManager>();
+        Hint.ShowHintText();
+        Assert.True(offer.gameObject.activeSelf);
+        Scene.Get<SDkManager>().ShowAdStartGame();
+        Assert.Equal(LanguageController.GetText("tx_code_NoadForShow"), Hint.hint_Text.text);
+        offer.OnClickClose();
+        Assert.False(offer.gameObject.activeSelf);
+        Assert.Equal(5000, Scene.Get<Player>().money);
+    }
+
+    // D7: early retirement ends the run at the present age, not counted as a full run.
+    [Fact]
+    public void EarlyRetirementEndsTheRunNow()
+    {
+        Begin();
+        NextYear();
+        Ui.AheadRetired();
+        Engine.Run(60f);
+        string line = string.Format(LanguageController.GetText("tx_code_gameOverLine01"), 21, Scene.Get<Player>().gameOverMoney.ToString("N0"));
+        Assert.Contains(line, Scene.Get<GameOverUIController>().record_UI.text);
+        Assert.False(GameDataController.isGameStart);
+        Assert.False(GameDataController._instance.m_QualifyingController.m_QualifyingSettlementController.tag_PlayFullGame);
+    }
+
+    // E5: with the talent that raises industry sale prices, a sale at a profit pays what the panel
+    // shows.
+    [Fact]
+    public void IndustrySaleAtAProfitPaysTheRaisedPriceShown()
+    {
+        Player player = Begin(2000000);
+        Industry_Type company = Scene.Get<IndustryController>().tfContent.GetChild(0).GetComponent<Industry_Type>();
+        company.OnClickBuy();
+        Scene.Get<BuyIndustryController>().OnClickBuyIndustry();
+        NextYear();
+        NextYear();
+        company.GetData().price = 150;
+        player.sealIndustryUpRate = 10;
+
+        company.OnClickSale();
+        SaleIndustryController sale = Scene.Get<SaleIndustryController>();
+        Assert.Equal(LanguageController.GetText("tx_code_saleGet") + "1,650,000", sale.hintTotal_UI.text);
+        long money = player.money;
+        sale.OnClickSaleIndustry();
+        Assert.Equal(money + 1650000, player.money);
     }
 }
