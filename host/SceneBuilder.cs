@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Stands in for the game's scene (not part of the first commit): creates its root objects, the
@@ -30,7 +32,7 @@ public static class SceneBuilder
         // The menu's cover animation (on the menu's own object): its clip ends with the event that
         // starts the run's entry (test), one second after the start button.
         menu.ani = menu.gameObject.AddComponent<Animator>();
-        menu.ani.events["cover"] = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<float, string>> { new(1f, "test") };
+        menu.ani.events["cover"] = new List<KeyValuePair<float, string>> { new(1f, "test") };
         // The menu's panels that hold a component: the career summary, the talent panel, the
         // gift-code dialog (a menu button opens it); and the exit dialog's manager.
         menu.objSummary = Panel<SelfSummaryController>("objSummary");
@@ -72,7 +74,7 @@ public static class SceneBuilder
         pack.buyPackRoom_UI = Panel<BuyPackRoom>("buyPackRoom_UI");
         // The possessions bag: a tab a kind (houses, cars), each opening its own list.
         KnapsackController bag = Panel<KnapsackController>("Knapsack").GetComponent<KnapsackController>();
-        bag.listKnapsackShow = new System.Collections.Generic.List<KnapsackShow>();
+        bag.listKnapsackShow = new List<KnapsackShow>();
         foreach (Knapsack_Payment kind in new[] { Knapsack_Payment.DwellingHouse, Knapsack_Payment.Car })
         {
             KnapsackShow list = Panel<KnapsackShow>("Knapsack" + kind).GetComponent<KnapsackShow>();
@@ -112,10 +114,10 @@ public static class SceneBuilder
         // The ranked settlement's level message: its animator's level-change clips swap the tier icon
         // half-way and end with the event that lets the message go on.
         QualifyingSettlementLevelMsg levelMsg = Panel<QualifyingSettlementLevelMsg>("LevelMsg").GetComponent<QualifyingSettlementLevelMsg>();
-        levelMsg.animator = BbcChild<Animator>(levelMsg);
+        levelMsg.animator = Child<Animator>(levelMsg);
         levelMsg.animator.gameObject.AddComponent<QualifyingAniOver>();
         foreach (string clip in new[] { "BigLvUp", "SmallLvUp", "LvDown" })
-            levelMsg.animator.events[clip] = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<float, string>> { new(0.5f, "SetLvIcon"), new(1f, "PlayAniOver") };
+            levelMsg.animator.events[clip] = new List<KeyValuePair<float, string>> { new(0.5f, "SetLvIcon"), new(1f, "PlayAniOver") };
         StorePanel();
         BbcPanel(ui);
         RankPanels(menu, ui);
@@ -129,11 +131,11 @@ public static class SceneBuilder
     {
         TopControllerForMenu menuTop = Panel<TopControllerForMenu>("objMenuTop").GetComponent<TopControllerForMenu>();
         menu.objMenuTop = menuTop.gameObject;
-        ReceiveFormerRankData former = BbcChild<ReceiveFormerRankData>(menuTop);
+        ReceiveFormerRankData former = Child<ReceiveFormerRankData>(menuTop);
         menuTop.objFormerTop = former.objFormerTop = former.gameObject;
         former.gameObject.SetActive(false);
         TopController top = ui.topController = Panel<TopController>("topController").GetComponent<TopController>();
-        ScienceTreeTabBtnController tabs = top.m_ScienceTreeTabBtnController = BbcChild<ScienceTreeTabBtnController>(top);
+        ScienceTreeTabBtnController tabs = top.m_ScienceTreeTabBtnController = Child<ScienceTreeTabBtnController>(top);
         Tab<Tab_LocalTop>(tabs, top.objLocalTop = new GameObject("objLocalTop")).m_TopController = top;
         Tab<Tab_WorldTop>(tabs, top.objWorldTop = new GameObject("objWorldTop")).m_TopController = top;
         top.arrObjTopItem = new GameObject[7];
@@ -152,24 +154,24 @@ public static class SceneBuilder
     {
         // The BBC button is hidden until its animation (10 M in assets) shows it by an animation event.
         ui.BBC_Button = Panel("BBC_Button");
-        ui.BBC_Button.AddComponent<UnityEngine.UI.Button>();
+        ui.BBC_Button.AddComponent<Button>();
         ui.BBC_Button.transform.SetParent(ui.transform);
         ui.BBC_Button_Animation = Panel<BBC_AnimationEvent>("BBC_Button_Animation");
         ui.BBC_Button_Animation.transform.SetParent(ui.transform);
         ui.BBC_Button_Animation.GetComponent<BBC_AnimationEvent>().BBC_button = ui.BBC_Button;
-        ui.BBC_Button_Animation.AddComponent<Animator>().events["BBC_Button"] = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<float, string>> { new(1f, "ShowButton"), new(2f, "AnimationOver") };
+        ui.BBC_Button_Animation.AddComponent<Animator>().events["BBC_Button"] = new List<KeyValuePair<float, string>> { new(1f, "ShowButton"), new(2f, "AnimationOver") };
         BBCController bbc = Root<BBCController>();
-        bbc.m_FilmingController = BbcChild<BBC_FilmingController>(bbc);
-        bbc.m_CoalMineController = BbcChild<BBC_CoalMineController>(bbc);
-        bbc.m_BallTeamController = BbcChild<BBC_BallTeamController>(bbc);
-        bbc.m_FTradeController = BbcChild<BBC_FTradeController>(bbc);
-        bbc.m_ResearchController = BbcChild<BBC_ResearchController>(bbc);
+        bbc.m_FilmingController = Child<BBC_FilmingController>(bbc);
+        bbc.m_CoalMineController = Child<BBC_CoalMineController>(bbc);
+        bbc.m_BallTeamController = Child<BBC_BallTeamController>(bbc);
+        bbc.m_FTradeController = Child<BBC_FTradeController>(bbc);
+        bbc.m_ResearchController = Child<BBC_ResearchController>(bbc);
         // Total box office: same, up, down.
         bbc.m_FilmingController.TotalBoxOfficeSprites = Sprites("TotalBoxOffice", 3);
         // A film type's heat row: same, up, down.
         BBC_FilmHeat heat = Prefabs("BBC_FilmHeat", 1)[0].AddComponent<BBC_FilmHeat>();
         heat.sprites = Sprites("FilmHeat", 3);
-        bbc.m_FilmingController.FilmingHeatController = BbcChild<BBC_FilmingHeatController>(bbc.m_FilmingController);
+        bbc.m_FilmingController.FilmingHeatController = Child<BBC_FilmingHeatController>(bbc.m_FilmingController);
         bbc.m_FilmingController.FilmingHeatController.filmHeatPf = heat;
         // A film's button (background closed, open) and its operating panel, which holds its own
         // director, name field, three chosen-type slots and the add-type button's art (1 to 3 types).
@@ -178,20 +180,20 @@ public static class SceneBuilder
         bbc.m_FilmingController.filmBtnPf = film.gameObject;
         BBC_FilmingOperating operating = Prefabs("BBC_FilmingOperating", 1)[0].AddComponent<BBC_FilmingOperating>();
         operating.addTypesBtnSprites = Sprites("AddTypesBtn", 3);
-        operating.director = BbcChild<BBC_FilmDirector>(operating);
-        operating.s_FilmName = BbcChild<BBC_FilmName>(operating);
-        operating.selectType = new[] { BbcChild<BBC_SelectedType>(operating), BbcChild<BBC_SelectedType>(operating), BbcChild<BBC_SelectedType>(operating) };
+        operating.director = Child<BBC_FilmDirector>(operating);
+        operating.s_FilmName = Child<BBC_FilmName>(operating);
+        operating.selectType = new[] { Child<BBC_SelectedType>(operating), Child<BBC_SelectedType>(operating), Child<BBC_SelectedType>(operating) };
         bbc.m_FilmingController.filmingPf = operating.gameObject;
         // The film-type picker (scaled open by the add-type button, two levels up): a toggle a type, IDs 1 to 12.
         Transform typePicker = new GameObject("FilmTypes").transform;
         typePicker.SetParent(bbc.m_FilmingController.transform);
         Transform typeList = new GameObject("List").transform;
         typeList.SetParent(typePicker);
-        ToggleController toggles = BbcChild<ToggleController>(typeList);
+        ToggleController toggles = Child<ToggleController>(typeList);
         bbc.m_FilmingController.toggleController = toggles;
         for (int i = 0; i < 12; i++)
         {
-            ToggleBase toggle = BbcChild<ToggleBase>(toggles);
+            ToggleBase toggle = Child<ToggleBase>(toggles);
             toggle.ID = i + 1;
             toggle.toggleController = toggles;
         }
@@ -206,15 +208,15 @@ public static class SceneBuilder
         // call its slider events.
         for (int i = 1; i <= 8; i++)
         {
-            BBC_FTradeArea area = BbcChild<BBC_FTradeArea>(bbc.m_FTradeController);
+            BBC_FTradeArea area = Child<BBC_FTradeArea>(bbc.m_FTradeController);
             area.areaType = (AreaType)i;
             bbc.m_FTradeController.listAreas.Add(area);
         }
-        BBC_FTradeMsg detail = BbcChild<BBC_FTradeMsg>(bbc.m_FTradeController);
+        BBC_FTradeMsg detail = Child<BBC_FTradeMsg>(bbc.m_FTradeController);
         bbc.m_FTradeController.m_BBC_FTradeMsg = detail;
-        detail.sd_invest = BbcChild<UnityEngine.UI.Slider>(detail);
+        detail.sd_invest = Child<Slider>(detail);
         detail.sd_invest.onValueChanged.AddListener(value => detail.SliderValueChangeEvent_Invest());
-        detail.sd_sell = BbcChild<UnityEngine.UI.Slider>(detail);
+        detail.sd_sell = Child<Slider>(detail);
         detail.sd_sell.onValueChanged.AddListener(value => detail.SliderValueChangeEvent_Sell());
     }
 
@@ -225,24 +227,24 @@ public static class SceneBuilder
     static void StorePanel()
     {
         StoreCtrl store = Panel<StoreCtrl>("StoreCtrl").GetComponent<StoreCtrl>();
-        TabCtrl_OutLine tabs = store.m_TabCtrl_OutLine = BbcChild<TabCtrl_OutLine_Store>(store);
-        StoreDiamond diamonds = BbcChild<StoreDiamond>(store);
+        TabCtrl_OutLine tabs = store.m_TabCtrl_OutLine = Child<TabCtrl_OutLine_Store>(store);
+        StoreDiamond diamonds = Child<StoreDiamond>(store);
         diamonds.listIcon.AddRange(Named("diamond_1", "diamond_2", "diamond_3", "diamond_4", "diamond_5", "diamond_6"));
-        StoreTalent talents = BbcChild<StoreTalent>(store);
+        StoreTalent talents = Child<StoreTalent>(store);
         talents.listIcon.AddRange(Named("talent_1", "talent_2"));
-        GameObject[] pages = { BbcChild<StoreCardRoll>(store).gameObject, diamonds.gameObject, talents.gameObject, new GameObject("Heirloom") };
+        GameObject[] pages = { Child<StoreCardRoll>(store).gameObject, diamonds.gameObject, talents.gameObject, new GameObject("Heirloom") };
         GameObject[] buttons = new GameObject[4];
         for (int i = 0; i < 4; i++)
         {
-            TabBase_OutLine tab = i == 3 ? BbcChild<TabBase_OutLine_StoreHeirloom>(tabs) : BbcChild<TabBase_OutLine>(tabs);
+            TabBase_OutLine tab = i == 3 ? Child<TabBase_OutLine_StoreHeirloom>(tabs) : Child<TabBase_OutLine>(tabs);
             tab.type = (TabType_OutLine)(i + 1);
             tab.objRelationCont = pages[i];
             pages[i].transform.SetParent(store.transform);
             pages[i].SetActive(false);
             GameObject label = new GameObject("label");
             label.transform.SetParent(tab.transform);
-            label.AddComponent<UnityEngine.UI.Outline>();
-            label.AddComponent<UnityEngine.UI.Outline>();
+            label.AddComponent<Outline>();
+            label.AddComponent<Outline>();
             tabs.btns.Add(tab);
             buttons[i] = tab.gameObject;
         }
@@ -253,10 +255,10 @@ public static class SceneBuilder
         store.objLoading = Panel("objLoading");
         store.objLoading.transform.SetParent(store.transform);
         Root<Pay>().waitGameObject = store.objLoading;
-        BbcChild<StoreDiamondExchangeTalent>(store).gameObject.SetActive(false);
+        Child<StoreDiamondExchangeTalent>(store).gameObject.SetActive(false);
     }
 
-    static T BbcChild<T>(Component parent) where T : Component
+    static T Child<T>(Component parent) where T : Component
     {
         T child = new GameObject(typeof(T).Name).AddComponent<T>();
         child.transform.SetParent(parent.transform);
@@ -270,14 +272,14 @@ public static class SceneBuilder
     {
         ScienceTreeController tree = Panel<ScienceTreeController>("objScienceTree").GetComponent<ScienceTreeController>();
         menu.objScienceTree = tree.gameObject;
-        ScienceTreeTabBtnController tabs = BbcChild<ScienceTreeTabBtnController>(tree);
-        FamilyInfluenceController influence = BbcChild<FamilyInfluenceController>(tree);
+        ScienceTreeTabBtnController tabs = Child<ScienceTreeTabBtnController>(tree);
+        FamilyInfluenceController influence = Child<FamilyInfluenceController>(tree);
         influence.iconSprites = Named("fi_goods", "fi_industry", "fi_car", "fi_house", "fi_fere", "fi_company", "fi_team");
-        GoodsSelect goods = BbcChild<GoodsSelect>(tree);
+        GoodsSelect goods = Child<GoodsSelect>(tree);
         goods.iconSprites = Named("item_btc_1", "item_phone_1", "item_gold_1", "item_car_1", "item_liquor_1", "item_seeds_1",
             "item_domain_1", "item_jade_1", "item_dogfood_1", "item_bag_1", "item_toy_1");
-        HeirloomCtrl heirlooms = BbcChild<HeirloomCtrl>(tree);
-        heirlooms.listIcon = new System.Collections.Generic.List<Sprite>(Named("heirloom_watch", "heirloom_watch_max",
+        HeirloomCtrl heirlooms = Child<HeirloomCtrl>(tree);
+        heirlooms.listIcon = new List<Sprite>(Named("heirloom_watch", "heirloom_watch_max",
             "heirloom_thread", "heirloom_thread_max", "heirloom_jade", "heirloom_jade_max"));
         Tab_ScienceTree treeTab = Tab<Tab_ScienceTree>(tabs, new GameObject("treeView"));
         treeTab.InfluenceTab = Tab<Tab_Influence>(tabs, influence.gameObject);
@@ -289,13 +291,13 @@ public static class SceneBuilder
 
     static T Tab<T>(ScienceTreeTabBtnController tabs, GameObject content) where T : ScienceTreeTabButtonBase
     {
-        T tab = BbcChild<T>(tabs);
+        T tab = Child<T>(tabs);
         tab.objRelationCont = content;
         content.transform.SetParent(tabs.transform.parent);
         GameObject label = new GameObject("label");
         label.transform.SetParent(tab.transform);
-        label.AddComponent<UnityEngine.UI.Outline>();
-        label.AddComponent<UnityEngine.UI.Outline>();
+        label.AddComponent<Outline>();
+        label.AddComponent<Outline>();
         tabs.btns.Add(tab);
         return tab;
     }
@@ -327,11 +329,11 @@ public static class SceneBuilder
 
     /// <summary>Each slot prefab shows its goods' or industry's name as a picture (blank art), which
     /// the buy and sell dialogs copy and size themselves by.</summary>
-    static void NamePictures<T>(GameObject[] prefabs, Action<T, UnityEngine.UI.Image> set) where T : MonoBehaviour
+    static void NamePictures<T>(GameObject[] prefabs, Action<T, Image> set) where T : MonoBehaviour
     {
         foreach (GameObject prefab in prefabs)
         {
-            UnityEngine.UI.Image picture = new GameObject("name").AddComponent<UnityEngine.UI.Image>();
+            Image picture = new GameObject("name").AddComponent<Image>();
             picture.transform.SetParent(prefab.transform);
             picture.sprite = Resources.Load<Sprite>(prefab.name);
             set(prefab.AddComponent<T>(), picture);
