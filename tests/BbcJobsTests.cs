@@ -212,12 +212,10 @@ public class BbcJobsTests
         {
             server.Start();
             Scene.Load();
-            // The shipped table holds no project: one as test data, before the run lays the panel out.
-            GameDataController.ResearchData_List.Add(new Research_Data { ID = 1, name = "Cure", money = 5000000, serverID = 7 });
             Scene.Get<NetManager>().port = server.Port;
             StartRichRun(keepScene: true);
             BBC_Research project = bbc.m_ResearchController.parent_Transform.GetChild(0).GetComponent<BBC_Research>();
-            Assert.Equal("Cure", project.name_Text.text);
+            Assert.Equal(GameDataController.ResearchData_List[0].name, project.name_Text.text);
             long before = player.money;
             project.DoResearch();
             for (int i = 0; i < 40; i++) { Engine.Frame(); System.Threading.Thread.Sleep(5); }
