@@ -121,7 +121,49 @@ public static class SceneBuilder
         StorePanel();
         BbcPanel(ui);
         RankPanels(menu, ui);
+        ReunionPanel();
         Engine.EndScene();
+    }
+
+    /// <summary>The classmates reunion panel (closed). Its background (a phone screen, 1080 x 1920)
+    /// holds at its centre the run area: the circle's centre point and the runner (a 20 x 20 dot). The
+    /// circle (516 wide, its trigger event's initWidth; the run sizes it on opening) is at the centre
+    /// point with the circle collider the run shrinks, and the point marking its edge (anchored there:
+    /// 333 right once the run sizes it 666 wide); the target the runner runs to is under the centre
+    /// point. The runner's collider (its size) touching the circle's makes it shrink.</summary>
+    static void ReunionPanel()
+    {
+        ClassmatesReunionController reunion = Panel<ClassmatesReunionController>("ClassmatesReunion").GetComponent<ClassmatesReunionController>();
+        reunion.imgRunBg = Child<Image>(reunion);
+        RectTransform bg = (RectTransform)reunion.imgRunBg.transform;
+        bg.sizeDelta = new Vector2(1080, 1920);
+        Transform run = reunion.tfRun = new GameObject("Run").transform;
+        run.SetParent(bg);
+        Transform center = reunion.tfCircle = new GameObject("CircleCenter").transform;
+        center.SetParent(run);
+        ClassmatesReunionTriggerEvent circle = Child<ClassmatesReunionTriggerEvent>(center);
+        circle.tfTarget = (RectTransform)circle.transform;
+        circle.tfTarget.sizeDelta = new Vector2(circle.initWidth, circle.initWidth);
+        circle.cc = circle.gameObject.AddComponent<CircleCollider2D>();
+        circle.cc.radius = circle.initWidth / 2;
+        ClassmatesReunionPointRun runner = Child<ClassmatesReunionPointRun>(run);
+        reunion.tfRunPoint = runner.transform;
+        runner.rtRunPoint = (RectTransform)runner.transform;
+        runner.rtRunPoint.sizeDelta = new Vector2(20, 20);
+        runner.gameObject.AddComponent<CircleCollider2D>().radius = 10;
+        runner.rtBg = circle.rtBg = bg;
+        runner.tfCircleCenterPoint = center;
+        circle.objGoal = center.gameObject;
+        circle.objRunPoint = runner.gameObject;
+        runner.rfCircle = circle.tfTarget;
+        runner.cc = circle.cc;
+        runner.radiusPos = new GameObject("radiusPos").transform;
+        runner.radiusPos.SetParent(circle.transform);
+        runner.radiusPos.localPosition = new Vector3(runner.initRadius / 2, 0, 0);
+        runner.objRunTarget = new GameObject("RunTarget");
+        runner.objRunTarget.transform.SetParent(center);
+        runner.btnClose = circle.btnClose = Child<Button>(reunion);
+        runner.txContourLine = circle.txContourLine = Child<Text>(reunion);
     }
 
     /// <summary>The rank panels (closed). The menu's: the world list, and the last season's list on

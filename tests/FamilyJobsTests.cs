@@ -550,4 +550,35 @@ public class FamilyJobsTests
         GameDataController.Challenge_Item_Datas.Single(c => c.sortEnum == ChallengeSort.Room).btn.onClick.Invoke();
         Assert.Equal(LanguageController.GetText("tx_code_ChallengeFail"), challenge.txHint.text);
     }
+
+    [Fact]
+    public void TheReunionRunEndsWithTheRankAndPaysTheFirstPlace()
+    {
+        Player player = StartRun();
+        ClassmatesReunionController reunion = Scene.Get<ClassmatesReunionController>();
+        ClassmatesReunionPointRun run = Scene.Get<ClassmatesReunionPointRun>();
+        for (int year = 21; year < 30; year++)
+            NextYear();
+        // The private island (row 4) is a house of the first rank.
+        player.money = 60000000;
+        BuyHouse(player, 4);
+        NextYear();
+        Scene.Get<DailyEventController>().gameObject.SetActive(false);
+        int reputation = player.GetReputation();
+        Random.InitState(4);
+        CloseHintsUntil(reunion.gameObject);
+        Assert.Equal(ClassmatesReunionSort.House, reunion.curType.sort);
+        Assert.Equal(1, reunion.curRanking);
+
+        // The circle shrinks five times as the runner reaches it, then the runner reaches the last target.
+        Engine.Run(25);
+        Assert.Equal(5, run.m_ClassmatesReunionTriggerEvent.curDescaleTime);
+        Assert.Equal(string.Format(LanguageController.GetText("tx_code_resultNoClass"), 1), run.txContentResult.text);
+        int reward = GameDataController._instance.classmatesReunionReward;
+        Assert.Equal(string.Format(LanguageController.GetText("tx_code_resultClass_Tip_01"), reunion.curBestHouseName,
+            LanguageController.GetText("tx_code_resultClass_07"), reward), run.txMidContent.text);
+        Assert.True(run.objTxMidContent.activeSelf && run.btnClose.enabled);
+        Assert.Equal(reputation + reward, player.GetReputation());
+        Assert.Equal(1, player.reunionGetFirstCount);
+    }
 }

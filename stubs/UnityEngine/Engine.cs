@@ -83,6 +83,7 @@ namespace UnityEngine
             for (int i = 0; i < count; i++)
                 if (components[i] is MonoBehaviour mb && mb.started && mb.onEnabled && mb.Alive)
                     Messages.Send(mb, "Update");
+            Collider2D.Step();
             count = invokes.Count;
             for (int i = 0; i < count; i++)
             {
