@@ -32,10 +32,7 @@ namespace UnityEngine
             if (!self.Alive) return;
             foreach (var mb in self.go.components.OfType<MonoBehaviour>().ToArray())
             {
-                MethodInfo m = null;
-                for (var t = mb.GetType(); t != typeof(MonoBehaviour) && m == null; t = t.BaseType)
-                    m = t.GetMethod("OnTriggerStay2D", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly,
-                        null, new[] { typeof(Collider2D) }, null);
+                MethodInfo m = Messages.Find(mb.GetType(), "OnTriggerStay2D", typeof(Collider2D));
                 if (m == null || !mb.Alive) continue;
                 try { m.Invoke(mb, new object[] { other }); }
                 catch (Exception e) { Engine.Report(e); }

@@ -216,12 +216,13 @@ namespace UnityEngine
     {
         static readonly Dictionary<(Type, string), MethodInfo> cache = new Dictionary<(Type, string), MethodInfo>();
 
-        internal static MethodInfo Find(Type type, string name)
+        internal static MethodInfo Find(Type type, string name, Type argument = null)
         {
             if (cache.TryGetValue((type, name), out var m)) return m;
+            var arguments = argument == null ? Type.EmptyTypes : new[] { argument };
             for (var t = type; t != null && t != typeof(MonoBehaviour) && m == null; t = t.BaseType)
                 m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly,
-                    null, Type.EmptyTypes, null);
+                    null, arguments, null);
             return cache[(type, name)] = m;
         }
 
