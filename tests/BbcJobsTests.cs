@@ -218,6 +218,9 @@ public class BbcJobsTests
             Assert.Equal(GameDataController.ResearchData_List[0].name, project.name_Text.text);
             long before = player.money;
             project.DoResearch();
+            // the connection and the reply come in real time: at most three seconds
+            System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+            while (!Scene.Get<NetManager>().ifIsInit() && watch.ElapsedMilliseconds < 3000) { Engine.Frame(); System.Threading.Thread.Sleep(5); }
             for (int i = 0; i < 40; i++) { Engine.Frame(); System.Threading.Thread.Sleep(5); }
             Assert.True(Scene.Get<NetManager>().ifIsInit());
             Assert.Equal(before, player.money);     // the stand-in knows no project: refused, nothing paid
