@@ -27,7 +27,7 @@ public static class Program
         using (GameServerStandIn server = new GameServerStandIn(Port))
         {
             server.Start();
-            SceneBuilder.Build(true);
+            SceneBuilder.Build();
             BlockingCollection<string> input = new BlockingCollection<string>();
             Thread reader = new Thread(() =>
             {

@@ -12,12 +12,11 @@ public static class SceneBuilder
 {
     static GameObject prefabHolder;
 
-    public static void Build(bool withSignatureCheck)
+    public static void Build()
     {
         Engine.BeginScene();
         prefabHolder = Panel("Prefabs");
-        if (withSignatureCheck)
-            Root<VerifySolvizoGame>();
+        Root<VerifySolvizoGame>();
         // The game's client points at the game-server stand-in that the start runs.
         Root<NetManager>().port = Program.Port;
         Root<GameDataController>();

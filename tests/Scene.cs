@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 
 /// <summary>
 /// A fresh run of the game for a test: the game's statics as at process start, an empty save folder,
-/// and the scene the start builds, behind the signature check (without it).
+/// and the scene the start builds, behind the signature check.
 /// </summary>
 public static class Scene
 {
@@ -23,7 +23,10 @@ public static class Scene
             SaveFolder = Path.Combine(Path.GetTempPath(), "lifegame-tests", Guid.NewGuid().ToString("N"));
         Engine.Reset(SaveFolder);
         UnityEngine.Random.InitState(1);
-        SceneBuilder.Build(false);
+        SceneBuilder.Build();
+        // Tests begin behind the signature check, which always refuses here: it is taken out before
+        // the first frame runs its Start.
+        Engine.All<VerifySolvizoGame>().First().enabled = false;
         for (int i = 0; i < 400 && !MenuShown(); i++)
             Engine.Frame();
     }
@@ -49,9 +52,9 @@ public static class Scene
 
     public static bool MenuShown()
     {
-        GameStrartController menu = Object.FindObjectOfType<GameStrartController>();
+        GameStrartController menu = Engine.All<GameStrartController>().FirstOrDefault();
         return menu != null && menu.gameObject.activeInHierarchy && GameDataController.IndustryDatas.Count > 0
-            && !Object.FindObjectOfType<GameLoadingController>().objLoading.activeSelf;
+            && !Get<GameLoadingController>().objLoading.activeSelf;
     }
 
     public static T Get<T>() where T : Component
