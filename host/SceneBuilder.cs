@@ -85,6 +85,14 @@ public static class SceneBuilder
             tab.transform.SetParent(bag.transform);
             tab.objContent = list.gameObject;
         }
+        // The bag's heirloom page and its tab: the chosen treasure with its own introduction.
+        KnapsackShowHeirloom heirloomPage = Panel<KnapsackShowHeirloom>("KnapsackHeirloom").GetComponent<KnapsackShowHeirloom>();
+        heirloomPage.transform.SetParent(bag.transform);
+        heirloomPage.m_HeirloomTreasureIntroduction = Child<HeirloomTreasureIntroduction>(heirloomPage);
+        bag.listObj.Add(heirloomPage.gameObject);
+        KnapsackItemBtn heirloomTab = new GameObject("TabHeirloom").AddComponent<KnapsackItemBtn>();
+        heirloomTab.transform.SetParent(bag.transform);
+        heirloomTab.objContent = heirloomPage.gameObject;
         // The cinema page of the recreation panel (no code refers to it; its buttons are the scene's).
         Panel<Payment_Recreation_Cinema>("Cinema");
         Root<GuidController>("guidController");
@@ -262,9 +270,9 @@ public static class SceneBuilder
     }
 
     /// <summary>The store panel: its tab bar holds the four tabs in TabType_OutLine's order (the
-    /// store's btn_* objects), each opening its page (the heirloom page's content is not known: a blank
-    /// panel), each tab's label carrying two outlines; the goods icons are blank sprites under the names
-    /// the store tables give; the billing's wait cover is the store's loading cover.</summary>
+    /// store's btn_* objects), each opening its page, each tab's label carrying two outlines; the goods
+    /// icons are blank sprites under the names the store tables give; the billing's wait cover is the
+    /// store's loading cover.</summary>
     static void StorePanel()
     {
         StoreCtrl store = Panel<StoreCtrl>("StoreCtrl").GetComponent<StoreCtrl>();
@@ -273,7 +281,7 @@ public static class SceneBuilder
         diamonds.listIcon.AddRange(Named("diamond_1", "diamond_2", "diamond_3", "diamond_4", "diamond_5", "diamond_6"));
         StoreTalent talents = Child<StoreTalent>(store);
         talents.listIcon.AddRange(Named("talent_1", "talent_2"));
-        GameObject[] pages = { Child<StoreCardRoll>(store).gameObject, diamonds.gameObject, talents.gameObject, new GameObject("Heirloom") };
+        GameObject[] pages = { Child<StoreCardRoll>(store).gameObject, diamonds.gameObject, talents.gameObject, Child<StoreHeirloom>(store).gameObject };
         GameObject[] buttons = new GameObject[4];
         for (int i = 0; i < 4; i++)
         {
@@ -322,6 +330,12 @@ public static class SceneBuilder
         HeirloomCtrl heirlooms = Child<HeirloomCtrl>(tree);
         heirlooms.listIcon = new List<Sprite>(Named("heirloom_watch", "heirloom_watch_max",
             "heirloom_thread", "heirloom_thread_max", "heirloom_jade", "heirloom_jade_max"));
+        // Its own introduction (the bag's heirloom page has another); the "add" slot after the owned
+        // treasures opens the store's heirloom page.
+        heirlooms.m_HeirloomTreasureIntroduction = Child<HeirloomTreasureIntroduction>(heirlooms);
+        Button add = Child<Button>(heirlooms);
+        heirlooms.objAddTreasure = add.gameObject;
+        add.onClick.AddListener(() => GameDataController._instance.m_StoreCtrl.ShowStoreHeirloom());
         Tab_ScienceTree treeTab = Tab<Tab_ScienceTree>(tabs, new GameObject("treeView"));
         treeTab.InfluenceTab = Tab<Tab_Influence>(tabs, influence.gameObject);
         treeTab.InfluenceMarkTab = Tab<Tab_GoodsSelect>(tabs, goods.gameObject);
