@@ -134,6 +134,38 @@ public class StoreJobsTests
     }
 
     [Fact]
+    public void AnHeirloomIsBoughtWithTalentPointsAndTooFewAreRefused()
+    {
+        OpenMenu();
+        Save.tag_unlockHeirloom = true;     // family level 16 reached
+        HeirloomCtrl heirlooms = GameDataController._instance.m_HeirloomCtrl;
+        StoreHeirloom page = Scene.Get<StoreHeirloom>();
+        Assert.False(page.gameObject.activeInHierarchy);
+        heirlooms.objAddTreasure.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        StoreGoodsHeirloom[] offered = Goods<StoreGoodsHeirloom>(page.tfContent);
+        Assert.Equal(new[] { "祖传怀表", "月老红线", "幸运玉佩" }, offered.Select(g => g.txName.text));
+        Assert.Equal("100", offered[0].txCost.text);
+        Assert.Equal("heirloom_watch", offered[0].imgIcon.sprite.name);
+
+        Assert.False(heirlooms.gameObject.activeInHierarchy);
+        offered[0].btn.onClick.Invoke();     // 180 points
+        Assert.True(heirlooms.gameObject.activeInHierarchy);
+        Assert.False(page.gameObject.activeInHierarchy);
+        Assert.Equal("祖传怀表", heirlooms.tfContent.GetChild(0).GetComponent<HeirloomShowItem>().txName.text);
+        Assert.Equal("80", Scene.Get<GameStrartController>().txPoint.text);
+
+        Scene.Load(keepSave: true);
+        GameDataController._instance.m_StoreCtrl.ShowStoreHeirloom();
+        offered = Goods<StoreGoodsHeirloom>(Scene.Get<StoreHeirloom>().tfContent);
+        Assert.Equal(new[] { "月老红线", "幸运玉佩" }, offered.Select(g => g.txName.text));
+        offered[1].btn.onClick.Invoke();     // 80 points for 100: refused
+        Assert.Equal(LanguageController.GetText("tx_code_SciencePointNotHint"), Scene.Get<ScienceTreeController>().txHint.text);
+        Assert.Equal(80, Save.sciencePoint);
+        Assert.Equal("祖传怀表", GameDataController.m_curHeirloomTreasureData.Single().name);
+        NoExceptions();
+    }
+
+    [Fact]
     public void WithoutTheAdBridgeEveryAdButtonSaysNoAdIsReadyAndGrantsNothing()
     {
         Scene.Load();
