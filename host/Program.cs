@@ -9,14 +9,15 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The start: does Unity's part and no more. Starts the game-server stand-in, builds the scene with
-/// the signature check, runs the frame loop, and stands in for the player: each line on standard
-/// input is "Type.Method [args]", called on the scene's instance of that game class as a button
-/// would call it; then the loop runs on a little and the texts that changed are printed.
+/// The start: does Unity's part and no more. Starts the game-server and location stand-ins, builds
+/// the scene with the signature check, runs the frame loop, and stands in for the player: each line
+/// on standard input is "Type.Method [args]", called on the scene's instance of that game class as
+/// a button would call it; then the loop runs on a little and the texts that changed are printed.
 /// </summary>
 public static class Program
 {
     public static int Port = 7310;
+    public static int LocationPort = 7311;
 
     static readonly Dictionary<Text, string> shown = new Dictionary<Text, string>();
 
@@ -25,8 +26,10 @@ public static class Program
         string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "LifeGame");
         Engine.Reset(dataPath);
         using (GameServerStandIn server = new GameServerStandIn(Port))
+        using (LocationServerStandIn location = new LocationServerStandIn(LocationPort))
         {
             server.Start();
+            location.Start();
             SceneBuilder.Build();
             BlockingCollection<string> input = new BlockingCollection<string>();
             Thread reader = new Thread(() =>

@@ -105,11 +105,11 @@ public static class SceneBuilder
             "qf_title_5", "qf_title_6", "qf_title_7", "qf_corner_LU", "qf_corner_LD", "qf_corner_RU", "qf_corner_RD"));
         for (int i = 1; i <= 7; i++)
             icons.listShare_Qualifying.Add(Resources.Load<Texture2D>("qf_share_" + i));
-        // The location lookup asks this machine, where nothing answers (port 1), instead of the
-        // addresses the code names: its requests fail and the province stays empty.
+        // The location lookup asks the location stand-in that the start runs, instead of the
+        // addresses the code names.
         LocationByIP location = Root<LocationByIP>();
-        location.url = "http://127.0.0.1:1/dyndns/getip";
-        location.localUrl_01 = "http://127.0.0.1:1/location/ip?ip=";
+        location.url = "http://127.0.0.1:" + Program.LocationPort + "/dyndns/getip";
+        location.localUrl_01 = "http://127.0.0.1:" + Program.LocationPort + "/location/ip?ip=";
         // The ranked settlement's level message: its animator's level-change clips swap the tier icon
         // half-way and end with the event that lets the message go on.
         QualifyingSettlementLevelMsg levelMsg = Panel<QualifyingSettlementLevelMsg>("LevelMsg").GetComponent<QualifyingSettlementLevelMsg>();

@@ -62,6 +62,16 @@ public static class Scene
         return Engine.All<T>().First();
     }
 
+    /// <summary>The location stand-in, started once for the test process (on any free port) as the
+    /// start starts it: every scene's lookup asks it.</summary>
+    [ModuleInitializer]
+    internal static void StartLocationServer()
+    {
+        LocationServerStandIn location = new LocationServerStandIn(0);
+        location.Start();
+        Program.LocationPort = location.Port;
+    }
+
     /// <summary>The game's statics as the process started: taken before any test runs.</summary>
     static readonly List<(FieldInfo field, object value)> initial = new List<(FieldInfo, object)>();
 
