@@ -344,7 +344,6 @@ public class BbcJobsTests
         bbc.m_FTradeController.m_BBC_FTradeMsg.OK_Invest();
         ui.BBC_Button.GetComponent<Button>().onClick.Invoke();
         Assert.True(bbc.GetTotalMoney() > 10000000000);
-        LocationByIP.currentLocation = "Zhejiang";     // a known province: the game over asks for no geo lookup
         ui.AheadRetired();
         Engine.Run(1f);
         Scene.Get<GameOverUIController>().ResetData();

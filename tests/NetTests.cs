@@ -14,10 +14,9 @@ using Xunit;
 public class NetTests
 {
     static NetManager net;
-    static QualifyingSettlementController settlement;
     static TopControllerForMenu top;
 
-    /// <summary>A scene holding the client (pointed at the port), the settlement and the menu's rank panel (closed).</summary>
+    /// <summary>A scene holding the client (pointed at the port) and the menu's rank panel (closed).</summary>
     static void BuildScene(int port)
     {
         Engine.Reset(Path.Combine(Path.GetTempPath(), "gnet-" + Guid.NewGuid().ToString("N")));
@@ -25,7 +24,6 @@ public class NetTests
         Engine.BeginScene();
         net = new GameObject("NetManager").AddComponent<NetManager>();
         net.port = port;
-        settlement = new GameObject("QualifyingSettlement").AddComponent<QualifyingSettlementController>();
         GameObject panel = new GameObject("TopForMenu");
         panel.SetActive(false);
         top = panel.AddComponent<TopControllerForMenu>();
@@ -40,34 +38,6 @@ public class NetTests
         {
             Engine.Frame();
             Thread.Sleep(5);
-        }
-    }
-
-    [Fact]
-    public void ReportedScoreComesBackInTheWorldRankList()
-    {
-        using (GameServerStandIn server = new GameServerStandIn(0))
-        {
-            server.Start();
-            BuildScene(server.Port);
-            net.StartCoroutine(net.InitSocket()); // as UIController does when the game scene opens
-            FrameUntil(() => net.ifIsInit());
-            Assert.True(net.ifIsInit());
-
-            LocationByIP.currentLocation = "Zhejiang";
-            settlement.SendMsgToServer("Tester", 20, 123456789L, 50);
-            Engine.Run(2.5f); // the report waits two seconds
-            top.gameObject.SetActive(true); // opens the rank panel, which asks for the list
-            FrameUntil(() => top.txSelfNo.text != string.Empty);
-
-            Assert.Equal("1", top.txSelfNo.text);
-            Assert.Equal(1, top.tfWorldTop.childCount);
-            Transform row = top.tfWorldTop.GetChild(0);
-            Assert.Equal("1.", row.GetChild(0).GetComponent<Text>().text);
-            Assert.Equal("Zhejiang", row.GetChild(1).GetComponent<Text>().text);
-            Assert.Equal("<color=#FE5918FF>Tester</color>", row.GetChild(2).GetComponent<Text>().text);
-            Assert.Equal(123456789L.ToString("N0"), row.GetChild(3).GetComponent<Text>().text);
-            Assert.True(GameDataController.tag_MenuTopLoadFinished);
         }
     }
 

@@ -216,27 +216,38 @@ public class RankJobsTests
     }
 
     [Fact]
-    public void ScoreReportedAtGameOverShowsInTheNextWorldList()
+    public void ScoresGoOutWithTheProvinceTheLookupFindsAndShowInTheWorldLists()
     {
         using (GameServerStandIn server = Server())
         {
             Load(server);
-            StartRanked();
-            LocationByIP.currentLocation = "Zhejiang"; // what the location lookup would have found
-            ui.TestAddMoney(123456789);
-
+            FrameUntil(() => LocationByIP.currentLocation != string.Empty); // the scene's lookup asks the location stand-in
+            Scene.StartRun();
+            ui.TestAddMoney(1000000);
             ui.AheadRetired();
-            Engine.Run(2.5f); // the report waits two seconds
+            Engine.Run(30f); // the record types out, then the score goes out
+            string normal = Scene.Get<Player>().gameOverMoney.ToString("N0");
+            Scene.Get<GameOverUIController>().ResetData();
+            Scene.Get<GameStrartController>().ShowMenuTop();
+            TopControllerForMenu menuTop = Scene.Get<TopControllerForMenu>();
+            FrameUntil(() => menuTop.txSelfNo.text != string.Empty);
+            Assert.Equal("1", menuTop.txSelfNo.text);
+            Assert.Equal(new[] { "1.", "浙江", "<color=#FE5918FF>jrank</color>", normal }, Enumerable.Range(0, 4).Select(i => Cell(menuTop.tfWorldTop.GetChild(0), i)));
+
+            StartRanked();
+            Transform me = ranked.m_QualifyingMsgController.tfContent.Cast<Transform>().Single(row => Cell(row, 1) == "jrank");
+            Assert.Equal("浙江", Cell(me, 2)); // the rival list
+            ui.TestAddMoney(123456789);
+            ui.AheadRetired();
+            Engine.Run(2.5f); // the settlement's report waits two seconds
             TopController top = ui.topController;
             top.gameObject.SetActive(true);
             top.GetMsgFromServer();
             FrameUntil(() => top.txSelfNo.text != string.Empty);
 
             Assert.Equal("1", top.txSelfNo.text);
-            Transform row = top.tfWorldTop.GetChild(0);
-            Assert.Equal("Zhejiang", Cell(row, 1));
-            Assert.Equal("<color=#FE5918FF>jrank</color>", Cell(row, 2));
-            Assert.Equal(Scene.Get<Player>().gameOverMoney.ToString("N0"), Cell(row, 3));
+            Assert.Equal(new[] { "1.", "浙江", "<color=#FE5918FF>jrank</color>", Scene.Get<Player>().gameOverMoney.ToString("N0") },
+                Enumerable.Range(0, 4).Select(i => Cell(top.tfWorldTop.GetChild(0), i)));
         }
     }
 
@@ -279,12 +290,23 @@ public class RankJobsTests
     {
         using (GameServerStandIn server = Server())
         {
-            Load(server);
+            int lookup = Program.LocationPort;
+            Program.LocationPort = FreePort(); // the address service does not answer: no address
+            try
+            {
+                Load(server);
+            }
+            finally
+            {
+                Program.LocationPort = lookup;
+            }
             StartRanked();
             Thread.Sleep(200); // the lookup's refused requests end in real time
             Engine.Run(1f);
             Assert.Equal(string.Empty, LocationByIP.currentLocation);
 
+            // The location service answers this time: the missing address is outside its table, a failing status.
+            Scene.Get<LocationByIP>().localUrl_01 = "http://127.0.0.1:" + lookup + "/location/ip?ip=";
             ui.AheadRetired(); // asks for the location again, which fails again
             Thread.Sleep(200);
             Engine.Run(2.5f);
