@@ -250,7 +250,7 @@ public class SealController : MonoBehaviour
 		{
 			hint_UI.text = LanguageController.GetText("tx_code_saleIncome") + aa.ToString("N0");
 
-			hintTotal_UI.text = LanguageController.GetText("tx_code_saleGet") + Convert.ToInt64(temp * sealPrice * 0.5f).ToString("N0");
+			hintTotal_UI.text = LanguageController.GetText("tx_code_saleGet") + (ifCanSeal ? temp * sealPrice : Convert.ToInt64(temp * sealPrice * 0.5f)).ToString("N0");
 		
 		}
 
