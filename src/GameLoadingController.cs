@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -10,6 +11,16 @@ public class GameLoadingController : MonoBehaviour
 
     private bool tag_start;//闪屏是否已结束
     private bool tag_loadFinished;//数据是否已加载完成
+
+    //加载开始：语言表读入后（提示要用它），先比对存档的天赋树版本（随后的加载会改写它），并锁住菜单按钮，菜单显示时放开
+    IEnumerator Start()
+    {
+        while (LanguagePackage.language.Count == 0)
+        {
+            yield return null;
+        }
+        GameDataController._instance.m_GameStrartController.SetStartBtnUnenable();
+    }
 
     /// <summary>
     /// 闪屏结束时调用：数据还没加载完就显示加载界面，加载完了直接进菜单
@@ -44,5 +55,7 @@ public class GameLoadingController : MonoBehaviour
     {
         objLoading.SetActive(false);
         GameDataController._instance.m_GameStrartController.transform.parent.gameObject.SetActive(true);
+        GameDataController._instance.m_GameStrartController.SetStartBtnEnable();
+        GameDataController._instance.m_GameStrartController.ShowSciencePoint();
     }
 }

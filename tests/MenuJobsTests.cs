@@ -517,8 +517,10 @@ public class MenuJobsTests
         BuyLevels(Scene.Get<ScienceTreeController>(), 1004, 2);
         Assert.Equal("920", Menu.txPoint.text); // 1000 - 30 - 20 - 30
         Restart(save => save.scienceTreeVersion = "V2.2.0");
-        Menu.ShowScienceTree();
+        Assert.Equal(LanguageController.GetText("tx_code_resetPointTip"), Menu.txHint.text);
         Assert.Equal("1000", Menu.txPoint.text);
+        Assert.True(Menu.btnStart.enabled);
+        Menu.ShowScienceTree();
         Assert.Equal(0, Leaf(1004).curLevel);
         Assert.Equal(0, Influence(1001).curLevel);
         Scene.Load(keepSave: true);

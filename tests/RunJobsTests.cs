@@ -186,6 +186,29 @@ public class RunJobsTests
         NoFaults();
     }
 
+    // D8: the remark and the talent points follow the run: a run ending at 100,000 and one ending
+    // at 50,000,000 get different remarks, and the richer end more points.
+    [Fact]
+    public void RunsEndingFarApartGetDifferentRemarksAndPoints()
+    {
+        long[] ends = { 100000, 50000000 };
+        string[] remarks = new string[2];
+        int[] points = new int[2];
+        for (int i = 0; i < 2; i++)
+        {
+            Begin(ends[i]);
+            int before = PlayerPrfsTools.PlayData.sciencePoint;
+            GameDataController.year = 70;
+            Ui.OnClickNextYear();
+            Ui.OnClickNextYear();
+            Engine.Run(60f);
+            remarks[i] = Scene.Get<GameOverUIController>().evaluation_UI.text;
+            points[i] = PlayerPrfsTools.PlayData.sciencePoint - before;
+        }
+        Assert.NotEqual(remarks[0], remarks[1]);
+        Assert.True(points[1] > points[0]);
+    }
+
     // E1: the buy dialog offers what the money buys; buying fills the pack and costs 1 health.
     [Fact]
     public void BuyGoodsIntoThePack()
@@ -259,6 +282,24 @@ public class RunJobsTests
         Assert.Equal(100000 - 3 * goods.price - 20000, player.money);
         Assert.Equal("( 3/102 )", pack.showPackCount_UI.text);
         NoFaults();
+    }
+
+    // E2: a typed count of goods on the market shows the total that the sale pays.
+    [Fact]
+    public void TypedSaleShowsWhatItPays()
+    {
+        Player player = Begin();
+        Scene.Get<ShopController>().GetMShopItems()[0].OnClickItem();
+        BuyController buy = Scene.Get<BuyController>();
+        buy.input_UI.text = "4";
+        buy.OnClickBuyItem();
+        Scene.Get<PackControl>().transform.GetChild(0).GetComponent<Item_Pack>().OnClickItem();
+        SealController sell = Scene.Get<SealController>();
+        sell.input_UI.text = "4";
+        sell.OnEndEdit();
+        long money = player.money;
+        sell.OnClickSealItem();
+        Assert.Equal(LanguageController.GetText("tx_code_saleGet") + (player.money - money).ToString("N0"), sell.hintTotal_UI.text);
     }
 
     // E4 E5: creating a company, its frozen years, the one-company limit, its income, and selling it.
