@@ -209,6 +209,27 @@ public class RunJobsTests
         Assert.True(points[1] > points[0]);
     }
 
+    // F1: the hospital chance follows health: over the same years a player kept near 0 health falls
+    // ill more often than one kept at full health.
+    [Fact]
+    public void IllnessFollowsHealth()
+    {
+        int[] times = new int[2];
+        int[] healths = { 100, 1 };
+        for (int i = 0; i < 2; i++)
+        {
+            Player player = Begin();
+            for (int year = 0; year < 40; year++)
+            {
+                if (!GameDataController.isill)
+                    player.ChangeHealth(healths[i] - player.GetHealth());
+                NextYear();
+            }
+            times[i] = GameProcessData.Instance.goToHospitalTimes;
+        }
+        Assert.True(times[1] > times[0]);
+    }
+
     // E1: the buy dialog offers what the money buys; buying fills the pack and costs 1 health.
     [Fact]
     public void BuyGoodsIntoThePack()
