@@ -142,7 +142,7 @@ public class BBC_FTradeArea : MonoBehaviour
     {
         curCompetition = curCompetition + competitionCoefficient * marketShareChange / curMarketShare;
         int num1 = UnityEngine.Random.Range(0, 51);
-        float num2 = UnityEngine.Random.Range(1f, proportion*100/2);
+        float num2 = UnityEngine.Random.Range(1f, proportion/2);
         float num3 = Convert.ToSingle(num1);
         float num4 = Convert.ToSingle(curCompetition);
         float rate = 1 + (num3 + num2 - num4) / 1000;

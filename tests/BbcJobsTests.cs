@@ -332,6 +332,23 @@ public class BbcJobsTests
     }
 
     [Fact]
+    public void ForeignTradeStakeKeptThirtyYearsLetsEveryYearRun()
+    {
+        StartRichRun(100000000000);
+        BBC_FTradeMsg detail = bbc.m_FTradeController.m_BBC_FTradeMsg;
+        BBC_FTradeArea australia = bbc.m_FTradeController.listAreas[7];
+        australia.ShowMsg();
+        detail.ShowInvestTable();
+        detail.sd_invest.value = 100000000000;
+        detail.OK_Invest();
+        for (int year = 0; year < 30; year++)
+            NextYear();
+        Assert.Equal("50", ui.yera_UI.text);     // every year ran to its end
+        Assert.True(australia.playerInvest > 0);
+        NoExceptions();
+    }
+
+    [Fact]
     public void GameOverClearsTheBusinessesAndTheNextRunStartsAfresh()
     {
         StartRichRun(30000000000);
