@@ -135,9 +135,14 @@ public class BbcJobsTests
         introduce.GetChild(7).GetComponent<Button>().onClick.Invoke();    // the hardest exploit state
         Assert.Equal(CoalMineExploitStats.state_05, mine.GetData().m_CoalMineExploitStats);
         long reserves = mine.GetData().reserves_real;
+        BBC_CoalMine second = mines.parent_Transform.GetChild(2).GetComponent<BBC_CoalMine>();    // a second mine, in the same run
+        second.buy_Button.onClick.Invoke();
+        deal.buyButton.onClick.Invoke();
+        long secondReserves = second.GetData().reserves_real;
         NextYear();
         // A year of work digs coal out, unless a risk event stopped the mine.
         Assert.True(mine.GetData().reserves_real < reserves || mine.GetData().m_state != CoalMineStats.normal);
+        Assert.True(second.GetData().reserves_real < secondReserves || second.GetData().m_state != CoalMineStats.normal);
         mine.sale_Button.onClick.Invoke();
         long value = mine.GetData().coalMine_value;
         before = player.money;

@@ -15,6 +15,9 @@ public class RunJobsTests
         Scene.Load();
         PlayerPrefs.SetInt("IsFirst_Record", 1);
         Scene.StartRun();
+        // The run's rolls (each health change rolls 5% for the hospital) seeded apart from the start's
+        // draws (each coal mine draws its own), so a table row more moves none of them.
+        UnityEngine.Random.InitState(2);
         Player player = Scene.Get<Player>();
         if (money > 0)
             player.money = money;
