@@ -135,9 +135,14 @@ public class BbcJobsTests
         introduce.GetChild(7).GetComponent<Button>().onClick.Invoke();    // the hardest exploit state
         Assert.Equal(CoalMineExploitStats.state_05, mine.GetData().m_CoalMineExploitStats);
         long reserves = mine.GetData().reserves_real;
+        BBC_CoalMine second = mines.parent_Transform.GetChild(2).GetComponent<BBC_CoalMine>();    // a second mine, in the same run
+        second.buy_Button.onClick.Invoke();
+        deal.buyButton.onClick.Invoke();
+        long secondReserves = second.GetData().reserves_real;
         NextYear();
         // A year of work digs coal out, unless a risk event stopped the mine.
         Assert.True(mine.GetData().reserves_real < reserves || mine.GetData().m_state != CoalMineStats.normal);
+        Assert.True(second.GetData().reserves_real < secondReserves || second.GetData().m_state != CoalMineStats.normal);
         mine.sale_Button.onClick.Invoke();
         long value = mine.GetData().coalMine_value;
         before = player.money;
@@ -328,6 +333,23 @@ public class BbcJobsTests
         Assert.Equal(LanguageController.GetText("tx_code_NotEnoughMoney_tip"), GameHintController._instance.hint_Text.text);
         Assert.Equal(5000000000, player.money);
         Assert.Equal(0, bbc.m_FTradeController.GetTotalMoney());
+        NoExceptions();
+    }
+
+    [Fact]
+    public void ForeignTradeStakeKeptThirtyYearsLetsEveryYearRun()
+    {
+        StartRichRun(100000000000);
+        BBC_FTradeMsg detail = bbc.m_FTradeController.m_BBC_FTradeMsg;
+        BBC_FTradeArea australia = bbc.m_FTradeController.listAreas[7];
+        australia.ShowMsg();
+        detail.ShowInvestTable();
+        detail.sd_invest.value = 100000000000;
+        detail.OK_Invest();
+        for (int year = 0; year < 30; year++)
+            NextYear();
+        Assert.Equal("50", ui.yera_UI.text);     // every year ran to its end
+        Assert.True(australia.playerInvest > 0);
         NoExceptions();
     }
 
