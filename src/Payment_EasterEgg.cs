@@ -128,6 +128,7 @@ public class Payment_EasterEgg : MonoBehaviour, IRecieveFromServer
     /// <summary> 展示详情 </summary>
     void ShowDetailMsg(int m)
     {
+        SetCurrentValue(listEasterEgg[m]);
         txItem.text = "您要研究“" + curEasterEgg.name + "”吗？";
         cost_UI.text = "将花费 " + curEasterEgg.money.ToString("N0");
         txProperty.text = CheckProperty(curEasterEgg);
@@ -173,6 +174,21 @@ public class Payment_EasterEgg : MonoBehaviour, IRecieveFromServer
         foreach (Transform item in parent)
         {
             Destroy(item.gameObject);
+        }
+        for (int i = 0; i < GameDataController.ResearchData_List.Count; i++)
+        {
+            Research_Data rd = GameDataController.ResearchData_List[i];
+            GameObject temp = Instantiate(objBtn_Pre, parent);
+            temp.GetComponent<Image>().sprite = rd.spBtnBG;
+            temp.transform.GetChild(0).GetComponent<Text>().text = rd.name;
+            Payment_EasterEgg_Data data = new Payment_EasterEgg_Data { name = rd.name, money = rd.money, reputarion = rd.reputarion, health = rd.health, serverID = rd.serverID, objBtn = temp,
+                imgProgress = temp.transform.GetChild(1).GetComponent<Image>(), txProgress = temp.transform.GetChild(2).GetComponent<Text>(), BtnDonationMsg = temp.transform.GetChild(3).GetComponent<Button>() };
+            data.imgProgress.fillAmount = data.progress / 100f;
+            data.txProgress.text = data.progress + " %";
+            listEasterEgg.Add(data);
+            var m = i;
+            temp.GetComponent<Button>().onClick.AddListener(() => { Pay(data.name, m); });
+            data.BtnDonationMsg.onClick.AddListener(() => { StartCoroutine(SendDonationMsg(data.serverID)); });
         }
     }
     #endregion

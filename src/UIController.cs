@@ -583,6 +583,7 @@ public partial class UIController : MonoBehaviour
         PaymentControllerInit();//支出按钮初始化操作	
 
         m_Player.paymentController.SetButton(payment_ItemButton_Prefab);//按钮预制体
+        payment_EasterEgg.Init(m_Player);//研究项目按钮
         appointmentController.Init();//预约初始化
         dailyEventController.Init();
         //预约人物生成	

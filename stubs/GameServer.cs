@@ -1,7 +1,10 @@
 // Stand-in for the game server that the game's NetManager talks to (not part of the first commit):
 // listens on 127.0.0.1, one JSON array ["name",{body}] per line each way, keeps the reported scores
-// in memory and answers the rank lists from them. It holds no research projects, so the research
-// messages get an empty list or a failure.
+// in memory and answers the rank lists from them: the world list from the current period, the last
+// season from the last closed one (a period opens with its first score and closes SeasonLength later).
+// It keeps the projects of the game's research table (payment_easterEgg_data, by serverID): each
+// research moves a project's progress by ResearchStep percent, up to 100, and counts its researcher
+// and the project's cost; names are those of the scores reported under an openid.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,17 +29,41 @@ public sealed class GameServerStandIn : IDisposable
 
     static readonly JsonSerializerOptions Options = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
+    class Project
+    {
+        public int projectId, researchCount;
+        public float progress;
+        public long money, totalMoney, researchData;
+        public string researcher = "";
+        public Dictionary<string, long> given = new Dictionary<string, long>();
+    }
+
     readonly TcpListener listener;
-    readonly Dictionary<string, Score> best = new Dictionary<string, Score>();
+    readonly object gate = new object();
+    Dictionary<string, Score> best = new Dictionary<string, Score>();
+    Dictionary<string, Score> last = new Dictionary<string, Score>();
+    DateTime periodStart;
+    readonly Dictionary<string, string> names = new Dictionary<string, string>();
+    readonly Dictionary<int, Project> projects = new Dictionary<int, Project>();
     readonly List<TcpClient> clients = new List<TcpClient>();
 
     public int Port;
+    /// <summary>Settings: the progress (percent) a research adds, and the length of a rank period.</summary>
+    public float ResearchStep = 1f;
+    public TimeSpan SeasonLength = TimeSpan.FromDays(7);
 
     /// <summary>Port 0 takes any free port; Port tells it after Start.</summary>
     public GameServerStandIn(int port)
     {
         listener = new TcpListener(IPAddress.Loopback, port);
         Port = port;
+        // The research table: ID,name,money,reputation,health,serverID,picture,description.
+        foreach (string row in File.ReadAllLines(Path.Combine(UnityEngine.Engine.ResourcesPath, "ChineseSimplifiedData", "payment_easterEgg_data.csv")).Skip(1))
+        {
+            string[] cells = row.Split(',');
+            if (cells.Length > 5)
+                projects[int.Parse(cells[5])] = new Project { projectId = int.Parse(cells[5]), money = long.Parse(cells[2]) };
+        }
     }
 
     public void Start()
@@ -102,22 +129,54 @@ public sealed class GameServerStandIn : IDisposable
             return null;
         // An empty body object is written by the game's JSON library as nothing at all: ["heart_beat"].
         JsonElement body = root.GetArrayLength() > 1 && root[1].ValueKind == JsonValueKind.Object ? root[1] : default;
-        switch (root[0].GetString())
+        lock (gate)
+        {
+            Roll();
+            return Reply(root[0].GetString(), body);
+        }
+    }
+
+    /// <summary>The reply to one message by its name, from the server's state.</summary>
+    string Reply(string name, JsonElement body)
+    {
+        Project project;
+        projects.TryGetValue((int)Number(body, "projectId"), out project);
+        switch (name)
         {
             case "report_user_data":
             case "report_user_data_qualifying_plat":
                 Report(body);
                 return null;
             case "get_user_ranklist":
-                return Frame("get_user_ranklist_rsp", RankList(Text(body, "openid")));
+                return Frame("get_user_ranklist_rsp", RankList(best, Text(body, "openid")));
             case "get_user_ranklist_last":
-                // One period that never closes: there is no previous period, so its list is empty.
-                return Frame("get_user_ranklist_last_rsp", new { err = "ok", userNo = -1, ranklist = new object[0] });
+                return Frame("get_user_ranklist_last_rsp", RankList(last, Text(body, "openid")));
             case "get_current_progress":
-                return Frame("project_rsp", new { err = "ok", type = "selectProgress", projectList = new object[0] });
+                return Frame("project_rsp", new { err = "ok", type = "selectProgress", projectList = projects.Values.Select(Progress).ToArray() });
             case "research_project":
+                if (project == null)
+                    return Frame("project_rsp", new { err = "ok", type = "research", projectId = Number(body, "projectId"), state = -1 });
+                int state = project.progress >= 100 ? 0 : 1;
+                if (state == 1)
+                {
+                    string openid = Text(body, "openid");
+                    project.progress = Math.Min(100f, project.progress + ResearchStep);
+                    project.researcher = openid;
+                    project.researchCount++;
+                    project.totalMoney += project.money;
+                    project.given[openid] = project.given.GetValueOrDefault(openid) + project.money;
+                    project.researchData = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                }
+                Dictionary<string, object> reply = Progress(project);
+                reply["err"] = "ok";
+                reply["type"] = "research";
+                reply["state"] = state;
+                return Frame("project_rsp", reply);
             case "research_project_donation":
-                return Frame("project_rsp", new { err = "no such project" });
+                if (project == null || project.given.Count == 0)
+                    return Frame("project_rsp", new { err = "no contribution" });
+                KeyValuePair<string, long> top = project.given.OrderByDescending(g => g.Value).First();
+                return Frame("project_rsp", new { err = "ok", type = "donation", name = Name(top.Key), money = top.Value });
             default:
                 return null;
         }
@@ -136,18 +195,40 @@ public sealed class GameServerStandIn : IDisposable
             age = (int)Number(body, "age"),
             money = Number(body, "money"),
         };
-        lock (best)
+        names[openid] = score.name;
+        if (best.Count == 0)
+            periodStart = DateTime.UtcNow;
+        if (!best.TryGetValue(openid, out Score old) || score.money > old.money)
+            best[openid] = score;
+    }
+
+    /// <summary>Closes the current period once SeasonLength has passed since its first score.</summary>
+    void Roll()
+    {
+        if (best.Count > 0 && DateTime.UtcNow - periodStart >= SeasonLength)
         {
-            if (!best.TryGetValue(openid, out Score old) || score.money > old.money)
-                best[openid] = score;
+            last = best;
+            best = new Dictionary<string, Score>();
         }
     }
 
-    object RankList(string openid)
+    string Name(string openid)
     {
-        List<Score> top;
-        lock (best)
-            top = best.Values.OrderByDescending(s => s.money).Take(TopCount).ToList();
+        return names.TryGetValue(openid, out string name) ? name : openid;
+    }
+
+    Dictionary<string, object> Progress(Project p)
+    {
+        return new Dictionary<string, object>
+        {
+            ["projectId"] = p.projectId, ["progress"] = p.progress, ["researcherName"] = Name(p.researcher),
+            ["researchCount"] = p.researchCount, ["totalMoney"] = p.totalMoney, ["researchData"] = p.researchData,
+        };
+    }
+
+    object RankList(Dictionary<string, Score> scores, string openid)
+    {
+        List<Score> top = scores.Values.OrderByDescending(s => s.money).Take(TopCount).ToList();
         int userNo = top.FindIndex(s => s.openid == openid);
         return new
         {

@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -206,9 +208,9 @@ public class BbcJobsTests
     }
 
     [Fact]
-    public void ResearchAsksTheServerAndPaysOnlyWhenItAgrees()
+    public void ResearchPaysAndMovesTheProgressAndACompletedProjectTakesNothing()
     {
-        using (GameServerStandIn server = new GameServerStandIn(0))
+        using (GameServerStandIn server = new GameServerStandIn(0) { ResearchStep = 50 })
         {
             server.Start();
             Scene.Load();
@@ -216,18 +218,65 @@ public class BbcJobsTests
             StartRichRun(keepScene: true);
             BBC_Research project = bbc.m_ResearchController.parent_Transform.GetChild(0).GetComponent<BBC_Research>();
             Assert.Equal(GameDataController.ResearchData_List[0].name, project.name_Text.text);
+            Assert.Equal("0 %", project.txProgress.text);
             long before = player.money;
             project.DoResearch();
-            // the connection and the reply come in real time: at most three seconds
-            System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
-            while (!Scene.Get<NetManager>().ifIsInit() && watch.ElapsedMilliseconds < 3000) { Engine.Frame(); System.Threading.Thread.Sleep(5); }
-            for (int i = 0; i < 40; i++) { Engine.Frame(); System.Threading.Thread.Sleep(5); }
-            Assert.True(Scene.Get<NetManager>().ifIsInit());
-            Assert.Equal(before, player.money);     // the stand-in knows no project: refused, nothing paid
-            Assert.Equal("0 %", project.txProgress.text);
-            player.money = 1000;
+            Scene.FrameUntil(() => project.txProgress.text == "50 %");
+            Assert.Equal(before - project.GetData().money, player.money);
+            Assert.Equal(1, project.GetData().researchCount);
+            // another player completes the project; this player's research then finds it complete
+            using (TcpClient other = new TcpClient("127.0.0.1", server.Port))
+            {
+                StreamWriter writer = new StreamWriter(other.GetStream()) { AutoFlush = true };
+                writer.Write("[\"research_project\",{\"openid\":\"other\",\"projectId\":" + project.GetData().serverID + "}]\n");
+                new StreamReader(other.GetStream()).ReadLine();
+            }
             project.DoResearch();
-            Assert.Equal(LanguageController.GetText("tx_code_NotEnoughMoney_tip"), GameHintController._instance.hint_Text.text);
+            Scene.FrameUntil(() => project.txProgress.text == "100 %");
+            Assert.Equal(before - project.GetData().money, player.money);
+            Assert.Equal(2, project.GetData().researchCount);
+            NoExceptions();
+        }
+    }
+
+    [Fact]
+    public void ResearchPageListsTheProjectPaysForAResearchAndTellsTheTopContributor()
+    {
+        using (GameServerStandIn server = new GameServerStandIn(0) { ResearchStep = 10 })
+        {
+            server.Start();
+            Scene.Load();
+            Scene.Get<NetManager>().port = server.Port;
+            StartRichRun(keepScene: true);
+            Payment_EasterEgg page = ui.payment_EasterEgg;
+            Assert.False(page.gameObject.activeSelf);
+            page.gameObject.SetActive(true);    // the research tab
+            Scene.FrameUntil(() => !page.objLoading.activeSelf);
+            Research_Data data = GameDataController.ResearchData_List[0];
+            Transform button = page.objEasterEgg_parent.GetChild(0);
+            Assert.Equal(data.name, button.GetChild(0).GetComponent<Text>().text);
+            Assert.Equal("0 %", button.GetChild(2).GetComponent<Text>().text);
+
+            long before = player.money;
+            button.GetComponent<Button>().onClick.Invoke();
+            Assert.Equal("您要研究“" + data.name + "”吗？", page.txItem.text);
+            page.Pay();
+            Scene.FrameUntil(() => page.txFeedback.text == "研究成功");
+            Assert.Equal("研究成功", page.txFeedback.text);
+            Assert.Equal("10 %", button.GetChild(2).GetComponent<Text>().text);
+            Assert.Equal(0.1f, button.GetChild(1).GetComponent<Image>().fillAmount, 3);
+            Assert.Equal(before - data.money, player.money);
+
+            player.money = 1000;
+            page.objNotEnough.SetActive(false);
+            button.GetComponent<Button>().onClick.Invoke();
+            page.Pay();
+            Assert.True(page.objNotEnough.activeSelf);
+            Assert.Equal(1000, player.money);
+
+            button.GetChild(3).GetComponent<Button>().onClick.Invoke();
+            Scene.FrameUntil(() => page.txFeedback.text.StartsWith("当前"));
+            Assert.Equal("当前" + GameDataController._instance.GetGuestId() + "贡献率最高\n贡献了" + data.money.ToString("N0"), page.txFeedback.text);
             NoExceptions();
         }
     }

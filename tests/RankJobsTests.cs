@@ -171,12 +171,6 @@ public class RankJobsTests
             TopControllerForMenu menuTop = Scene.Get<TopControllerForMenu>();
             FrameUntil(() => menuTop.txSelfNo.text != string.Empty);
             Assert.Equal("Rival", Cell(menuTop.tfWorldTop.GetChild(0), 2));
-            menuTop.ShowFormerData();
-            ReceiveFormerRankData former = Scene.Get<ReceiveFormerRankData>();
-            former.GetFormerMsgFromServer();
-            FrameUntil(() => former.txSelfNo.text != string.Empty);
-            Assert.Equal(LanguageController.GetText("tx_code_notInTop"), former.txSelfNo.text); // no past season
-            Assert.Equal(0, former.tfFormerTop.childCount);
         }
     }
 
@@ -241,21 +235,25 @@ public class RankJobsTests
     }
 
     [Fact]
-    public void ResearchScreenAsksTheServerForProgress()
+    public void MenuLastSeasonListShowsTheScoresOfTheClosedPeriod()
     {
         using (GameServerStandIn server = Server())
         {
+            server.SeasonLength = TimeSpan.FromSeconds(0.5);
             Load(server);
-            StartRanked();
-            Payment_EasterEgg research = ui.payment_EasterEgg;
+            Report(server.Port, GameDataController._instance.GetGuestId(), "jrank", 7000000L);
+            Report(server.Port, "other-player-01", "Rival", 5000000L);
+            Thread.Sleep(500); // the period closes
 
-            research.gameObject.SetActive(true);
-            Assert.True(research.objLoading.activeSelf);
-            FrameUntil(() => !research.objLoading.activeSelf);
-            Engine.Run(1.5f);
-
-            Assert.False(research.objBg_Mask.activeSelf);
-            Assert.Equal(string.Empty, research.txFeedback.text); // an empty project list, no failure
+            Scene.Get<GameStrartController>().ShowMenuTop();
+            TopControllerForMenu menuTop = Scene.Get<TopControllerForMenu>();
+            menuTop.ShowFormerData();
+            ReceiveFormerRankData former = Scene.Get<ReceiveFormerRankData>();
+            former.GetFormerMsgFromServer();
+            FrameUntil(() => former.txSelfNo.text != string.Empty);
+            Assert.Equal("1", former.txSelfNo.text);
+            Assert.Equal(new[] { "1.", "Zhejiang", "<color=#FE5918FF>jrank</color>", "7,000,000" }, Enumerable.Range(0, 4).Select(i => Cell(former.tfFormerTop.GetChild(0), i)));
+            Assert.Equal("Rival", Cell(former.tfFormerTop.GetChild(1), 2));
         }
     }
 

@@ -62,6 +62,17 @@ public static class Scene
         return Engine.All<T>().First();
     }
 
+    /// <summary>Runs frames until done, for at most three seconds of real time (server replies come on another thread).</summary>
+    public static void FrameUntil(Func<bool> done)
+    {
+        System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+        while (!done() && watch.ElapsedMilliseconds < 3000)
+        {
+            Engine.Frame();
+            System.Threading.Thread.Sleep(5);
+        }
+    }
+
     /// <summary>The game's statics as the process started: taken before any test runs.</summary>
     static readonly List<(FieldInfo field, object value)> initial = new List<(FieldInfo, object)>();
 
