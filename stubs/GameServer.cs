@@ -61,8 +61,7 @@ public sealed class GameServerStandIn : IDisposable
         foreach (string row in File.ReadAllLines(Path.Combine(UnityEngine.Engine.ResourcesPath, "ChineseSimplifiedData", "payment_easterEgg_data.csv")).Skip(1))
         {
             string[] cells = row.Split(',');
-            if (cells.Length > 5)
-                projects[int.Parse(cells[5])] = new Project { projectId = int.Parse(cells[5]), money = long.Parse(cells[2]) };
+            projects[int.Parse(cells[5])] = new Project { projectId = int.Parse(cells[5]), money = long.Parse(cells[2]) };
         }
     }
 
@@ -139,8 +138,7 @@ public sealed class GameServerStandIn : IDisposable
     /// <summary>The reply to one message by its name, from the server's state.</summary>
     string Reply(string name, JsonElement body)
     {
-        Project project;
-        projects.TryGetValue((int)Number(body, "projectId"), out project);
+        projects.TryGetValue((int)Number(body, "projectId"), out Project project);
         switch (name)
         {
             case "report_user_data":
