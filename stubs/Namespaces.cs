@@ -1,6 +1,6 @@
 // Stand-in for namespaces that the game imports but takes nothing from (UnityEngine.SceneManagement,
-// UnityEngine.Networking, UnityStandardAssets.ImageEffects): each holds one placeholder type so that
-// the namespace exists.
+// UnityEngine.Networking, UnityStandardAssets.ImageEffects, LuaInterface, GameLibrary): each holds one
+// placeholder type so that the namespace exists.
 namespace UnityEngine.SceneManagement
 {
     internal static class Placeholder
@@ -16,6 +16,20 @@ namespace UnityEngine.Networking
 }
 
 namespace UnityStandardAssets.ImageEffects
+{
+    internal static class Placeholder
+    {
+    }
+}
+
+namespace LuaInterface
+{
+    internal static class Placeholder
+    {
+    }
+}
+
+namespace GameLibrary
 {
     internal static class Placeholder
     {
