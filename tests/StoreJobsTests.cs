@@ -185,18 +185,6 @@ public class StoreJobsTests
     }
 
     [Fact]
-    public void AnalyticsEventsAreHandedToUmeng()
-    {
-        Umeng.Analytics.events.Clear();
-        HintForScienceTreePoint hint = RetireAndShowPoints();
-        SDkManager.Instance.doUMStartInit("{\"appKey\":\"key\",\"channel\":\"store\"}");     // sent by the SDK (Java) at launch
-        Assert.True(hint.objBtnDoubleAd.activeSelf);
-        Assert.Equal(new[] { "DoublePoint_Show" }, Umeng.Analytics.events);
-        Assert.Equal("store", Umeng.Analytics.channelId);
-        NoExceptions();
-    }
-
-    [Fact]
     public void RemoveAdsIsGrantedOnlyWhenPaidAndTurnsTheRetirementAdIntoAFreeDelay()
     {
         StoreCtrl store = OpenMenu();

@@ -8,14 +8,10 @@ namespace Umeng
     public static class Analytics
     {
         internal static readonly List<string> events = new List<string>();
-        internal static string appKey;
-        internal static string channelId;
         private static bool logEnabled;
 
         public static void StartWithAppKeyAndChannelId(string appKey, string channelId)
         {
-            Analytics.appKey = appKey;
-            Analytics.channelId = channelId;
         }
 
         public static void SetLogEnabled(bool value)

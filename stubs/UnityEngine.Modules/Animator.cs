@@ -23,7 +23,7 @@ namespace UnityEngine
             if (!events.TryGetValue(stateName, out var list)) return;
             foreach (var e in list)
                 foreach (var mb in go.components.OfType<MonoBehaviour>().Where(mb => Messages.Find(mb.GetType(), e.Value) != null))
-                    pending.Add(new Engine.Invocation { owner = mb, method = e.Value, due = Engine.time + e.Key, rate = -1 });
+                    pending.Add(new Engine.Invocation { owner = mb, method = e.Value, due = Engine.time + e.Key });
             Engine.invokes.AddRange(pending);
         }
 

@@ -13,7 +13,7 @@ namespace UnityEngine
     {
         internal static void Step()
         {
-            var live = Engine.components.OfType<CircleCollider2D>().Where(c => c.Alive && c.isActiveAndEnabled).ToArray();
+            var live = Engine.components.OfType<CircleCollider2D>().Where(c => c.Alive && c.enabled && c.go.activeInHierarchy).ToArray();
             var contacts = new List<(Collider2D, Collider2D)>();
             for (int i = 0; i < live.Length; i++)
                 for (int j = i + 1; j < live.Length; j++)

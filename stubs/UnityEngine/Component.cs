@@ -30,6 +30,5 @@ namespace UnityEngine
                 if (this is MonoBehaviour mb && go != null) Engine.UpdateState(mb);
             }
         }
-        public bool isActiveAndEnabled => enabledValue && go != null && go.activeInHierarchy;
     }
 }

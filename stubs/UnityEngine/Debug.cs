@@ -8,7 +8,6 @@ namespace UnityEngine
         // The game ships as a release build.
         public static bool isDebugBuild => false;
         public static void Log(object message) => Console.Error.WriteLine(message);
-        public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
     }
 }

@@ -30,7 +30,6 @@ namespace UnityEngine
             internal MonoBehaviour owner;
             internal string method;
             internal double due;
-            internal float rate;
             internal bool cancelled;
         }
 
@@ -90,7 +89,7 @@ namespace UnityEngine
                 var inv = invokes[i];
                 if (inv.cancelled || time < inv.due - 1e-6) continue;
                 if (!inv.owner.Alive) { inv.cancelled = true; continue; }
-                if (inv.rate > 0) inv.due += inv.rate; else inv.cancelled = true;
+                inv.cancelled = true;
                 if (!Messages.Send(inv.owner, inv.method))
                     Debug.LogError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.method + " couldn't be called.");
             }

@@ -2,7 +2,6 @@
 // OnDestroy) are sent by Engine; coroutines and invokes run in game time.
 using System;
 using System.Collections;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -50,28 +49,8 @@ namespace UnityEngine
             foreach (var c in Engine.coroutines) if (c.owner == (object)this && match(c)) c.done = true;
         }
 
-        public void Invoke(string methodName, float time) => AddInvoke(methodName, time, -1);
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            if (repeatRate <= 0) throw new UnityException("Invoke repeat rate has to be larger than 0.00001F");
-            AddInvoke(methodName, time, repeatRate);
-        }
-
-        void AddInvoke(string methodName, float time, float rate) =>
-            Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Engine.time + time, rate = rate });
-
-        public void CancelInvoke() => CancelWhere(null);
-        public void CancelInvoke(string methodName) => CancelWhere(methodName);
-
-        void CancelWhere(string methodName)
-        {
-            foreach (var i in Engine.invokes)
-                if (i.owner == (object)this && (methodName == null || i.method == methodName)) i.cancelled = true;
-        }
-
-        public bool IsInvoking(string methodName) =>
-            Engine.invokes.Any(i => i.owner == (object)this && !i.cancelled && i.method == methodName);
+        public void Invoke(string methodName, float time) =>
+            Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Engine.time + time });
 
         public static void print(object message) => Debug.Log(message);
     }

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Object: the base of every engine object, with Unity's null semantics
 // (a destroyed object, or a component never attached to a GameObject, equals null), Destroy (deferred
-// to the end of the frame), Instantiate (a clone of the tree) and FindObjectOfType.
+// to the end of the frame) and Instantiate (a clone of the tree).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -65,11 +65,5 @@ namespace UnityEngine
         }
 
         internal object MemberwiseCloneInternal() => MemberwiseClone();
-
-        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
-
-        public static T[] FindObjectsOfType<T>() where T : Object =>
-            Engine.components.Where(c => c.Alive && c.gameObject.activeInHierarchy && (!(c is Behaviour b) || b.enabled))
-                .OfType<T>().ToArray();
     }
 }

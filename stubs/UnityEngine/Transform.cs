@@ -62,8 +62,6 @@ namespace UnityEngine
             if (refresh) Engine.Refresh(go);
         }
 
-        public int GetSiblingIndex() => parentT == null ? 0 : parentT.children.IndexOf(this);
-
         public void SetSiblingIndex(int index)
         {
             if (parentT == null) return;
