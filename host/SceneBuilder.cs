@@ -46,6 +46,8 @@ public static class SceneBuilder
         ui.ui_obj.transform.SetParent(ui.transform);
         Panel<AppointmentController>("Appointment").transform.SetParent(ui.ui_obj.transform);
         ui.gameOver_UI = Panel<GameOverUIController>("gameOver_UI");
+        // The identity panel's pictures, one an identity (difficult, normal, simple): blank art.
+        Root<IdentityController>().listIdentitySprite.AddRange(Sprites("Identity", 3));
         Player player = Root<Player>("Player");
         // The daily-event panel's player and special-event handler are hidden fields the scene sets.
         DailyEventController dailyEvents = Panel<DailyEventController>("DailyEvent").GetComponent<DailyEventController>();

@@ -15,9 +15,6 @@ public class IdentityController : MonoBehaviour
     public void Init(Identity identity)
     {
         txName.text = PlayerPrfsTools.PlayData.name;
-        if ((int)identity < listIdentitySprite.Count)
-        {
-            imgIdentity.sprite = listIdentitySprite[(int)identity];
-        }
+        imgIdentity.sprite = listIdentitySprite[(int)identity];
     }
 }

@@ -94,11 +94,6 @@ public class IndustryController : MonoBehaviour
 
     private GameObject RecognizeIndustry(IndustryName t_IndustryName)
     {
-        int index = (int)t_IndustryName - 1;
-        if (index < 0 || index >= industry_Pre.Length)
-        {
-            index = 0;
-        }
-        return industry_Pre[index];
+        return industry_Pre[(int)t_IndustryName - 1];
     }
 }

@@ -53,8 +53,7 @@ public class ItemData
             multiple = x_Height;
             GameHintController._instance.ShowItemEventHint(height_Text, true);
         }
-        // A price is never below 1: the buy panel divides the player's money by it.
-        currentPrice = System.Math.Max(1, (int)(basePrice * multiple));
+        currentPrice = (int)(basePrice * multiple);
     }
 
     /// <summary>
@@ -64,7 +63,7 @@ public class ItemData
     {
         if (currentPrice == 0)
         {
-            return System.Math.Max(1, (price_min + price_max) / 2);
+            return (price_min + price_max) / 2;
         }
         return currentPrice;
     }

@@ -5,16 +5,10 @@
 public static class LanguageController
 {
     /// <summary>
-    /// The text for key. A key the table lacks gives the key itself, so a missing text shows up
-    /// on screen by its name, and a caller's string.Format or Replace still gets a string.
+    /// The text for key.
     /// </summary>
     public static string GetText(string key)
     {
-        string text;
-        if (LanguagePackage.language.TryGetValue(key, out text))
-        {
-            return text;
-        }
-        return key;
+        return LanguagePackage.language[key];
     }
 }

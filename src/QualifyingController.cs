@@ -33,17 +33,7 @@ public class QualifyingController : MonoBehaviour
 
         CurQualifyingMsg msg = PlayerPrfsTools.PlayData.m_CurQualifyingMsg;
         curIntegral = msg.curIntegral;
-        curLv = null;
-        QualifyingBigLevel bigLv;
-        if (GameDataController.dicQualifyingBigLevel.TryGetValue(msg.bigLv, out bigLv))
-        {
-            curLv = bigLv.GetSamllLv(msg.smallLv);
-        }
-        //存档里的段位不在表中时，从最低段位开始
-        if (curLv == null && levels.Count > 0)
-        {
-            curLv = levels[0];
-        }
+        curLv = GameDataController.dicQualifyingBigLevel[msg.bigLv].GetSamllLv(msg.smallLv);
 
         m_QualifyingSettlementController.Init();
         CheckUnlockQualifying();
