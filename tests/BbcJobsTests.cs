@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using Xunit.Abstractions;
 
 /// <summary>
 /// The BBC businesses (films, coal mines, ball teams, foreign trade, research), reached from a run
@@ -11,9 +10,6 @@ using Xunit.Abstractions;
 /// </summary>
 public class BbcJobsTests
 {
-    readonly ITestOutputHelper output;
-    public BbcJobsTests(ITestOutputHelper o) { output = o; }
-
     static Player player;
     static UIController ui;
     static BBCController bbc;
@@ -39,13 +35,6 @@ public class BbcJobsTests
 
     static T Made<T>(Transform parent) where T : Component =>
         Engine.All<T>().Last(c => c.transform.parent == parent);
-
-    void NoExceptions()
-    {
-        foreach (Exception e in Engine.Exceptions.Where(e => !(e is AndroidJavaException)))
-            output.WriteLine(e.ToString());
-        Assert.DoesNotContain(Engine.Exceptions, e => !(e is AndroidJavaException));
-    }
 
     [Fact]
     public void FilmIsShotAndEarnsItsBoxOffice()
@@ -78,7 +67,7 @@ public class BbcJobsTests
         deal.OkButton.onClick.Invoke();
         Assert.True(film.IfStartFilming());
         NextYear();
-        NoExceptions();
+        Scene.NoFaults();
         Assert.Equal(name, film.tx_FilmName_Final.text);
         Assert.Contains(film.tx_rating.text, new[] { "3.5", "5.5", "6.8", "8.0", "9.2" });
         Assert.True(film.m_finishFilmData.boxOffice > 0);
@@ -114,7 +103,7 @@ public class BbcJobsTests
         player.money = 200000000;
         button.onClick.Invoke();
         Assert.Equal(1f, bbc.transform.localScale.x);
-        NoExceptions();
+        Scene.NoFaults();
     }
 
     [Fact]
@@ -135,16 +124,20 @@ public class BbcJobsTests
         introduce.GetChild(7).GetComponent<Button>().onClick.Invoke();    // the hardest exploit state
         Assert.Equal(CoalMineExploitStats.state_05, mine.GetData().m_CoalMineExploitStats);
         long reserves = mine.GetData().reserves_real;
+        int coalPrice = mines.GetCoalMinePrice();
         NextYear();
-        // A year of work digs coal out, unless a risk event stopped the mine.
-        Assert.True(mine.GetData().reserves_real < reserves || mine.GetData().m_state != CoalMineStats.normal);
+        // A year of work digs coal out and pays it at the year's coal price.
+        GameHintController hints = GameHintController._instance;
+        for (int i = 0; i < 30 && hints.BBCHintMsg.text == string.Empty; i++)
+            hints.ShowHintText();
+        Assert.Equal(string.Format(LanguageController.GetText("tx_code_MineIncomTip"), (reserves - mine.GetData().reserves_real) * coalPrice), hints.BBCHintMsg.text);
         mine.sale_Button.onClick.Invoke();
         long value = mine.GetData().coalMine_value;
         before = player.money;
         deal.saleButton.onClick.Invoke();
         Assert.Equal(before + value, player.money);
         Assert.True(mine.buy_Button.gameObject.activeSelf);
-        NoExceptions();
+        Scene.NoFaults();
     }
 
     [Fact]
@@ -161,11 +154,17 @@ public class BbcJobsTests
         deal.buyButton.onClick.Invoke();
         Assert.Equal(before - price, player.money);
         float coach = team.GetData().coach_data_01;
-        introduce.GetChild(1).GetChild(1).GetComponent<Button>().onClick.Invoke();
         before = player.money;
-        deal.upButton.onClick.Invoke();
-        Assert.Equal(before - team.GetData().upMoney, player.money);
-        Assert.Contains(team.GetData().coach_data_01, new[] { coach, coach + 1 });
+        int tries = 0;
+        // Each try is paid; a failed roll leaves the coach as he was.
+        for (; tries < 20 && team.GetData().coach_data_01 == coach; tries++)
+        {
+            introduce.GetChild(1).GetChild(1).GetComponent<Button>().onClick.Invoke();
+            deal.upButton.onClick.Invoke();
+        }
+        Assert.Equal(before - tries * team.GetData().upMoney, player.money);
+        Assert.Equal(string.Format(LanguageController.GetText("tx_code_UpSucceed"), LanguageController.GetText("tx_code_coach"), coach, coach + 1),
+            teams.tip_Obj.GetComponent<BBC_BallTeamTip>().HintText.text);
         NextYear();
         Assert.Equal("<color=#FFCE87FF>" + team.GetData().champion_Num + "</color>", team.num_Text.text);
         team.sale_Button.onClick.Invoke();
@@ -173,7 +172,7 @@ public class BbcJobsTests
         before = player.money;
         deal.saleButton.onClick.Invoke();
         Assert.Equal(before + value, player.money);
-        NoExceptions();
+        Scene.NoFaults();
     }
 
     [Fact]
@@ -188,10 +187,12 @@ public class BbcJobsTests
         detail.ShowInvestTable();
         detail.sd_invest.value = 20000000000;
         Assert.Equal(string.Format(LanguageController.GetText("tx_code_FTradeInvestTitile"), "亚洲", 200), detail.txTitle_invest.text);
-        long before = player.money;
+        long before = player.money, total = player.GetTotalMoney();
         detail.OK_Invest();
         Assert.Equal(before - 20000000000, player.money);
         Assert.Equal(20000000000, asia.playerInvest);
+        Assert.Equal(20000000000, bbc.GetTotalMoney()); // the investment stays in the player's total
+        Assert.Equal(total, player.GetTotalMoney());
         NextYear();
         Assert.NotEqual(20000000000, asia.playerInvest);     // the share moves with the region's market
         Assert.NotEqual("", detail.txRemark.text);
@@ -202,7 +203,7 @@ public class BbcJobsTests
         detail.OK_Sell();
         Assert.Equal(before + invest, player.money);
         Assert.Equal(0, asia.playerInvest);
-        NoExceptions();
+        Scene.NoFaults();
     }
 
     [Fact]
@@ -228,7 +229,7 @@ public class BbcJobsTests
             player.money = 1000;
             project.DoResearch();
             Assert.Equal(LanguageController.GetText("tx_code_NotEnoughMoney_tip"), GameHintController._instance.hint_Text.text);
-            NoExceptions();
+            Scene.NoFaults();
         }
     }
 
@@ -245,7 +246,7 @@ public class BbcJobsTests
                 Assert.Equal((i + 1).ToString(), rows.GetChild(i).GetComponent<BBC_FilmHeat>().tx_filmTypeNum.text);
         }
         Assert.Equal(12, rows.Cast<Transform>().Select(r => r.GetComponent<BBC_FilmHeat>().tx_filmType.text).Distinct().Count());
-        NoExceptions();
+        Scene.NoFaults();
     }
 
     [Fact]
@@ -273,7 +274,7 @@ public class BbcJobsTests
         Assert.Equal(3, films.toggleController.m_SelectedTogglesDic.Count);
         operating.StartFilming.onClick.Invoke();
         Assert.Equal(LanguageController.GetText("tx_code_NeedDirector"), films.m_FilmingTip.HintText.text);
-        NoExceptions();
+        Scene.NoFaults();
     }
 
     [Fact]
@@ -313,7 +314,7 @@ public class BbcJobsTests
         GameDataController.isill = true;
         second.sale_Button.onClick.Invoke();
         Assert.False(teams.deal_Obj.activeSelf);
-        NoExceptions();
+        Scene.NoFaults();
     }
 
     [Fact]
@@ -328,7 +329,7 @@ public class BbcJobsTests
         Assert.Equal(LanguageController.GetText("tx_code_NotEnoughMoney_tip"), GameHintController._instance.hint_Text.text);
         Assert.Equal(5000000000, player.money);
         Assert.Equal(0, bbc.m_FTradeController.GetTotalMoney());
-        NoExceptions();
+        Scene.NoFaults();
     }
 
     [Fact]
@@ -356,6 +357,6 @@ public class BbcJobsTests
         Engine.Run(3f);
         Assert.Equal(2 * GameDataController.m_CoalMineData_list.Count, bbc.m_CoalMineController.parent_Transform.childCount);
         Assert.Equal(0, bbc.GetTotalMoney());
-        NoExceptions();
+        Scene.NoFaults();
     }
 }

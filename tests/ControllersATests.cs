@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules carried by the loading screen, the industry panel, the shop slot and the achievements.
+/// The rules carried by the loading screen, the shop slot and the achievements.
 /// </summary>
 public class ControllersATests
 {
@@ -52,55 +51,6 @@ public class ControllersATests
         loading.EnterGame();
         Assert.False(loading.objLoading.activeSelf);
         Assert.True(menu.activeSelf);
-    }
-
-    [Fact]
-    public void IndustryPanelListsTheShownIndustriesAndASlotGoesFromCreationThroughFreezeToAPriceStop()
-    {
-        NewScene();
-        Player player = AddPlayer();
-        IndustryController panel = new GameObject("IndustryPanel").AddComponent<IndustryController>();
-        GameObject slotPrefab = new GameObject("Industry_Type");
-        slotPrefab.AddComponent<Industry_Type>();
-        Engine.EndScene();
-        panel.industry_Pre = new[] { slotPrefab };
-        Engine.Frame();
-        GameDataController.Appointment_Persons_Datas[2001] = new Appointment_Ps_ThreeLineIdol { IndustryBrokeNum = 1 };
-        GameHintController._instance.Init();
-
-        IndustryData game = new IndustryData { name = "Game", m_IndustryName = IndustryName.Game, freezeTime = 1, basePrice = 10,
-            stop_K = 0.6f, sale_K = 0.5f, price_Min_K = 0.1f };
-        IndustryData estate = new IndustryData { name = "Estate", m_IndustryName = IndustryName.Estate, basePrice = 10, tag_show = false };
-        IndustryData elec = new IndustryData { name = "Elec", m_IndustryName = IndustryName.Elec, basePrice = 10 };
-        GameDataController.IndustryDatas = new List<IndustryData> { game, estate, elec };
-        List<IndustryBuyData> held = (List<IndustryBuyData>)typeof(Player)
-            .GetField("m_IndustryBuyData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(player);
-        foreach (IndustryData item in GameDataController.IndustryDatas) // as Player.Init does
-        {
-            item.Init();
-            held.Add(new IndustryBuyData { m_Data = item });
-        }
-
-        panel.UpdateIndustryPanel();
-        Assert.Equal(2, panel.tfContent.childCount);
-        Industry_Type slot = panel.tfContent.GetChild(0).GetComponent<Industry_Type>();
-        Assert.Equal(2, panel.tfContent.GetChild(1).GetComponent<Industry_Type>().GetIndustryNo());
-        Assert.Equal(IndustryState.close, slot.GetCurrentState());
-
-        player.money = 10000; // the first creation, as BuyIndustryController.OnClickBuyIndustry does it
-        player.BuyIndustry(slot.GetIndustryNo(), 100, Convert.ToDouble(slot.GetPrice()), slot.GetCurrentState());
-        slot.UpdateIndustryCountUI();
-        Assert.Equal(IndustryState.freeze, slot.GetCurrentState());
-
-        player.UpdateAllIndustryBuyData(); // next year
-        panel.UpdateIndustryUI();
-        Assert.Equal(IndustryState.open, slot.GetCurrentState());
-
-        game.RecalculatePriceData(IndustryName.Game, -0.5f); // 10 -> 5, below 10 x stop_K
-        panel.UpdateIndustryUI();
-        Assert.Equal(IndustryState.close, slot.GetCurrentState());
-        Assert.Equal(10000 - 1000 + 250, player.money); // 100 shares x 5 x sale_K
-        Assert.Equal(1, GameProcessData.Instance.industyBankruptTimes);
     }
 
     [Fact]

@@ -26,13 +26,12 @@ public class MenuJobsTests
         Scene.Load(keepSave: true);
     }
 
-    static void NoErrors() => Assert.DoesNotContain(Engine.Exceptions, e => !(e is AndroidJavaException));
-
     [Fact]
     public void LoadingShowsTheMenuAndTheExitDialogCloses()
     {
         Scene.Load();
         Assert.True(Scene.MenuShown());
+        Assert.Equal(8, GameDataController.IndustryDatas.Count);
         Assert.False(Scene.Get<SplashScreenManager>().gameObject.activeSelf);
         Assert.Equal("180", Menu.txPoint.text);
         ExitGameManager exit = Scene.Get<ExitGameManager>();
@@ -42,7 +41,7 @@ public class MenuJobsTests
         Assert.False(Engine.QuitRequested); // the exit is the ad SDK's (Java), absent here
         exit.OnClickClose();
         Assert.False(exit.exitGame_Obj.activeSelf);
-        NoErrors();
+        Scene.NoFaults();
     }
 
     [Fact]
@@ -124,19 +123,6 @@ public class MenuJobsTests
     }
 
     [Fact]
-    public void NormalRunStartsFromTheMenu()
-    {
-        Scene.Load();
-        Scene.StartRun();
-        UIController ui = Scene.Get<UIController>();
-        Assert.True(GameDataController.isGameStart);
-        Assert.False(Menu.transform.parent.gameObject.activeSelf);
-        Assert.Equal("100,000", ui.money_UI.text); // the first run is a simple one
-        Assert.Equal("20", ui.yera_UI.text);
-        Assert.Equal(LanguageController.GetText("tx_ui_earlyOver"), Menu.txAheadRetired.text);
-    }
-
-    [Fact]
     public void RunDoesNotStartWithoutAName()
     {
         Scene.Load();
@@ -165,7 +151,7 @@ public class MenuJobsTests
         Assert.Same(infamy.normalSprite, infamy.imgIcon.sprite);
         renowned.objBtn.GetComponent<Button>().onClick.Invoke();
         Assert.Equal(renowned.name, Scene.Get<AchievementController>().txName.text);
-        NoErrors();
+        Scene.NoFaults();
     }
 
     [Fact]
@@ -205,7 +191,7 @@ public class MenuJobsTests
         Assert.False(Menu.btnScienceTree.enabled);
         Scene.StartRun();
         Assert.Equal(LanguagePackage.introduce_text, Menu.introduce_UI.GetComponent<TextController>().text_Obj.text);
-        Assert.NotEqual("", LanguagePackage.introduce_text);
+        Assert.StartsWith("二十岁那年", LanguagePackage.introduce_text); // the intro of the text table
         Assert.False(Menu.introduce_UI.activeSelf);
         GuidController guide = Scene.Get<GuidController>();
         for (int i = 0; i < 5; i++)
@@ -535,7 +521,7 @@ public class MenuJobsTests
         Assert.True(Scene.MenuShown());
         Assert.Equal("180", Menu.txPoint.text);
         Assert.False(Menu.CheckName());
-        NoErrors();
+        Scene.NoFaults();
     }
 
     [Fact]
@@ -553,6 +539,6 @@ public class MenuJobsTests
         Assert.Equal(points.ToString(), Menu.txPoint.text);
         Assert.True(points > 180);
         Assert.Contains("Keeper", PlayerPrefs.GetString("RanklistData"));
-        NoErrors();
+        Scene.NoFaults();
     }
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules carried by the game's plain types: the market price roll, industry income, the text lookup.
+/// The rules carried by the game's plain types: the market price roll.
 /// </summary>
 public class PlainTypesTests
 {
@@ -59,46 +59,5 @@ public class PlainTypesTests
             multiples.Add(multiple);
         }
         Assert.Equal(3, multiples.Count);
-    }
-
-    [Fact]
-    public void IndustryPaysItsRatePlusThePlayersBonusOnWhatItCostOnceTheFreezeEnds()
-    {
-        BuildShop();
-        IndustryData data = new IndustryData { income = 10, freezeTime = 2, basePrice = 10, F_Min = 0, F_Max = 0, price_Min_K = 0.5f };
-        data.Init();
-        IndustryBuyData held = new IndustryBuyData { m_Data = data };
-        held.RecoedBuyData(1000, 10); // the first creation (Player.BuyIndustry)
-        held.ResetFreezeTime();
-        player.industryRateOfReturn = 5;
-
-        List<long> incomes = new List<long>();
-        for (int year = 0; year < 4; year++) // UIController.NextYear: income, then the yearly update
-        {
-            incomes.Add(held.CalculateIncome());
-            held.UpdateIndustryData();
-        }
-        Assert.Equal(new List<long> { 0, 0, 1500, 1500 }, incomes);
-
-        held.SaleIndustry(400);
-        Assert.Equal(900, held.CalculateIncome()); // 600 shares that cost 6000
-    }
-
-    [Fact]
-    public void TextIsLookedUpAndFormattedAndAMissingKeyGivesTheKey()
-    {
-        LanguagePackage.language.Clear(); // a table without tx_code_none
-        LanguagePackage.language["tx_code_ResearchDateTime"] = "{0}年{1}月{2}日";
-        try
-        {
-            Research_Data research = new Research_Data();
-            Assert.Equal("tx_code_none", research.researcherName);
-            research.UpdateData(new ProgressMsg { researcherName = "Li", researchData = 1600000000 }); // 2020-09-13 12:26 UTC
-            Assert.Equal("2020年9月13日", research.researchData_str);
-        }
-        finally
-        {
-            LanguagePackage.language.Remove("tx_code_ResearchDateTime");
-        }
     }
 }

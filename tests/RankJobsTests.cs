@@ -1,5 +1,3 @@
-using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
@@ -23,7 +21,7 @@ public class RankJobsTests
     static void Load(GameServerStandIn server, int integral = 0)
     {
         int startPort = Program.Port;
-        Program.Port = server != null ? server.Port : FreePort();
+        Program.Port = server != null ? server.Port : Scene.FreePort();
         try
         {
             Scene.Load();
@@ -33,7 +31,7 @@ public class RankJobsTests
             Program.Port = startPort;
         }
         if (server != null)
-            FrameUntil(() => NetManager.instance.ifIsInit());
+            Scene.FrameUntil(() => NetManager.instance.ifIsInit());
         GameStrartController menu = Scene.Get<GameStrartController>();
         menu.infSetName.text = "jrank";
         menu.InputFieldEnterEvent();
@@ -58,31 +56,11 @@ public class RankJobsTests
         Engine.Frame();
     }
 
-    /// <summary>Runs frames until done, for at most three seconds of real time (replies come on another thread).</summary>
-    static void FrameUntil(Func<bool> done)
-    {
-        Stopwatch watch = Stopwatch.StartNew();
-        while (!done() && watch.ElapsedMilliseconds < 3000)
-        {
-            Engine.Frame();
-            Thread.Sleep(2);
-        }
-    }
-
     static GameServerStandIn Server()
     {
         GameServerStandIn server = new GameServerStandIn(0);
         server.Start();
         return server;
-    }
-
-    static int FreePort()
-    {
-        TcpListener probe = new TcpListener(System.Net.IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        return port;
     }
 
     static string Cell(Transform row, int i)
@@ -107,6 +85,8 @@ public class RankJobsTests
         Transform rivals = ranked.m_QualifyingMsgController.tfContent;
         Assert.Equal(8, rivals.childCount);
         Assert.Contains(rivals.Cast<Transform>(), row => Cell(row, 1) == "jrank");
+        // The rivals start with the assets of the silver row of the rivals table: 5 to 10 x 10,000.
+        Assert.All(rivals.Cast<Transform>().Where(row => Cell(row, 1) != "jrank"), row => Assert.InRange(long.Parse(Cell(row, 3).Replace(",", "")), 50000, 100000));
 
         PlayToTheEnd();
 
@@ -161,7 +141,7 @@ public class RankJobsTests
             Assert.Equal("<color=#FE5918FF>jrank</color>", top.arrObjTopItem[6].transform.Find("name").GetComponent<Text>().text);
             top.m_ScienceTreeTabBtnController.ShowCurTab(top.m_ScienceTreeTabBtnController.btns[1]); // the world tab
             top.GetMsgFromServer();
-            FrameUntil(() => top.txSelfNo.text != string.Empty);
+            Scene.FrameUntil(() => top.txSelfNo.text != string.Empty);
             Assert.True(top.objWorldTop.activeSelf);
             Assert.Equal(LanguageController.GetText("tx_code_notInTop"), top.txSelfNo.text);
             Assert.Equal(new[] { "1.", "Zhejiang", "Rival", "5,000,000" }, Enumerable.Range(0, 4).Select(i => Cell(top.tfWorldTop.GetChild(0), i)));
@@ -169,12 +149,13 @@ public class RankJobsTests
             GameStrartController menu = Scene.Get<GameStrartController>();
             menu.ShowMenuTop();
             TopControllerForMenu menuTop = Scene.Get<TopControllerForMenu>();
-            FrameUntil(() => menuTop.txSelfNo.text != string.Empty);
+            Scene.FrameUntil(() => menuTop.txSelfNo.text != string.Empty);
             Assert.Equal("Rival", Cell(menuTop.tfWorldTop.GetChild(0), 2));
+            Assert.True(GameDataController.tag_MenuTopLoadFinished);
             menuTop.ShowFormerData();
             ReceiveFormerRankData former = Scene.Get<ReceiveFormerRankData>();
             former.GetFormerMsgFromServer();
-            FrameUntil(() => former.txSelfNo.text != string.Empty);
+            Scene.FrameUntil(() => former.txSelfNo.text != string.Empty);
             Assert.Equal(LanguageController.GetText("tx_code_notInTop"), former.txSelfNo.text); // no past season
             Assert.Equal(0, former.tfFormerTop.childCount);
         }
@@ -193,6 +174,15 @@ public class RankJobsTests
     public void WithoutServerTheGamesWorldListShowsBadNetAfterTenSecondsAndReconnectTriesAgain()
     {
         Load(null);
+        Scene.Get<GameStrartController>().ShowMenuTop(); // the menu's world list, which connects and asks for the list
+        TopControllerForMenu menuTop = Scene.Get<TopControllerForMenu>();
+        Assert.False(menuTop.txGetWorldDataFail.gameObject.activeSelf);
+        Thread.Sleep(200); // the refused connect ends in real time
+        Engine.Run(11f); // the panel gives up after ten seconds
+        Assert.True(menuTop.txGetWorldDataFail.gameObject.activeSelf);
+        Assert.Equal(LanguageController.GetText("tx_code_BadNet"), menuTop.txGetWorldDataFail.text);
+        Assert.True(menuTop.btnWorldReconnect.gameObject.activeSelf);
+
         StartRanked();
         TopController top = ui.topController;
         top.gameObject.SetActive(true);
@@ -209,7 +199,7 @@ public class RankJobsTests
         {
             server.Start();
             top.GetMsgFromServer(); // the reconnect button
-            FrameUntil(() => top.txSelfNo.text != string.Empty);
+            Scene.FrameUntil(() => top.txSelfNo.text != string.Empty);
             Assert.Equal(LanguageController.GetText("tx_code_notInTop"), top.txSelfNo.text);
             Assert.False(top.txGetDataFail.gameObject.activeSelf);
         }
@@ -230,7 +220,7 @@ public class RankJobsTests
             TopController top = ui.topController;
             top.gameObject.SetActive(true);
             top.GetMsgFromServer();
-            FrameUntil(() => top.txSelfNo.text != string.Empty);
+            Scene.FrameUntil(() => top.txSelfNo.text != string.Empty);
 
             Assert.Equal("1", top.txSelfNo.text);
             Transform row = top.tfWorldTop.GetChild(0);
@@ -251,7 +241,7 @@ public class RankJobsTests
 
             research.gameObject.SetActive(true);
             Assert.True(research.objLoading.activeSelf);
-            FrameUntil(() => !research.objLoading.activeSelf);
+            Scene.FrameUntil(() => !research.objLoading.activeSelf);
             Engine.Run(1.5f);
 
             Assert.False(research.objBg_Mask.activeSelf);
@@ -291,7 +281,7 @@ public class RankJobsTests
             TopController top = ui.topController;
             top.gameObject.SetActive(true);
             top.GetMsgFromServer();
-            FrameUntil(() => top.txSelfNo.text != string.Empty);
+            Scene.FrameUntil(() => top.txSelfNo.text != string.Empty);
 
             Assert.Equal(LanguageController.GetText("tx_code_notInTop"), top.txSelfNo.text);
             Assert.Equal(0, top.tfWorldTop.childCount);

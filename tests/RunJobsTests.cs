@@ -25,8 +25,6 @@ public class RunJobsTests
     static UIController Ui => Scene.Get<UIController>();
     static GameHintController Hint => GameHintController._instance;
 
-    static void NoFaults() => Assert.DoesNotContain(Engine.Exceptions, e => !(e is AndroidJavaException));
-
     static void NextYear()
     {
         Ui.OnClickNextYear();
@@ -42,6 +40,9 @@ public class RunJobsTests
         Engine.Frame();
 
         Assert.True(GameDataController.isGameStart);
+        GameStrartController menu = Scene.Get<GameStrartController>();
+        Assert.False(menu.transform.parent.gameObject.activeSelf);
+        Assert.Equal(LanguageController.GetText("tx_ui_earlyOver"), menu.txAheadRetired.text);
         Assert.Equal("100,000", Ui.money_UI.text);
         Assert.Equal("100,000", Ui.totalMoney_UI.text);
         Assert.Equal("100", Ui.health_UI.text);
@@ -52,7 +53,7 @@ public class RunJobsTests
         Item_Shop phone = Scene.Get<ShopController>().GetMShopItems().Single();
         Assert.Equal(phone.price.ToString("N0"), phone.price_UI.text);
         Assert.Equal(5, Scene.Get<IndustryController>().tfContent.childCount);
-        NoFaults();
+        Scene.NoFaults();
     }
 
     // D4: several years in a row: the year, the market and the pack's value move on.
@@ -77,7 +78,7 @@ public class RunJobsTests
         Assert.NotEqual(bought, goods.GetData().GetCurrentPrice());
         Assert.Equal(player.money + player.GetPackTotalMoney(), player.GetTotalMoney());
         Assert.Equal(5, Scene.Get<ShopController>().GetMShopItems().Count);
-        NoFaults();
+        Scene.NoFaults();
     }
 
     // D5 D6: the first run's popups come one a press, then the guide's steps; its end marks the
@@ -106,7 +107,7 @@ public class RunJobsTests
         guide.Click_Event();
         Assert.False(guide.gameObject.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("IsFirst_Record", 0));
-        NoFaults();
+        Scene.NoFaults();
     }
 
     // D7: at the last year the retirement panel opens; with ads removed, the delay adds five years.
@@ -130,7 +131,7 @@ public class RunJobsTests
         Engine.Frame();
         Assert.Equal("71", Ui.yera_UI.text);
         Assert.Equal("75", Ui.maxYera_UI.text);
-        NoFaults();
+        Scene.NoFaults();
     }
 
     // D7: without the ad-free voucher the delay is an ad; with no ad to show the player is told so,
@@ -183,7 +184,7 @@ public class RunJobsTests
         Assert.True(GameDataController.isGameStart);
         Assert.Equal("20", Ui.yera_UI.text);
         Assert.Equal(Scene.Get<Player>().money.ToString("N0"), Ui.money_UI.text);
-        NoFaults();
+        Scene.NoFaults();
     }
 
     // E1: the buy dialog offers what the money buys; buying fills the pack and costs 1 health.
@@ -205,7 +206,7 @@ public class RunJobsTests
         Assert.Equal((100000 - 3 * goods.price).ToString("N0"), Ui.money_UI.text);
         Assert.Equal("99", Ui.health_UI.text);
         Assert.Equal("( 3/100 )", Scene.Get<PackControl>().showPackCount_UI.text);
-        NoFaults();
+        Scene.NoFaults();
     }
 
     // E1: short of money the dialog offers none, a typed count is cut to what the money buys, and
@@ -258,7 +259,7 @@ public class RunJobsTests
         room.OnClickBuy();
         Assert.Equal(100000 - 3 * goods.price - 20000, player.money);
         Assert.Equal("( 3/102 )", pack.showPackCount_UI.text);
-        NoFaults();
+        Scene.NoFaults();
     }
 
     // E4 E5: creating a company, its frozen years, the one-company limit, its income, and selling it.
@@ -287,8 +288,9 @@ public class RunJobsTests
         NextYear();
         NextYear();
         Assert.Equal(IndustryState.open, company.GetCurrentState());
+        player.industryRateOfReturn = 5; // a talent: 5 % more a year on what the company cost
         NextYear();
-        string income = company.GetData().name + LanguageController.GetText("tx_code_IndusGetIncome_Tip") + "100,000";
+        string income = company.GetData().name + LanguageController.GetText("tx_code_IndusGetIncome_Tip") + "150,000";
         bool shown = false;
         for (int i = 0; i < 10 && !shown; i++, Hint.ShowHintText())
             shown = Hint.hint_Text.text == income;
@@ -301,7 +303,17 @@ public class RunJobsTests
         sale.OnClickSaleIndustry();
         Assert.Equal(money + (long)(10000 * company.GetPrice()), player.money);
         Assert.Equal(IndustryState.close, company.GetCurrentState());
-        NoFaults();
+
+        // Created again, then the price falls below the stop line (half the base price): the next
+        // year closes the company.
+        company.OnClickBuy();
+        buy.OnClickBuyIndustry();
+        Assert.Equal(IndustryState.freeze, company.GetCurrentState());
+        company.GetData().price = 40;
+        NextYear();
+        Assert.Equal(IndustryState.close, company.GetCurrentState());
+        Assert.Equal(1, GameProcessData.Instance.industyBankruptTimes);
+        Scene.NoFaults();
     }
 
     static Button PaymentButton(MonoBehaviour payment, int index)
@@ -334,7 +346,7 @@ public class RunJobsTests
         Assert.Equal("96", Ui.health_UI.text);
         Assert.True(player.knapsackController.dic_Car.ContainsKey(1006));
         Assert.True(player.knapsackController.dic_DwellingHouse.ContainsKey(1007));
-        NoFaults();
+        Scene.NoFaults();
     }
 
     // E6: a car the money can't pay is refused and nothing changes.
@@ -381,19 +393,6 @@ public class RunJobsTests
         Assert.Equal(second, player.money);
     }
 
-    // E8: the cinema opens while showings remain; with no ad to show the player is told so.
-    [Fact]
-    public void CinemaWithoutAnAdTellsThePlayer()
-    {
-        Player player = Begin();
-        Payment_Recreation_Cinema cinema = Scene.Get<Payment_Recreation_Cinema>();
-        cinema.ShowCinema();
-        Assert.True(cinema.objCinemaTable.activeSelf);
-        Scene.Get<SDkManager>().ShowAdOnPaymentCinema();
-        Assert.Equal(LanguageController.GetText("tx_code_hasntCinemaTip").Replace('，', ','), Hint.hint_Text.text);
-        Assert.Equal(100000, player.money);
-    }
-
     // E11: the bag lists the car; selling it pays half its price back and takes its standing.
     [Fact]
     public void SellACarFromTheBag()
@@ -417,7 +416,7 @@ public class RunJobsTests
         Assert.Equal("950,000", Ui.money_UI.text);
         Assert.Equal("0", Ui.reputation_UI.text);
         Assert.Empty(bag.dic_Car);
-        NoFaults();
+        Scene.NoFaults();
     }
 
     // F1: the hospital prices a treatment by the year and restores health.
@@ -435,7 +434,7 @@ public class RunJobsTests
         Assert.Equal("100", Ui.health_UI.text);
         Assert.Equal((100000 - cost).ToString("N0"), Ui.money_UI.text);
         Assert.False(hospital.objHospital_Outside.activeSelf);
-        NoFaults();
+        Scene.NoFaults();
     }
 
     // F1: no treatment when healthy, nor when the money is short.

@@ -1,10 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using UnityEngine;
+using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
@@ -60,6 +65,30 @@ public static class Scene
     public static T Get<T>() where T : Component
     {
         return Engine.All<T>().First();
+    }
+
+    /// <summary>No exception was raised but the ad SDK's (its Java classes are absent here).</summary>
+    public static void NoFaults() => Assert.DoesNotContain(Engine.Exceptions, e => !(e is AndroidJavaException));
+
+    /// <summary>Runs frames until done, for at most three seconds of real time (replies come on another thread).</summary>
+    public static void FrameUntil(Func<bool> done)
+    {
+        Stopwatch watch = Stopwatch.StartNew();
+        while (!done() && watch.ElapsedMilliseconds < 3000)
+        {
+            Engine.Frame();
+            Thread.Sleep(2);
+        }
+    }
+
+    /// <summary>A port of 127.0.0.1 where nothing listens.</summary>
+    public static int FreePort()
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
     }
 
     /// <summary>The game's statics as the process started: taken before any test runs.</summary>

@@ -46,11 +46,6 @@ public class StoreJobsTests
         return Enumerable.Range(0, content.childCount).Select(i => content.GetChild(i).GetComponent<T>()).ToArray();
     }
 
-    static void NoExceptions()
-    {
-        Assert.DoesNotContain(Engine.Exceptions, e => !(e is AndroidJavaException));
-    }
-
     [Fact]
     public void TheStoreShowsItsTabsAndTheDiamondAndTalentGoodsOfTheTables()
     {
@@ -75,7 +70,7 @@ public class StoreJobsTests
         Assert.Equal("200", talents[1].txCost.text);
         Assert.True(store.m_StoreTalent.gameObject.activeInHierarchy);
         Assert.False(store.m_StoreDiamond.gameObject.activeInHierarchy);
-        NoExceptions();
+        Scene.NoFaults();
     }
 
     [Fact]
@@ -103,7 +98,7 @@ public class StoreJobsTests
         Assert.False(store.objLoading.activeSelf);
         Scene.Load(keepSave: true);
         Assert.Equal(1000, Save.diamond);
-        NoExceptions();
+        Scene.NoFaults();
     }
 
     [Fact]
@@ -130,7 +125,7 @@ public class StoreJobsTests
         Assert.Equal("10", menu.txDiamond.text);
         Assert.Equal(points + 100, Save.sciencePoint);
         Assert.False(exchange.gameObject.activeSelf);
-        NoExceptions();
+        Scene.NoFaults();
     }
 
     [Fact]
@@ -148,6 +143,10 @@ public class StoreJobsTests
 
         sdk.ShowAdOnScienceTree();
         Assert.Equal(noAd, ADManager.Instance.txOutsideHit.text);
+        Payment_Recreation_Cinema cinema = Scene.Get<Payment_Recreation_Cinema>();
+        cinema.objCinemaTable.SetActive(false);
+        cinema.ShowCinema(); // showings remain: the cinema opens, its ad button then finds no ad
+        Assert.True(cinema.objCinemaTable.activeSelf);
         foreach ((Action button, string text) in new (Action, string)[] { (sdk.ShowRetireADAtOnce, noFilm),
             (sdk.ShowAdOnPaymentCinema, noFilm), (sdk.ShowAdOnDoubleScienceTree, noAd), (sdk.ShowAdStartGame, noAd),
             (sdk.ShowAdOutHospital, noAd) })
@@ -163,7 +162,7 @@ public class StoreJobsTests
         Assert.Equal(money, player.money);
         Assert.Equal(points, Save.sciencePoint);
         Assert.Equal(yearMax, player.year_Max);
-        NoExceptions();
+        Scene.NoFaults();
     }
 
     [Fact]
@@ -181,7 +180,7 @@ public class StoreJobsTests
         Assert.Equal("+" + 2 * earned, hint.txPoint.text);
         Assert.False(hint.objBtnDoubleShare.activeSelf);
         Assert.Equal(1, Save.doublePointTimes);
-        NoExceptions();
+        Scene.NoFaults();
     }
 
     [Fact]
@@ -217,7 +216,7 @@ public class StoreJobsTests
         ui.OnClickNextYear();
         Assert.True(ui.btn_DelayRetired.gameObject.activeSelf);
         Assert.False(ui.btn_RetiredAD.gameObject.activeSelf);
-        NoExceptions();
+        Scene.NoFaults();
     }
 
     [Fact]
@@ -243,7 +242,7 @@ public class StoreJobsTests
         Scene.Load(keepSave: true);     // the next day
         Assert.Equal(0, Save.scienceTreeAdTime);
         Assert.Equal("+300", Scene.Get<GameStrartController>().txWatchADGetSciencePoint.text);
-        NoExceptions();
+        Scene.NoFaults();
     }
 
     [Fact]
@@ -259,6 +258,6 @@ public class StoreJobsTests
         Assert.Equal("+" + 2 * earned, hint.txPoint.text);
         Assert.Equal(1, Save.doublePointTimes_AD);
         Assert.Equal(money, Scene.Get<Player>().money);
-        NoExceptions();
+        Scene.NoFaults();
     }
 }
