@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules carried by the loading screen, the shop slot and the achievements.
+/// The rules carried by the loading screen, the market price roll, the shop slot and the achievements.
 /// </summary>
 public class ControllersATests
 {
@@ -53,8 +53,8 @@ public class ControllersATests
         Assert.True(menu.activeSelf);
     }
 
-    [Fact]
-    public void DailyEventMultipliesTheMarketPriceWithoutCompounding()
+    /// <summary>The player, what the hint queue looks up, and the shop with its one slot prefab.</summary>
+    static ShopController NewShop()
     {
         NewScene();
         new GameObject("GameDataController").AddComponent<GameDataController>();
@@ -65,6 +65,43 @@ public class ControllersATests
         Engine.EndScene();
         shop.item_Shop = new[] { slotPrefab };
         shop.buy_UI.transform.SetParent(null); // the buy panel is not one of the shop's slots
+        return shop;
+    }
+
+    [Fact]
+    public void ShopPriceIsRolledWithinTheTableRangeAndAFallMakesTheYearsNews()
+    {
+        ShopController shop = NewShop();
+        ItemData item = new ItemData { m_ItemName = ItemName.BTC, price_min = 100, price_max = 200,
+            p_Normal = 0, x_Normal = 1, p_Low = 1, x_Low = 0.5f, p_Height = 0, x_Height = 3,
+            low_Text = "BTC falls", height_Text = "BTC soars" };
+        GameDataController._instance.currentItems = new List<ItemData> { item };
+
+        shop.UpdateShop(); // a year in which only the fall can happen
+        Scene.Get<Player>().tag_ShowGoodsMsgYear = true;
+        GameHintController._instance.ShowHintText();
+        Assert.Equal("BTC falls", GameHintController._instance.txGoodsMsg.text);
+        Assert.InRange(shop.GetMShopItems()[0].price, 50, 100);
+
+        item.p_Normal = 2;
+        item.p_Height = 1;
+        HashSet<float> multiples = new HashSet<float>();
+        for (int year = 0; year < 60; year++)
+        {
+            shop.UpdateShop();
+            int price = shop.GetMShopItems()[0].price;
+            Assert.Equal(item.GetCurrentPrice(), price);
+            float multiple = price < 100 ? 0.5f : price <= 200 ? 1f : 3f;
+            Assert.InRange(price, (int)(100 * multiple), (int)(200 * multiple));
+            multiples.Add(multiple);
+        }
+        Assert.Equal(3, multiples.Count);
+    }
+
+    [Fact]
+    public void DailyEventMultipliesTheMarketPriceWithoutCompounding()
+    {
+        ShopController shop = NewShop();
         ItemData btc = new ItemData { m_ItemName = ItemName.BTC, price_min = 100, price_max = 100, p_Normal = 1, x_Normal = 1 };
         GameDataController.itemDatas = new List<ItemData> { btc };
         GameDataController._instance.currentItems = new List<ItemData> { btc };

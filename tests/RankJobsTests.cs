@@ -139,6 +139,7 @@ public class RankJobsTests
             top.gameObject.SetActive(true); // the rank button
             Assert.Equal("7.", top.arrObjTopItem[6].transform.Find("No").GetComponent<Text>().text);
             Assert.Equal("<color=#FE5918FF>jrank</color>", top.arrObjTopItem[6].transform.Find("name").GetComponent<Text>().text);
+            Assert.False(top.objWorldTop.activeSelf);
             top.m_ScienceTreeTabBtnController.ShowCurTab(top.m_ScienceTreeTabBtnController.btns[1]); // the world tab
             top.GetMsgFromServer();
             Scene.FrameUntil(() => top.txSelfNo.text != string.Empty);
