@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 /// <summary>
 /// The BBC businesses (films, coal mines, ball teams, foreign trade, research), reached from a run
@@ -67,7 +68,7 @@ public class BbcJobsTests
         deal.OkButton.onClick.Invoke();
         Assert.True(film.IfStartFilming());
         NextYear();
-        Scene.NoFaults();
+        NoFaults();
         Assert.Equal(name, film.tx_FilmName_Final.text);
         Assert.Contains(film.tx_rating.text, new[] { "3.5", "5.5", "6.8", "8.0", "9.2" });
         Assert.True(film.m_finishFilmData.boxOffice > 0);
@@ -103,7 +104,7 @@ public class BbcJobsTests
         player.money = 200000000;
         button.onClick.Invoke();
         Assert.Equal(1f, bbc.transform.localScale.x);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     [Fact]
@@ -137,7 +138,7 @@ public class BbcJobsTests
         deal.saleButton.onClick.Invoke();
         Assert.Equal(before + value, player.money);
         Assert.True(mine.buy_Button.gameObject.activeSelf);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     [Fact]
@@ -172,7 +173,7 @@ public class BbcJobsTests
         before = player.money;
         deal.saleButton.onClick.Invoke();
         Assert.Equal(before + value, player.money);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     [Fact]
@@ -203,7 +204,7 @@ public class BbcJobsTests
         detail.OK_Sell();
         Assert.Equal(before + invest, player.money);
         Assert.Equal(0, asia.playerInvest);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     [Fact]
@@ -229,7 +230,7 @@ public class BbcJobsTests
             player.money = 1000;
             project.DoResearch();
             Assert.Equal(LanguageController.GetText("tx_code_NotEnoughMoney_tip"), GameHintController._instance.hint_Text.text);
-            Scene.NoFaults();
+            NoFaults();
         }
     }
 
@@ -246,7 +247,7 @@ public class BbcJobsTests
                 Assert.Equal((i + 1).ToString(), rows.GetChild(i).GetComponent<BBC_FilmHeat>().tx_filmTypeNum.text);
         }
         Assert.Equal(12, rows.Cast<Transform>().Select(r => r.GetComponent<BBC_FilmHeat>().tx_filmType.text).Distinct().Count());
-        Scene.NoFaults();
+        NoFaults();
     }
 
     [Fact]
@@ -274,7 +275,7 @@ public class BbcJobsTests
         Assert.Equal(3, films.toggleController.m_SelectedTogglesDic.Count);
         operating.StartFilming.onClick.Invoke();
         Assert.Equal(LanguageController.GetText("tx_code_NeedDirector"), films.m_FilmingTip.HintText.text);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     [Fact]
@@ -314,7 +315,7 @@ public class BbcJobsTests
         GameDataController.isill = true;
         second.sale_Button.onClick.Invoke();
         Assert.False(teams.deal_Obj.activeSelf);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     [Fact]
@@ -329,7 +330,7 @@ public class BbcJobsTests
         Assert.Equal(LanguageController.GetText("tx_code_NotEnoughMoney_tip"), GameHintController._instance.hint_Text.text);
         Assert.Equal(5000000000, player.money);
         Assert.Equal(0, bbc.m_FTradeController.GetTotalMoney());
-        Scene.NoFaults();
+        NoFaults();
     }
 
     [Fact]
@@ -357,6 +358,6 @@ public class BbcJobsTests
         Engine.Run(3f);
         Assert.Equal(2 * GameDataController.m_CoalMineData_list.Count, bbc.m_CoalMineController.parent_Transform.childCount);
         Assert.Equal(0, bbc.GetTotalMoney());
-        Scene.NoFaults();
+        NoFaults();
     }
 }

@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 /// <summary>The menu's jobs and what is kept between runs, reached as the player reaches them.</summary>
 public class MenuJobsTests
@@ -41,7 +42,7 @@ public class MenuJobsTests
         Assert.False(Engine.QuitRequested); // the exit is the ad SDK's (Java), absent here
         exit.OnClickClose();
         Assert.False(exit.exitGame_Obj.activeSelf);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     [Fact]
@@ -151,7 +152,7 @@ public class MenuJobsTests
         Assert.Same(infamy.normalSprite, infamy.imgIcon.sprite);
         renowned.objBtn.GetComponent<Button>().onClick.Invoke();
         Assert.Equal(renowned.name, Scene.Get<AchievementController>().txName.text);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     [Fact]
@@ -521,7 +522,7 @@ public class MenuJobsTests
         Assert.True(Scene.MenuShown());
         Assert.Equal("180", Menu.txPoint.text);
         Assert.False(Menu.CheckName());
-        Scene.NoFaults();
+        NoFaults();
     }
 
     [Fact]
@@ -539,6 +540,6 @@ public class MenuJobsTests
         Assert.Equal(points.ToString(), Menu.txPoint.text);
         Assert.True(points > 180);
         Assert.Contains("Keeper", PlayerPrefs.GetString("RanklistData"));
-        Scene.NoFaults();
+        NoFaults();
     }
 }

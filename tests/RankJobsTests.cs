@@ -5,6 +5,7 @@ using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 /// <summary>
 /// Ranked mode, its settlement, the leaderboards, the score report and the research screen, played
@@ -21,7 +22,7 @@ public class RankJobsTests
     static void Load(GameServerStandIn server, int integral = 0)
     {
         int startPort = Program.Port;
-        Program.Port = server != null ? server.Port : Scene.FreePort();
+        Program.Port = server != null ? server.Port : FreePort();
         try
         {
             Scene.Load();
@@ -31,7 +32,7 @@ public class RankJobsTests
             Program.Port = startPort;
         }
         if (server != null)
-            Scene.FrameUntil(() => NetManager.instance.ifIsInit());
+            FrameUntil(() => NetManager.instance.ifIsInit());
         GameStrartController menu = Scene.Get<GameStrartController>();
         menu.infSetName.text = "jrank";
         menu.InputFieldEnterEvent();
@@ -142,7 +143,7 @@ public class RankJobsTests
             Assert.False(top.objWorldTop.activeSelf);
             top.m_ScienceTreeTabBtnController.ShowCurTab(top.m_ScienceTreeTabBtnController.btns[1]); // the world tab
             top.GetMsgFromServer();
-            Scene.FrameUntil(() => top.txSelfNo.text != string.Empty);
+            FrameUntil(() => top.txSelfNo.text != string.Empty);
             Assert.True(top.objWorldTop.activeSelf);
             Assert.Equal(LanguageController.GetText("tx_code_notInTop"), top.txSelfNo.text);
             Assert.Equal(new[] { "1.", "Zhejiang", "Rival", "5,000,000" }, Enumerable.Range(0, 4).Select(i => Cell(top.tfWorldTop.GetChild(0), i)));
@@ -150,13 +151,13 @@ public class RankJobsTests
             GameStrartController menu = Scene.Get<GameStrartController>();
             menu.ShowMenuTop();
             TopControllerForMenu menuTop = Scene.Get<TopControllerForMenu>();
-            Scene.FrameUntil(() => menuTop.txSelfNo.text != string.Empty);
+            FrameUntil(() => menuTop.txSelfNo.text != string.Empty);
             Assert.Equal("Rival", Cell(menuTop.tfWorldTop.GetChild(0), 2));
             Assert.True(GameDataController.tag_MenuTopLoadFinished);
             menuTop.ShowFormerData();
             ReceiveFormerRankData former = Scene.Get<ReceiveFormerRankData>();
             former.GetFormerMsgFromServer();
-            Scene.FrameUntil(() => former.txSelfNo.text != string.Empty);
+            FrameUntil(() => former.txSelfNo.text != string.Empty);
             Assert.Equal(LanguageController.GetText("tx_code_notInTop"), former.txSelfNo.text); // no past season
             Assert.Equal(0, former.tfFormerTop.childCount);
         }
@@ -200,7 +201,7 @@ public class RankJobsTests
         {
             server.Start();
             top.GetMsgFromServer(); // the reconnect button
-            Scene.FrameUntil(() => top.txSelfNo.text != string.Empty);
+            FrameUntil(() => top.txSelfNo.text != string.Empty);
             Assert.Equal(LanguageController.GetText("tx_code_notInTop"), top.txSelfNo.text);
             Assert.False(top.txGetDataFail.gameObject.activeSelf);
         }
@@ -221,7 +222,7 @@ public class RankJobsTests
             TopController top = ui.topController;
             top.gameObject.SetActive(true);
             top.GetMsgFromServer();
-            Scene.FrameUntil(() => top.txSelfNo.text != string.Empty);
+            FrameUntil(() => top.txSelfNo.text != string.Empty);
 
             Assert.Equal("1", top.txSelfNo.text);
             Transform row = top.tfWorldTop.GetChild(0);
@@ -242,7 +243,7 @@ public class RankJobsTests
 
             research.gameObject.SetActive(true);
             Assert.True(research.objLoading.activeSelf);
-            Scene.FrameUntil(() => !research.objLoading.activeSelf);
+            FrameUntil(() => !research.objLoading.activeSelf);
             Engine.Run(1.5f);
 
             Assert.False(research.objBg_Mask.activeSelf);
@@ -282,7 +283,7 @@ public class RankJobsTests
             TopController top = ui.topController;
             top.gameObject.SetActive(true);
             top.GetMsgFromServer();
-            Scene.FrameUntil(() => top.txSelfNo.text != string.Empty);
+            FrameUntil(() => top.txSelfNo.text != string.Empty);
 
             Assert.Equal(LanguageController.GetText("tx_code_notInTop"), top.txSelfNo.text);
             Assert.Equal(0, top.tfWorldTop.childCount);

@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 /// <summary>
 /// A run, year by year, and the market (areas D, E, F of the job list): each job from the scene the
@@ -53,7 +54,7 @@ public class RunJobsTests
         Item_Shop phone = Scene.Get<ShopController>().GetMShopItems().Single();
         Assert.Equal(phone.price.ToString("N0"), phone.price_UI.text);
         Assert.Equal(5, Scene.Get<IndustryController>().tfContent.childCount);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     // D4: several years in a row: the year, the market and the pack's value move on.
@@ -78,7 +79,7 @@ public class RunJobsTests
         Assert.NotEqual(bought, goods.GetData().GetCurrentPrice());
         Assert.Equal(player.money + player.GetPackTotalMoney(), player.GetTotalMoney());
         Assert.Equal(5, Scene.Get<ShopController>().GetMShopItems().Count);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     // D5 D6: the first run's popups come one a press, then the guide's steps; its end marks the
@@ -107,7 +108,7 @@ public class RunJobsTests
         guide.Click_Event();
         Assert.False(guide.gameObject.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("IsFirst_Record", 0));
-        Scene.NoFaults();
+        NoFaults();
     }
 
     // D7: at the last year the retirement panel opens; with ads removed, the delay adds five years.
@@ -131,7 +132,7 @@ public class RunJobsTests
         Engine.Frame();
         Assert.Equal("71", Ui.yera_UI.text);
         Assert.Equal("75", Ui.maxYera_UI.text);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     // D7: without the ad-free voucher the delay is an ad; with no ad to show the player is told so,
@@ -184,7 +185,7 @@ public class RunJobsTests
         Assert.True(GameDataController.isGameStart);
         Assert.Equal("20", Ui.yera_UI.text);
         Assert.Equal(Scene.Get<Player>().money.ToString("N0"), Ui.money_UI.text);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     // E1: the buy dialog offers what the money buys; buying fills the pack and costs 1 health.
@@ -206,7 +207,7 @@ public class RunJobsTests
         Assert.Equal((100000 - 3 * goods.price).ToString("N0"), Ui.money_UI.text);
         Assert.Equal("99", Ui.health_UI.text);
         Assert.Equal("( 3/100 )", Scene.Get<PackControl>().showPackCount_UI.text);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     // E1: short of money the dialog offers none, a typed count is cut to what the money buys, and
@@ -259,7 +260,7 @@ public class RunJobsTests
         room.OnClickBuy();
         Assert.Equal(100000 - 3 * goods.price - 20000, player.money);
         Assert.Equal("( 3/102 )", pack.showPackCount_UI.text);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     // E4 E5: creating a company, its frozen years, the one-company limit, its income, and selling it.
@@ -313,7 +314,7 @@ public class RunJobsTests
         NextYear();
         Assert.Equal(IndustryState.close, company.GetCurrentState());
         Assert.Equal(1, GameProcessData.Instance.industyBankruptTimes);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     static Button PaymentButton(MonoBehaviour payment, int index)
@@ -346,7 +347,7 @@ public class RunJobsTests
         Assert.Equal("96", Ui.health_UI.text);
         Assert.True(player.knapsackController.dic_Car.ContainsKey(1006));
         Assert.True(player.knapsackController.dic_DwellingHouse.ContainsKey(1007));
-        Scene.NoFaults();
+        NoFaults();
     }
 
     // E6: a car the money can't pay is refused and nothing changes.
@@ -416,7 +417,7 @@ public class RunJobsTests
         Assert.Equal("950,000", Ui.money_UI.text);
         Assert.Equal("0", Ui.reputation_UI.text);
         Assert.Empty(bag.dic_Car);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     // F1: the hospital prices a treatment by the year and restores health.
@@ -434,7 +435,7 @@ public class RunJobsTests
         Assert.Equal("100", Ui.health_UI.text);
         Assert.Equal((100000 - cost).ToString("N0"), Ui.money_UI.text);
         Assert.False(hospital.objHospital_Outside.activeSelf);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     // F1: no treatment when healthy, nor when the money is short.

@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
+using static Scene;
 
 /// <summary>
 /// The store, the purchases, the ads, sharing and analytics, reached from the scene the start builds.
@@ -70,7 +71,7 @@ public class StoreJobsTests
         Assert.Equal("200", talents[1].txCost.text);
         Assert.True(store.m_StoreTalent.gameObject.activeInHierarchy);
         Assert.False(store.m_StoreDiamond.gameObject.activeInHierarchy);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     [Fact]
@@ -98,7 +99,7 @@ public class StoreJobsTests
         Assert.False(store.objLoading.activeSelf);
         Scene.Load(keepSave: true);
         Assert.Equal(1000, Save.diamond);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     [Fact]
@@ -125,7 +126,7 @@ public class StoreJobsTests
         Assert.Equal("10", menu.txDiamond.text);
         Assert.Equal(points + 100, Save.sciencePoint);
         Assert.False(exchange.gameObject.activeSelf);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     [Fact]
@@ -162,7 +163,7 @@ public class StoreJobsTests
         Assert.Equal(money, player.money);
         Assert.Equal(points, Save.sciencePoint);
         Assert.Equal(yearMax, player.year_Max);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     [Fact]
@@ -180,7 +181,7 @@ public class StoreJobsTests
         Assert.Equal("+" + 2 * earned, hint.txPoint.text);
         Assert.False(hint.objBtnDoubleShare.activeSelf);
         Assert.Equal(1, Save.doublePointTimes);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     [Fact]
@@ -216,7 +217,7 @@ public class StoreJobsTests
         ui.OnClickNextYear();
         Assert.True(ui.btn_DelayRetired.gameObject.activeSelf);
         Assert.False(ui.btn_RetiredAD.gameObject.activeSelf);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     [Fact]
@@ -242,7 +243,7 @@ public class StoreJobsTests
         Scene.Load(keepSave: true);     // the next day
         Assert.Equal(0, Save.scienceTreeAdTime);
         Assert.Equal("+300", Scene.Get<GameStrartController>().txWatchADGetSciencePoint.text);
-        Scene.NoFaults();
+        NoFaults();
     }
 
     [Fact]
@@ -258,6 +259,6 @@ public class StoreJobsTests
         Assert.Equal("+" + 2 * earned, hint.txPoint.text);
         Assert.Equal(1, Save.doublePointTimes_AD);
         Assert.Equal(money, Scene.Get<Player>().money);
-        Scene.NoFaults();
+        NoFaults();
     }
 }
