@@ -5,7 +5,7 @@ using System.Net.Sockets;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using Xunit.Abstractions;
+using static Scene;
 
 /// <summary>
 /// The BBC businesses (films, coal mines, ball teams, foreign trade, research), reached from a run
@@ -13,9 +13,6 @@ using Xunit.Abstractions;
 /// </summary>
 public class BbcJobsTests
 {
-    readonly ITestOutputHelper output;
-    public BbcJobsTests(ITestOutputHelper o) { output = o; }
-
     static Player player;
     static UIController ui;
     static BBCController bbc;
@@ -41,13 +38,6 @@ public class BbcJobsTests
 
     static T Made<T>(Transform parent) where T : Component =>
         Engine.All<T>().Last(c => c.transform.parent == parent);
-
-    void NoExceptions()
-    {
-        foreach (Exception e in Engine.Exceptions.Where(e => !(e is AndroidJavaException)))
-            output.WriteLine(e.ToString());
-        Assert.DoesNotContain(Engine.Exceptions, e => !(e is AndroidJavaException));
-    }
 
     [Fact]
     public void FilmIsShotAndEarnsItsBoxOffice()
@@ -80,7 +70,7 @@ public class BbcJobsTests
         deal.OkButton.onClick.Invoke();
         Assert.True(film.IfStartFilming());
         NextYear();
-        NoExceptions();
+        NoFaults();
         Assert.Equal(name, film.tx_FilmName_Final.text);
         Assert.Contains(film.tx_rating.text, new[] { "3.5", "5.5", "6.8", "8.0", "9.2" });
         Assert.True(film.m_finishFilmData.boxOffice > 0);
@@ -116,7 +106,7 @@ public class BbcJobsTests
         player.money = 200000000;
         button.onClick.Invoke();
         Assert.Equal(1f, bbc.transform.localScale.x);
-        NoExceptions();
+        NoFaults();
     }
 
     [Fact]
@@ -141,17 +131,22 @@ public class BbcJobsTests
         second.buy_Button.onClick.Invoke();
         deal.buyButton.onClick.Invoke();
         long secondReserves = second.GetData().reserves_real;
+        int coalPrice = mines.GetCoalMinePrice();
         NextYear();
-        // A year of work digs coal out, unless a risk event stopped the mine.
-        Assert.True(mine.GetData().reserves_real < reserves || mine.GetData().m_state != CoalMineStats.normal);
-        Assert.True(second.GetData().reserves_real < secondReserves || second.GetData().m_state != CoalMineStats.normal);
+        // A year of work digs coal out of both mines and pays it at the year's coal price.
+        GameHintController hints = GameHintController._instance;
+        for (int i = 0; i < 30 && hints.BBCHintMsg.text == string.Empty; i++)
+            hints.ShowHintText();
+        long dug = reserves - mine.GetData().reserves_real + secondReserves - second.GetData().reserves_real;
+        Assert.True(mine.GetData().reserves_real < reserves && second.GetData().reserves_real < secondReserves);
+        Assert.Equal(string.Format(LanguageController.GetText("tx_code_MineIncomTip"), dug * coalPrice), hints.BBCHintMsg.text);
         mine.sale_Button.onClick.Invoke();
         long value = mine.GetData().coalMine_value;
         before = player.money;
         deal.saleButton.onClick.Invoke();
         Assert.Equal(before + value, player.money);
         Assert.True(mine.buy_Button.gameObject.activeSelf);
-        NoExceptions();
+        NoFaults();
     }
 
     [Fact]
@@ -168,11 +163,17 @@ public class BbcJobsTests
         deal.buyButton.onClick.Invoke();
         Assert.Equal(before - price, player.money);
         float coach = team.GetData().coach_data_01;
-        introduce.GetChild(1).GetChild(1).GetComponent<Button>().onClick.Invoke();
         before = player.money;
-        deal.upButton.onClick.Invoke();
-        Assert.Equal(before - team.GetData().upMoney, player.money);
-        Assert.Contains(team.GetData().coach_data_01, new[] { coach, coach + 1 });
+        int tries = 0;
+        // Each try is paid; a failed roll leaves the coach as he was.
+        for (; tries < 20 && team.GetData().coach_data_01 == coach; tries++)
+        {
+            introduce.GetChild(1).GetChild(1).GetComponent<Button>().onClick.Invoke();
+            deal.upButton.onClick.Invoke();
+        }
+        Assert.Equal(before - tries * team.GetData().upMoney, player.money);
+        Assert.Equal(string.Format(LanguageController.GetText("tx_code_UpSucceed"), LanguageController.GetText("tx_code_coach"), coach, coach + 1),
+            teams.tip_Obj.GetComponent<BBC_BallTeamTip>().HintText.text);
         NextYear();
         Assert.Equal("<color=#FFCE87FF>" + team.GetData().champion_Num + "</color>", team.num_Text.text);
         team.sale_Button.onClick.Invoke();
@@ -180,7 +181,7 @@ public class BbcJobsTests
         before = player.money;
         deal.saleButton.onClick.Invoke();
         Assert.Equal(before + value, player.money);
-        NoExceptions();
+        NoFaults();
     }
 
     [Fact]
@@ -195,10 +196,12 @@ public class BbcJobsTests
         detail.ShowInvestTable();
         detail.sd_invest.value = 20000000000;
         Assert.Equal(string.Format(LanguageController.GetText("tx_code_FTradeInvestTitile"), "亚洲", 200), detail.txTitle_invest.text);
-        long before = player.money;
+        long before = player.money, total = player.GetTotalMoney();
         detail.OK_Invest();
         Assert.Equal(before - 20000000000, player.money);
         Assert.Equal(20000000000, asia.playerInvest);
+        Assert.Equal(20000000000, bbc.GetTotalMoney()); // the investment stays in the player's total
+        Assert.Equal(total, player.GetTotalMoney());
         NextYear();
         Assert.NotEqual(20000000000, asia.playerInvest);     // the share moves with the region's market
         Assert.NotEqual("", detail.txRemark.text);
@@ -209,7 +212,7 @@ public class BbcJobsTests
         detail.OK_Sell();
         Assert.Equal(before + invest, player.money);
         Assert.Equal(0, asia.playerInvest);
-        NoExceptions();
+        NoFaults();
     }
 
     [Fact]
@@ -226,7 +229,7 @@ public class BbcJobsTests
             Assert.Equal("0 %", project.txProgress.text);
             long before = player.money;
             project.DoResearch();
-            Scene.FrameUntil(() => project.txProgress.text == "50 %");
+            FrameUntil(() => project.txProgress.text == "50 %");
             Assert.Equal(before - project.GetData().money, player.money);
             Assert.Equal(1, project.GetData().researchCount);
             // another player completes the project; this player's research then finds it complete
@@ -237,10 +240,10 @@ public class BbcJobsTests
                 new StreamReader(other.GetStream()).ReadLine();
             }
             project.DoResearch();
-            Scene.FrameUntil(() => project.txProgress.text == "100 %");
+            FrameUntil(() => project.txProgress.text == "100 %");
             Assert.Equal(before - project.GetData().money, player.money);
             Assert.Equal(2, project.GetData().researchCount);
-            NoExceptions();
+            NoFaults();
         }
     }
 
@@ -256,7 +259,7 @@ public class BbcJobsTests
             Payment_EasterEgg page = ui.payment_EasterEgg;
             Assert.False(page.gameObject.activeSelf);
             page.gameObject.SetActive(true);    // the research tab
-            Scene.FrameUntil(() => !page.objLoading.activeSelf);
+            FrameUntil(() => !page.objLoading.activeSelf);
             Research_Data data = GameDataController.ResearchData_List[0];
             Transform button = page.objEasterEgg_parent.GetChild(0);
             Assert.Equal(data.name, button.GetChild(0).GetComponent<Text>().text);
@@ -266,7 +269,7 @@ public class BbcJobsTests
             button.GetComponent<Button>().onClick.Invoke();
             Assert.Equal("您要研究“" + data.name + "”吗？", page.txItem.text);
             page.Pay();
-            Scene.FrameUntil(() => page.txFeedback.text == "研究成功");
+            FrameUntil(() => page.txFeedback.text == "研究成功");
             Assert.Equal("研究成功", page.txFeedback.text);
             Assert.Equal("10 %", button.GetChild(2).GetComponent<Text>().text);
             Assert.Equal(0.1f, button.GetChild(1).GetComponent<Image>().fillAmount, 3);
@@ -280,9 +283,9 @@ public class BbcJobsTests
             Assert.Equal(1000, player.money);
 
             button.GetChild(3).GetComponent<Button>().onClick.Invoke();
-            Scene.FrameUntil(() => page.txFeedback.text.StartsWith("当前"));
+            FrameUntil(() => page.txFeedback.text.StartsWith("当前"));
             Assert.Equal("当前" + GameDataController._instance.GetGuestId() + "贡献率最高\n贡献了" + data.money.ToString("N0"), page.txFeedback.text);
-            NoExceptions();
+            NoFaults();
         }
     }
 
@@ -299,7 +302,7 @@ public class BbcJobsTests
                 Assert.Equal((i + 1).ToString(), rows.GetChild(i).GetComponent<BBC_FilmHeat>().tx_filmTypeNum.text);
         }
         Assert.Equal(12, rows.Cast<Transform>().Select(r => r.GetComponent<BBC_FilmHeat>().tx_filmType.text).Distinct().Count());
-        NoExceptions();
+        NoFaults();
     }
 
     [Fact]
@@ -327,7 +330,7 @@ public class BbcJobsTests
         Assert.Equal(3, films.toggleController.m_SelectedTogglesDic.Count);
         operating.StartFilming.onClick.Invoke();
         Assert.Equal(LanguageController.GetText("tx_code_NeedDirector"), films.m_FilmingTip.HintText.text);
-        NoExceptions();
+        NoFaults();
     }
 
     [Fact]
@@ -367,7 +370,7 @@ public class BbcJobsTests
         GameDataController.isill = true;
         second.sale_Button.onClick.Invoke();
         Assert.False(teams.deal_Obj.activeSelf);
-        NoExceptions();
+        NoFaults();
     }
 
     [Fact]
@@ -382,7 +385,7 @@ public class BbcJobsTests
         Assert.Equal(LanguageController.GetText("tx_code_NotEnoughMoney_tip"), GameHintController._instance.hint_Text.text);
         Assert.Equal(5000000000, player.money);
         Assert.Equal(0, bbc.m_FTradeController.GetTotalMoney());
-        NoExceptions();
+        NoFaults();
     }
 
     [Fact]
@@ -399,7 +402,7 @@ public class BbcJobsTests
             NextYear();
         Assert.Equal("50", ui.yera_UI.text);     // every year ran to its end
         Assert.True(australia.playerInvest > 0);
-        NoExceptions();
+        NoFaults();
     }
 
     [Fact]
@@ -426,6 +429,6 @@ public class BbcJobsTests
         Engine.Run(3f);
         Assert.Equal(2 * GameDataController.m_CoalMineData_list.Count, bbc.m_CoalMineController.parent_Transform.childCount);
         Assert.Equal(0, bbc.GetTotalMoney());
-        NoExceptions();
+        NoFaults();
     }
 }

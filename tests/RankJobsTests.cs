@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
@@ -7,9 +6,10 @@ using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 /// <summary>
-/// Ranked mode, its settlement, the leaderboards, the score report and the research screen, played
+/// Ranked mode, its settlement, the leaderboards, the score report and the last season, played
 /// through the scene the start builds, against the game-server stand-in on 127.0.0.1.
 /// </summary>
 public class RankJobsTests
@@ -58,31 +58,11 @@ public class RankJobsTests
         Engine.Frame();
     }
 
-    /// <summary>Runs frames until done, for at most three seconds of real time (replies come on another thread).</summary>
-    static void FrameUntil(Func<bool> done)
-    {
-        Stopwatch watch = Stopwatch.StartNew();
-        while (!done() && watch.ElapsedMilliseconds < 3000)
-        {
-            Engine.Frame();
-            Thread.Sleep(2);
-        }
-    }
-
     static GameServerStandIn Server()
     {
         GameServerStandIn server = new GameServerStandIn(0);
         server.Start();
         return server;
-    }
-
-    static int FreePort()
-    {
-        TcpListener probe = new TcpListener(System.Net.IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        return port;
     }
 
     static string Cell(Transform row, int i)
@@ -107,6 +87,8 @@ public class RankJobsTests
         Transform rivals = ranked.m_QualifyingMsgController.tfContent;
         Assert.Equal(8, rivals.childCount);
         Assert.Contains(rivals.Cast<Transform>(), row => Cell(row, 1) == "jrank");
+        // The rivals start with the assets of the silver row of the rivals table: 5 to 10 x 10,000.
+        Assert.All(rivals.Cast<Transform>().Where(row => Cell(row, 1) != "jrank"), row => Assert.InRange(long.Parse(Cell(row, 3).Replace(",", "")), 50000, 100000));
 
         PlayToTheEnd();
 
@@ -159,6 +141,7 @@ public class RankJobsTests
             top.gameObject.SetActive(true); // the rank button
             Assert.Equal("7.", top.arrObjTopItem[6].transform.Find("No").GetComponent<Text>().text);
             Assert.Equal("<color=#FE5918FF>jrank</color>", top.arrObjTopItem[6].transform.Find("name").GetComponent<Text>().text);
+            Assert.False(top.objWorldTop.activeSelf);
             top.m_ScienceTreeTabBtnController.ShowCurTab(top.m_ScienceTreeTabBtnController.btns[1]); // the world tab
             top.GetMsgFromServer();
             FrameUntil(() => top.txSelfNo.text != string.Empty);
@@ -171,6 +154,7 @@ public class RankJobsTests
             TopControllerForMenu menuTop = Scene.Get<TopControllerForMenu>();
             FrameUntil(() => menuTop.txSelfNo.text != string.Empty);
             Assert.Equal("Rival", Cell(menuTop.tfWorldTop.GetChild(0), 2));
+            Assert.True(GameDataController.tag_MenuTopLoadFinished);
         }
     }
 
@@ -187,6 +171,15 @@ public class RankJobsTests
     public void WithoutServerTheGamesWorldListShowsBadNetAfterTenSecondsAndReconnectTriesAgain()
     {
         Load(null);
+        Scene.Get<GameStrartController>().ShowMenuTop(); // the menu's world list, which connects and asks for the list
+        TopControllerForMenu menuTop = Scene.Get<TopControllerForMenu>();
+        Assert.False(menuTop.txGetWorldDataFail.gameObject.activeSelf);
+        Thread.Sleep(200); // the refused connect ends in real time
+        Engine.Run(11f); // the panel gives up after ten seconds
+        Assert.True(menuTop.txGetWorldDataFail.gameObject.activeSelf);
+        Assert.Equal(LanguageController.GetText("tx_code_BadNet"), menuTop.txGetWorldDataFail.text);
+        Assert.True(menuTop.btnWorldReconnect.gameObject.activeSelf);
+
         StartRanked();
         TopController top = ui.topController;
         top.gameObject.SetActive(true);

@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 /// <summary>
 /// A run, year by year, and the market (areas D, E, F of the job list): each job from the scene the
@@ -28,8 +29,6 @@ public class RunJobsTests
     static UIController Ui => Scene.Get<UIController>();
     static GameHintController Hint => GameHintController._instance;
 
-    static void NoFaults() => Assert.DoesNotContain(Engine.Exceptions, e => !(e is AndroidJavaException));
-
     static void NextYear()
     {
         Ui.OnClickNextYear();
@@ -45,6 +44,9 @@ public class RunJobsTests
         Engine.Frame();
 
         Assert.True(GameDataController.isGameStart);
+        GameStrartController menu = Scene.Get<GameStrartController>();
+        Assert.False(menu.transform.parent.gameObject.activeSelf);
+        Assert.Equal(LanguageController.GetText("tx_ui_earlyOver"), menu.txAheadRetired.text);
         Assert.Equal("100,000", Ui.money_UI.text);
         Assert.Equal("100,000", Ui.totalMoney_UI.text);
         Assert.Equal("100", Ui.health_UI.text);
@@ -352,8 +354,9 @@ public class RunJobsTests
         NextYear();
         NextYear();
         Assert.Equal(IndustryState.open, company.GetCurrentState());
+        player.industryRateOfReturn = 5; // a talent: 5 % more a year on what the company cost
         NextYear();
-        string income = company.GetData().name + LanguageController.GetText("tx_code_IndusGetIncome_Tip") + "100,000";
+        string income = company.GetData().name + LanguageController.GetText("tx_code_IndusGetIncome_Tip") + "150,000";
         bool shown = false;
         for (int i = 0; i < 10 && !shown; i++, Hint.ShowHintText())
             shown = Hint.hint_Text.text == income;
@@ -366,6 +369,16 @@ public class RunJobsTests
         sale.OnClickSaleIndustry();
         Assert.Equal(money + (long)(10000 * company.GetPrice()), player.money);
         Assert.Equal(IndustryState.close, company.GetCurrentState());
+
+        // Created again, then the price falls below the stop line (half the base price): the next
+        // year closes the company.
+        company.OnClickBuy();
+        buy.OnClickBuyIndustry();
+        Assert.Equal(IndustryState.freeze, company.GetCurrentState());
+        company.GetData().price = 40;
+        NextYear();
+        Assert.Equal(IndustryState.close, company.GetCurrentState());
+        Assert.Equal(1, GameProcessData.Instance.industyBankruptTimes);
         NoFaults();
     }
 
@@ -444,19 +457,6 @@ public class RunJobsTests
         casino.Sure();
         Assert.True(casino.objNotEnough.activeSelf);
         Assert.Equal(second, player.money);
-    }
-
-    // E8: the cinema opens while showings remain; with no ad to show the player is told so.
-    [Fact]
-    public void CinemaWithoutAnAdTellsThePlayer()
-    {
-        Player player = Begin();
-        Payment_Recreation_Cinema cinema = Scene.Get<Payment_Recreation_Cinema>();
-        cinema.ShowCinema();
-        Assert.True(cinema.objCinemaTable.activeSelf);
-        Scene.Get<SDkManager>().ShowAdOnPaymentCinema();
-        Assert.Equal(LanguageController.GetText("tx_code_hasntCinemaTip").Replace('，', ','), Hint.hint_Text.text);
-        Assert.Equal(100000, player.money);
     }
 
     // E11: the bag lists the car; selling it pays half its price back and takes its standing.

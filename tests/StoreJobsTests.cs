@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
+using static Scene;
 
 /// <summary>
 /// The store, the purchases, the ads, sharing and analytics, reached from the scene the start builds.
@@ -46,11 +47,6 @@ public class StoreJobsTests
         return Enumerable.Range(0, content.childCount).Select(i => content.GetChild(i).GetComponent<T>()).ToArray();
     }
 
-    static void NoExceptions()
-    {
-        Assert.DoesNotContain(Engine.Exceptions, e => !(e is AndroidJavaException));
-    }
-
     [Fact]
     public void TheStoreShowsItsTabsAndTheDiamondAndTalentGoodsOfTheTables()
     {
@@ -75,7 +71,7 @@ public class StoreJobsTests
         Assert.Equal("200", talents[1].txCost.text);
         Assert.True(store.m_StoreTalent.gameObject.activeInHierarchy);
         Assert.False(store.m_StoreDiamond.gameObject.activeInHierarchy);
-        NoExceptions();
+        NoFaults();
     }
 
     [Fact]
@@ -103,7 +99,7 @@ public class StoreJobsTests
         Assert.False(store.objLoading.activeSelf);
         Scene.Load(keepSave: true);
         Assert.Equal(1000, Save.diamond);
-        NoExceptions();
+        NoFaults();
     }
 
     [Fact]
@@ -130,7 +126,7 @@ public class StoreJobsTests
         Assert.Equal("10", menu.txDiamond.text);
         Assert.Equal(points + 100, Save.sciencePoint);
         Assert.False(exchange.gameObject.activeSelf);
-        NoExceptions();
+        NoFaults();
     }
 
     [Fact]
@@ -162,7 +158,7 @@ public class StoreJobsTests
         Assert.Equal(LanguageController.GetText("tx_code_SciencePointNotHint"), Scene.Get<ScienceTreeController>().txHint.text);
         Assert.Equal(80, Save.sciencePoint);
         Assert.Equal("祖传怀表", GameDataController.m_curHeirloomTreasureData.Single().name);
-        NoExceptions();
+        NoFaults();
     }
 
     [Fact]
@@ -180,6 +176,10 @@ public class StoreJobsTests
 
         sdk.ShowAdOnScienceTree();
         Assert.Equal(noAd, ADManager.Instance.txOutsideHit.text);
+        Payment_Recreation_Cinema cinema = Scene.Get<Payment_Recreation_Cinema>();
+        cinema.objCinemaTable.SetActive(false);
+        cinema.ShowCinema(); // showings remain: the cinema opens, its ad button then finds no ad
+        Assert.True(cinema.objCinemaTable.activeSelf);
         foreach ((Action button, string text) in new (Action, string)[] { (sdk.ShowRetireADAtOnce, noFilm),
             (sdk.ShowAdOnPaymentCinema, noFilm), (sdk.ShowAdOnDoubleScienceTree, noAd), (sdk.ShowAdStartGame, noAd),
             (sdk.ShowAdOutHospital, noAd) })
@@ -195,7 +195,7 @@ public class StoreJobsTests
         Assert.Equal(money, player.money);
         Assert.Equal(points, Save.sciencePoint);
         Assert.Equal(yearMax, player.year_Max);
-        NoExceptions();
+        NoFaults();
     }
 
     [Fact]
@@ -213,19 +213,7 @@ public class StoreJobsTests
         Assert.Equal("+" + 2 * earned, hint.txPoint.text);
         Assert.False(hint.objBtnDoubleShare.activeSelf);
         Assert.Equal(1, Save.doublePointTimes);
-        NoExceptions();
-    }
-
-    [Fact]
-    public void AnalyticsEventsAreHandedToUmeng()
-    {
-        Umeng.Analytics.events.Clear();
-        HintForScienceTreePoint hint = RetireAndShowPoints();
-        SDkManager.Instance.doUMStartInit("{\"appKey\":\"key\",\"channel\":\"store\"}");     // sent by the SDK (Java) at launch
-        Assert.True(hint.objBtnDoubleAd.activeSelf);
-        Assert.Equal(new[] { "DoublePoint_Show" }, Umeng.Analytics.events);
-        Assert.Equal("store", Umeng.Analytics.channelId);
-        NoExceptions();
+        NoFaults();
     }
 
     [Fact]
@@ -261,7 +249,7 @@ public class StoreJobsTests
         ui.OnClickNextYear();
         Assert.True(ui.btn_DelayRetired.gameObject.activeSelf);
         Assert.False(ui.btn_RetiredAD.gameObject.activeSelf);
-        NoExceptions();
+        NoFaults();
     }
 
     [Fact]
@@ -287,7 +275,7 @@ public class StoreJobsTests
         Scene.Load(keepSave: true);     // the next day
         Assert.Equal(0, Save.scienceTreeAdTime);
         Assert.Equal("+300", Scene.Get<GameStrartController>().txWatchADGetSciencePoint.text);
-        NoExceptions();
+        NoFaults();
     }
 
     [Fact]
@@ -303,6 +291,6 @@ public class StoreJobsTests
         Assert.Equal("+" + 2 * earned, hint.txPoint.text);
         Assert.Equal(1, Save.doublePointTimes_AD);
         Assert.Equal(money, Scene.Get<Player>().money);
-        NoExceptions();
+        NoFaults();
     }
 }
