@@ -221,8 +221,8 @@ public class BbcJobsTests
         using (GameServerStandIn server = new GameServerStandIn(0) { ResearchStep = 50 })
         {
             server.Start();
+            Program.Port = server.Port;
             Scene.Load();
-            Scene.Get<NetManager>().port = server.Port;
             StartRichRun(keepScene: true);
             BBC_Research project = bbc.m_ResearchController.parent_Transform.GetChild(0).GetComponent<BBC_Research>();
             Assert.Equal(GameDataController.ResearchData_List[0].name, project.name_Text.text);
@@ -253,8 +253,8 @@ public class BbcJobsTests
         using (GameServerStandIn server = new GameServerStandIn(0) { ResearchStep = 10 })
         {
             server.Start();
+            Program.Port = server.Port;
             Scene.Load();
-            Scene.Get<NetManager>().port = server.Port;
             StartRichRun(keepScene: true);
             Payment_EasterEgg page = ui.payment_EasterEgg;
             Assert.False(page.gameObject.activeSelf);

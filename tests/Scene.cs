@@ -68,10 +68,12 @@ public static class Scene
     }
 
     /// <summary>The location stand-in, started once for the test process (on any free port) as the
-    /// start starts it: every scene's lookup asks it.</summary>
+    /// start starts it: every scene's lookup asks it. The game's client points at a port of its own,
+    /// where a test's server stand-in listens or nothing does.</summary>
     [ModuleInitializer]
     internal static void StartLocationServer()
     {
+        Program.Port = FreePort();
         LocationServerStandIn location = new LocationServerStandIn(0);
         location.Start();
         Program.LocationPort = location.Port;
