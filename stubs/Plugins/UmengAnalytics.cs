@@ -1,13 +1,11 @@
-// Stand-in for the Umeng analytics SDK (Umeng.Analytics). There is no network: it records the events
-// handed to it (and writes them to the log while logging is on) and sends nothing.
-using System.Collections.Generic;
+// Stand-in for the Umeng analytics SDK (Umeng.Analytics). There is no network: it writes the events
+// handed to it to the log while logging is on, and sends nothing.
 using UnityEngine;
 
 namespace Umeng
 {
     public static class Analytics
     {
-        internal static readonly List<string> events = new List<string>();
         private static bool logEnabled;
 
         public static void StartWithAppKeyAndChannelId(string appKey, string channelId)
@@ -21,7 +19,6 @@ namespace Umeng
 
         public static void Event(string eventId)
         {
-            events.Add(eventId);
             if (logEnabled)
                 Debug.Log("Umeng event: " + eventId);
         }
