@@ -295,8 +295,10 @@ public class RunJobsTests
         SealController sell = Scene.Get<SealController>();
         Assert.Equal("4", sell.input_UI.text);
         sell.input_UI.text = "1";
+        sell.OnEndEdit();    // a typed count shows the total that the sale pays
         sell.OnClickSealItem();
         Assert.Equal(100000 - 3 * goods.price, player.money);
+        Assert.Equal(LanguageController.GetText("tx_code_saleGet") + goods.price.ToString("N0"), sell.hintTotal_UI.text);
         Assert.Equal("( 3/100 )", pack.showPackCount_UI.text);
 
         pack.OnClickBuyPackRoom();
@@ -308,24 +310,6 @@ public class RunJobsTests
         Assert.Equal(100000 - 3 * goods.price - 20000, player.money);
         Assert.Equal("( 3/102 )", pack.showPackCount_UI.text);
         NoFaults();
-    }
-
-    // E2: a typed count of goods on the market shows the total that the sale pays.
-    [Fact]
-    public void TypedSaleShowsWhatItPays()
-    {
-        Player player = Begin();
-        Scene.Get<ShopController>().GetMShopItems()[0].OnClickItem();
-        BuyController buy = Scene.Get<BuyController>();
-        buy.input_UI.text = "4";
-        buy.OnClickBuyItem();
-        Scene.Get<PackControl>().transform.GetChild(0).GetComponent<Item_Pack>().OnClickItem();
-        SealController sell = Scene.Get<SealController>();
-        sell.input_UI.text = "4";
-        sell.OnEndEdit();
-        long money = player.money;
-        sell.OnClickSealItem();
-        Assert.Equal(LanguageController.GetText("tx_code_saleGet") + (player.money - money).ToString("N0"), sell.hintTotal_UI.text);
     }
 
     // E4 E5: creating a company, its frozen years, the one-company limit, its income, and selling it.
