@@ -28,7 +28,7 @@ public class MenuJobsTests
     }
 
     [Fact]
-    public void LoadingShowsTheMenuAndTheExitDialogCloses()
+    public void LoadingShowsTheMenuTheExitDialogClosesAndTheExitAndBackKeyQuit()
     {
         Scene.Load();
         Assert.True(Scene.MenuShown());
@@ -37,11 +37,15 @@ public class MenuJobsTests
         Assert.Equal("180", Menu.txPoint.text);
         ExitGameManager exit = Scene.Get<ExitGameManager>();
         exit.exitGame_Obj.SetActive(true);
-        Engine.PressKey(KeyCode.Escape);
-        Engine.Frame();
-        Assert.False(Engine.QuitRequested); // the exit is the ad SDK's (Java), absent here
         exit.OnClickClose();
         Assert.False(exit.exitGame_Obj.activeSelf);
+        Assert.False(Engine.QuitRequested);
+        exit.OnClickExit();
+        Assert.True(Engine.QuitRequested);
+        Engine.QuitRequested = false;
+        Engine.PressKey(KeyCode.Escape);
+        Engine.Frame();
+        Assert.True(Engine.QuitRequested);
         NoFaults();
     }
 

@@ -79,8 +79,8 @@ public static class Scene
         Program.LocationPort = location.Port;
     }
 
-    /// <summary>No exception was raised but the ad SDK's (its Java classes are absent here).</summary>
-    public static void NoFaults() => Assert.DoesNotContain(Engine.Exceptions, e => !(e is AndroidJavaException));
+    /// <summary>No exception was raised.</summary>
+    public static void NoFaults() => Assert.Empty(Engine.Exceptions);
 
     /// <summary>Runs frames until done, for at most three seconds of real time (replies come on another thread).</summary>
     public static void FrameUntil(Func<bool> done)

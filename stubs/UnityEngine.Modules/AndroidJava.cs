@@ -1,6 +1,9 @@
-// Stand-in for UnityEngine.AndroidJavaClass / AndroidJavaObject (the bridge to Java on Android).
-// There is no Java VM here, so looking a class up fails as it does on a device that lacks the class:
-// the constructor throws AndroidJavaException, and no Java object ever exists.
+// Stand-in for UnityEngine.AndroidJavaClass / AndroidJavaObject (the bridge to Java on Android),
+// and a plain stand-in for the one Java class the game asks for: the ad SDK's activity
+// (BaseSDK.SDK_JAVA_CLASS). There is no Java VM here. That class is found; its getInstance object
+// takes every call E8GameSDK forwards, no ad ever becomes ready (so nothing calls back), and
+// OnExitGame ends the game as Application.Quit() does. Any other class is not found, as on a
+// device that lacks it: the constructor throws AndroidJavaException.
 using System;
 
 namespace UnityEngine
@@ -14,14 +17,17 @@ namespace UnityEngine
 
     public class AndroidJavaObject : IDisposable
     {
+        internal const string AdSdkActivity = "com.e8game.gameSDK.MainActivity";
+
         internal AndroidJavaObject(string className)
         {
-            throw new AndroidJavaException("java.lang.ClassNotFoundException: " + className);
+            if (className != AdSdkActivity)
+                throw new AndroidJavaException("java.lang.ClassNotFoundException: " + className);
         }
 
         public void Call(string methodName, params object[] args)
         {
-            throw new AndroidJavaException("no Java VM to call " + methodName);
+            if (methodName == "OnExitGame") Application.Quit();
         }
 
         public void Dispose()
@@ -37,7 +43,7 @@ namespace UnityEngine
 
         public T CallStatic<T>(string methodName, params object[] args)
         {
-            throw new AndroidJavaException("no Java VM to call " + methodName);
+            return (T)(object)new AndroidJavaObject(AdSdkActivity);
         }
     }
 }
