@@ -188,7 +188,7 @@ public class AppointmentController : MonoBehaviour
     /// </summary>
     public void Marry()
     {
-        if (m_Player.money > curPerson.AssociateCost)
+        if (m_Player.money >= curPerson.AssociateCost)
         {
             GameSoundController._instance.PlayMarry();
             m_Player.money -= curPerson.AssociateCost;
