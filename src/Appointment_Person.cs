@@ -167,7 +167,10 @@ public abstract class Appointment_Person
         if (appearWords != "defalut")
         {
             tag_Show = false;
-            objBtn.SetActive(false);
+            if (objBtn != null)
+            {
+                objBtn.SetActive(false);
+            }
         }
     }
 }
