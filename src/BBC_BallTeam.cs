@@ -430,7 +430,7 @@ public class BBC_BallTeam : MonoBehaviour
         {
             int UpRate = m_BallTeamData.upRateList[(int)soureStats - 1];
             int m_num = Random.Range(0, 100);
-            if (m_num <= UpRate)
+            if (m_num < UpRate)
             {
                 ifup = true;
             }
