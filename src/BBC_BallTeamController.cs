@@ -17,6 +17,7 @@ public class BBC_BallTeamController : MonoBehaviour
     private List<BBC_BallTeam> m_BallTeam = new List<BBC_BallTeam>();       //购买过的球队
     private List<BBC_BallTeam> m_BallTeamList = new List<BBC_BallTeam>();   //球队, 呈现界面需要
     private Player m_Player;                                                //玩家
+    private Coroutine initCoroutine;
 
     private bool isFirst = true;
     public bool ifNeedTip_UP = true;                                         //是否提示花费
@@ -39,7 +40,8 @@ public class BBC_BallTeamController : MonoBehaviour
         }
         m_BallTeam.Clear();
         m_BallTeamList.Clear();
-        StartCoroutine(IEInit());
+        if (initCoroutine != null) StopCoroutine(initCoroutine);
+        initCoroutine = StartCoroutine(IEInit());
     }
     /// <summary>
     /// IE初始化数据,为了结算的时候出现动画
@@ -302,6 +304,7 @@ public class BBC_BallTeamController : MonoBehaviour
     /// </summary>
     public void ResetBallTeam()
     {
+        if (initCoroutine != null) StopCoroutine(initCoroutine);
         for (int i = 0; i < m_BallTeamList.Count; i++)
         {
             m_BallTeamList[i].DoDestroy();
