@@ -135,6 +135,10 @@ public class BBC_BallTeamDeal : MonoBehaviour
             money_Str = ((int)(money / 10000)) + string.Empty;
             money_UnitStr = LanguageController.GetText("tx_code_unitW");
         }
+        else
+        {
+            money_Str = money + string.Empty;
+        }
         return money_Str + money_UnitStr;
     }
 
