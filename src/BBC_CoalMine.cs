@@ -126,6 +126,7 @@ public class BBC_CoalMine : MonoBehaviour
 
             buy_Button.gameObject.SetActive(true);
             sale_Button.gameObject.SetActive(false);
+            BannerState(false);
 
             state_01_button.interactable = false;
             state_02_button.interactable = false;
