@@ -40,6 +40,7 @@ public class BBC_CoalMineController : MonoBehaviour
         this.m_Player = m_Player;
         isFirst = true;
         isFirstCloseMine = true;
+        StopAllCoroutines();
         foreach (Transform child in parent_Transform)
         {
             GameObject.Destroy(child.gameObject);
@@ -279,6 +280,7 @@ public class BBC_CoalMineController : MonoBehaviour
 
     public void ResetCoalMine()
     {
+        StopAllCoroutines();
         foreach (Transform child in parent_Transform)
         {
             GameObject.Destroy(child.gameObject);
