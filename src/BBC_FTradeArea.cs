@@ -36,6 +36,7 @@ public class BBC_FTradeArea : MonoBehaviour
     {
         playerInvest = 0;
         proportion = 0;
+        marketShareChange = 0;
         curUpRate = areaData_origin.upRate_default;
         curMarketShare = areaData_origin.marketShare_default*areaData_origin.marketShare_coefficient;
         formerMarketShare = curMarketShare;
@@ -54,7 +55,6 @@ public class BBC_FTradeArea : MonoBehaviour
     {
         UpdateUpRate();
         formerMarketShare = curMarketShare;
-        CompareUpRate();
     }
 
     /// <summary>
@@ -62,6 +62,7 @@ public class BBC_FTradeArea : MonoBehaviour
     /// </summary>
     public void NextYear_Part2()
     {
+        CompareUpRate();
         AssetFlow();
     }
 
