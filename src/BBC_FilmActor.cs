@@ -180,7 +180,7 @@ public class BBC_FilmActor : BBC_Filmer
             chanceAdd = 0;
         }
 
-        int luckyNum = Random.Range(0, 101) + operating.investData.luckyNum + (int)(m_Player.GetReputation() * GameDataController.m_filmingConfigData.renownNum) + chanceAdd;
+        int luckyNum = Random.Range(1, 101) + operating.investData.luckyNum + (int)(m_Player.GetReputation() * GameDataController.m_filmingConfigData.renownNum) + chanceAdd;
 
         if (luckyNum >= luckNumData.origin)
         {
@@ -253,6 +253,7 @@ public class BBC_FilmActor : BBC_Filmer
 
                 operating.GetTempActorsDataBase()[LastActorData.id].ifUsed = false;
                 operating.GetTempActorsDataBase()[actorData.id].ifUsed = true;
+                LastActorData = null;
             }
 
             UpdateUI();
