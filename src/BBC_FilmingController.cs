@@ -276,6 +276,10 @@ public class BBC_FilmingController : MonoBehaviour
             money_Str = (int)(money / 10000) + string.Empty;
             unit_Str = LanguageController.GetText("tx_code_unitW");
         }
+        else
+        {
+            money_Str = money + string.Empty;
+        }
        
         return money_Str + unit_Str;
     }
