@@ -661,6 +661,10 @@ public class BBC_FilmingOperating : MonoBehaviour
             NumStr = ((int)(money / 10000)) + string.Empty;
             unit = LanguageController.GetText("tx_code_unitW");
         }
+        else
+        {
+            NumStr = money + string.Empty;
+        }
         return NumStr + unit;
     }
 
