@@ -86,12 +86,12 @@ public class CharacterData {
     }
     private void ChangeProperty() {
         if (tag_enable) {
-            investigativeEvent(ref child.all_invChangeValue, child.invChangeValue, cg_investigative);
-            artisticEvent(ref child.all_artChangeValue, child.artChangeValue, cg_artistic);
-            socialEvent(ref child.all_socChangeValue, child.socChangeValue, cg_social);
-            enterprisingEvent(ref child.all_entChangeValue, child.entChangeValue, cg_enterprising);
-            conventionalEvent(ref child.all_conChangeValue, child.conChangeValue, cg_conventional);
-            realisticEvent(ref child.all_reaChangeValue, child.reaChangeValue, cg_realistic);
+            if (investigativeEvent != null) investigativeEvent(ref child.all_invChangeValue, child.invChangeValue, cg_investigative);
+            if (artisticEvent != null) artisticEvent(ref child.all_artChangeValue, child.artChangeValue, cg_artistic);
+            if (socialEvent != null) socialEvent(ref child.all_socChangeValue, child.socChangeValue, cg_social);
+            if (enterprisingEvent != null) enterprisingEvent(ref child.all_entChangeValue, child.entChangeValue, cg_enterprising);
+            if (conventionalEvent != null) conventionalEvent(ref child.all_conChangeValue, child.conChangeValue, cg_conventional);
+            if (realisticEvent != null) realisticEvent(ref child.all_reaChangeValue, child.reaChangeValue, cg_realistic);
         }
     }
 
