@@ -810,7 +810,7 @@ public class Child
 			break;
 		}
 		string result = string.Empty;
-		result = text2;
+		result = text + text2;
 		return result;
 	}
 
