@@ -40,6 +40,7 @@ public class ChildController : MonoBehaviour
             {
                 return;
             }
+            childCount = Mathf.Min(childCount, 3 - allChilds.Count);
             List<Child> childs = new List<Child>();
             for (int i = 0; i < childCount; i++)
             {
