@@ -190,7 +190,7 @@ public class CoalMineData
                 }
                 else
                 {
-                    costYear = (int)Mathf.Ceil(reserves_real / day_coalMine);//开采年数
+                    costYear = (int)Mathf.Ceil((float)reserves_real / day_coalMine);//开采年数
                 }
             }
             else
@@ -217,7 +217,7 @@ public class CoalMineData
         {
             int value = coalRisk + risk + current_ExploitState.risk_K;
             int index = UnityEngine.Random.Range(0, 100);
-            if (index <= value)
+            if (index < value)
             {
                 SwitchRiskEvent();
                 flag = true;
