@@ -10,6 +10,6 @@ public class ControlShowByPlay : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
     {
-        gameObject.SetActive(android_Show);
+        gameObject.SetActive(Application.platform == RuntimePlatform.IPhonePlayer ? ios_Show : android_Show);
 	}
 }
