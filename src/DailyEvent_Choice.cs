@@ -55,7 +55,7 @@ public class DailyEvent_Choice :DailyEvent_ChoiceAndResult_Base {
         resultWillDo = null;
         curResult = null;
         int rollResult = UnityEngine.Random.Range(0, 100);
-        if (rollResult <= listDailyEvent_Result[0].rollRate)
+        if (rollResult < listDailyEvent_Result[0].rollRate)
         {
             resultWillDo = listDailyEvent_Result[0].ResultEvent;
             curResult = listDailyEvent_Result[0];
