@@ -845,7 +845,7 @@ public class FileController:MonoBehaviour {
             case "調查":
                 return CharactorSort.Investigative;
             case "艺术":
-            case "藝朮":
+            case "藝術":
                 return CharactorSort.Artistic;
             case "社会":
             case "社會":
@@ -1846,7 +1846,7 @@ public class FileController:MonoBehaviour {
             item.propertySection = ReadeData_CSV.GetInstance().GetInt(i, 2);
             item.rollWeight = ReadeData_CSV.GetInstance().GetInt(i, 3);
             item.yes_Content = ReadeData_CSV.GetInstance().GetString(i, 4);
-            item.no_Content = ReadeData_CSV.GetInstance().GetString(i, 22);
+            item.no_Content = ReadeData_CSV.GetInstance().GetString(i, 25);
 
             DailyEvent_DefalutDataForChoiceAndResult yesChoice = new DailyEvent_DefalutDataForChoiceAndResult();
             DailyEvent_DefalutDataForChoiceAndResult yesResultOne = new DailyEvent_DefalutDataForChoiceAndResult();
@@ -2228,6 +2228,7 @@ public class FileController:MonoBehaviour {
             item.league_Type = GetLeagueType(item.ID);
             for (int n = 11; n < ReadeData_CSV.GetInstance().m_ArrayData[i].Length; n++)
             {
+                if (n == 31) continue;
                 item.result_valuation_list.Add(ReadeData_CSV.GetInstance().GetFloat(i, n));
             }
             GameDataController.Ball_Team_Data.Add(item);
