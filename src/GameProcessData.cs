@@ -101,6 +101,8 @@ public class GameProcessData
         blyoungAndPromising = true;
         blbeFamousLateInLife = true;
         blcoalBoss = true;
+        bldisloyal = true;
+        blstarWithNothing = true;
 
         blriskDanger = true;
         blgoodManage = true;

@@ -129,9 +129,12 @@ public class ControllersATests
         AchievementController.Instance.Renowned(2999);
         AchievementController.Instance.Renowned(3000);
         AchievementController.Instance.Renowned(5000);
+        AchievementController.Instance.Disloyal(10);
         Assert.Equal(1, PlayerPrfsTools.PlayData.renowned);
         GameProcessData.Instance.ResetAllData(); // the next run
         AchievementController.Instance.Renowned(3000);
+        AchievementController.Instance.Disloyal(10);
+        Assert.Equal(2, PlayerPrfsTools.PlayData.disloyal);
         PlayerPrfsTools.PlayData = new LocalSelfJsonData();
         PlayerPrfsTools.Instance.GetUserData();
         Assert.Equal(2, PlayerPrfsTools.PlayData.renowned);
