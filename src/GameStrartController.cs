@@ -254,6 +254,10 @@ public class GameStrartController : MonoBehaviour
         GameDataController._instance.m_UIController.mode = GameMode.Qualifying;
         objNormalIdentity.SetActive(false);
         qualifyingMsgTip.gameObject.SetActive(true);
+        if (!CheckName())
+        {
+            return;
+        }
         BtnStartGame();
         GameDataController._instance.m_QualifyingController.m_QualifyingSettlementController.SubIntegralOnStarting();
         GameDataController._instance.m_UIController.OnClickBeginGame(true);

@@ -137,6 +137,11 @@ public class MenuJobsTests
         Assert.True(Menu.btnStart.gameObject.activeSelf);
         Assert.True(Scene.MenuShown());
         Assert.False(GameDataController.isGameStart);
+        Scene.Get<UIController>().Test_AddQualifyingIntegral(40);
+        Menu.StartQualifying();
+        Engine.Run(3f);
+        Assert.Equal(40, PlayerPrfsTools.PlayData.m_CurQualifyingMsg.curIntegral);
+        Assert.False(GameDataController.isGameStart);
     }
 
     [Fact]
