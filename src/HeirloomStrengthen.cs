@@ -436,6 +436,8 @@ public class HeirloomStrengthen : MonoBehaviour
         }
         PlayerPrfsTools.Instance.WriteHeirloomTreasureData();
         SetStrengthenBtn();
+        RefreshIcon();
+        curData.m_HeirloomShowItem.RefreshIcon();
         objBackWithGoldSelect.SetActive(false);
         GameDataController._instance.m_HeirloomCtrl.m_HeirloomTreasureIntroduction.ShowMsg(curData, true);//刷新后面的属性
     }
