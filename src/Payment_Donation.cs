@@ -151,7 +151,7 @@ public class Payment_Donation : MonoBehaviour, IPayment
             }
             else
             {
-                _txTip += "名声减" + prd.reputarion + " ";
+                _txTip += "名声减" + (-prd.reputarion) + " ";
             }
         }
         if (prd.health != 0)
@@ -162,7 +162,7 @@ public class Payment_Donation : MonoBehaviour, IPayment
             }
             else
             {
-                _txTip += "健康减" + prd.health + " ";
+                _txTip += "健康减" + (-prd.health) + " ";
             }
         }
         return _txTip;
