@@ -65,6 +65,7 @@ public class Payment_EasterEgg : MonoBehaviour, IRecieveFromServer
     private void OnDisable()
     {
         UnRegister();
+        checkTimeoutEvent = null;
         ResetData();
     }
 
@@ -219,6 +220,10 @@ public class Payment_EasterEgg : MonoBehaviour, IRecieveFromServer
         if (json["err"].ToString() != "ok")//请求科研信息失败
         {
             Debug.Log("Get EasterEgg Message Fail");
+            checkTimeoutEvent -= CheckProgressTimeout;
+            checkTimeoutEvent -= CheckResearchTimeout;
+            checkTimeoutEvent -= CheckDonationTimeout;
+            txFeedback.text = "请求失败";
             objLoading.SetActive(false);
             objFeedback.SetActive(true);
             return;
@@ -359,13 +364,16 @@ public class Payment_EasterEgg : MonoBehaviour, IRecieveFromServer
         else if (researchData.state == 1)//研究成功
         {
             txFeedback.text = "研究成功";
-            data.txProgress.text = Convert.ToInt32(researchData.progress) + " %";
-            data.imgProgress.fillAmount = researchData.progress / 100f;
-        }
+            if (data != null)
+            {
+                data.txProgress.text = Convert.ToInt32(researchData.progress) + " %";
+                data.imgProgress.fillAmount = researchData.progress / 100f;
 
-        m_Player.money -= data.money;
-        m_Player.ChangeReputation(data.reputarion);
-        m_Player.ChangeHealth(data.health);
+                m_Player.money -= data.money;
+                m_Player.ChangeReputation(data.reputarion);
+                m_Player.ChangeHealth(data.health);
+            }
+        }
 
         objFeedback.SetActive(true);
         objLoading.SetActive(false);

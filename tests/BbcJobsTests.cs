@@ -285,6 +285,22 @@ public class BbcJobsTests
             button.GetChild(3).GetComponent<Button>().onClick.Invoke();
             FrameUntil(() => page.txFeedback.text.StartsWith("当前"));
             Assert.Equal("当前" + GameDataController._instance.GetGuestId() + "贡献率最高\n贡献了" + data.money.ToString("N0"), page.txFeedback.text);
+            // others complete the project; this player's research then finds it complete and pays nothing
+            using (TcpClient other = new TcpClient("127.0.0.1", server.Port))
+            {
+                StreamWriter writer = new StreamWriter(other.GetStream()) { AutoFlush = true };
+                StreamReader reader = new StreamReader(other.GetStream());
+                for (int i = 0; i < 9; i++)
+                {
+                    writer.Write("[\"research_project\",{\"openid\":\"other\",\"projectId\":" + data.serverID + "}]\n");
+                    reader.ReadLine();
+                }
+            }
+            player.money = before;
+            button.GetComponent<Button>().onClick.Invoke();
+            page.Pay();
+            FrameUntil(() => page.txFeedback.text == "该研究已完成");
+            Assert.Equal(before, player.money);
             NoFaults();
         }
     }
