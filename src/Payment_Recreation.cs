@@ -114,7 +114,7 @@ public class Payment_Recreation : MonoBehaviour, IPayment
             }
             else
             {
-                temp += "名声减" + prd.reputarion + " ";
+                temp += "名声减" + (-prd.reputarion) + " ";
             }
         }
         if (prd.health != 0)
@@ -125,7 +125,7 @@ public class Payment_Recreation : MonoBehaviour, IPayment
             }
             else
             {
-                temp += "健康减" + prd.health + " ";
+                temp += "健康减" + (-prd.health) + " ";
             }
         }
         return temp;
