@@ -33,7 +33,7 @@ public class Payment_Recreation_Gambling : MonoBehaviour
     {
         long temp = Convert.ToInt64(gamblingN * Convert.ToDouble(Mathf.Pow(gamblingP, roundNum)));
         long temp2 = Convert.ToInt64(temp * gamblingWinP);//赌赢获得金额
-        if (m_Player.money > temp)
+        if (m_Player.money >= temp)
         {
             m_Player.money -= temp;
             m_Player.SetYearCount();

@@ -437,10 +437,10 @@ public class RunJobsTests
         long next = System.Convert.ToInt64(data.appointN * System.Convert.ToDouble(Mathf.Pow(data.appointP, 1)));
         Assert.Equal(string.Format(LanguageController.GetText("tx_code_RollMoneyPay"), next), lottery.txRollMoney.text);
 
-        player.money = second;
+        player.money = second - 1;
         casino.Sure();
         Assert.True(casino.objNotEnough.activeSelf);
-        Assert.Equal(second, player.money);
+        Assert.Equal(second - 1, player.money);
     }
 
     // E11: the bag lists the car; selling it pays half its price back and takes its standing.
