@@ -49,7 +49,7 @@ public class Payment_Recreation_RollFere : MonoBehaviour
     public void Sure()
     {
         long m = System.Convert.ToInt64(rollFereN * System.Convert.ToDouble(Mathf.Pow(rollFrerP, roundNum)));
-        if (m_Player.money > m)
+        if (m_Player.money >= m)
         {
             m_Player.money = m_Player.money - m;
             m_Player.SetYearCount();
