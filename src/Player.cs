@@ -290,7 +290,7 @@ public class Player : MonoBehaviour
             // 开始初始化身份
             int ran = UnityEngine.Random.Range(0, 100);
             // With difficult_P 5 and simple_P 10: a roll of 0–4 gives Difficult and also sets
-            // tag_starWithNothing. A roll of 91–99 (strictly above 90) gives simple, and 5–90
+            // tag_starWithNothing. A roll of 90–99 (at or above 90) gives simple, and 5–89
             // gives Normal.
             if (ran < difficult_P)
             {
@@ -298,7 +298,7 @@ public class Player : MonoBehaviour
                 m_Identity = Identity.Difficult;
                 tag_starWithNothing = true;
             }
-            else if (ran > (100 - simple_P))
+            else if (ran >= (100 - simple_P))
             {
                 ms = (int)Identity.simple;
                 m_Identity = Identity.simple;
@@ -609,13 +609,14 @@ public class Player : MonoBehaviour
             else if (t_Count <= 0)
             {
                 // 出售后，体积归零。  没数量了
+                count = this.m_Items[t_No].count;
                 this.m_Items.RemoveAt(t_No);
 
                 // 开始计算出售量
                 // 计算 价格，  改变玩家的钱的值
                 long totalSealPrice = Convert.ToInt64(count * (sealPrice));
                 // Selling the whole stack or more removes the slot. The payout and the capacity
-                // change still use the requested count.
+                // change use the count that the slot held.
                 if (t_UpPriceR > 0)
                     this.money += Convert.ToInt64(totalSealPrice * ((100 + sealItemUpRate) / 100d));
                 else
