@@ -164,7 +164,7 @@ public class QualifyingSettlementLevelMsg : MonoBehaviour
         if (playerPerson.rankNum == 1)
         {
             List<QualifyingMsgPerson> list = GameDataController._instance.m_QualifyingController.m_QualifyingMsgController.GetMsgPersons();
-            long count = playerPerson.asset / list[1].asset;
+            long count = list[1].asset != 0 ? playerPerson.asset / list[1].asset : 0;
             if (count >= 10)
             {
                 plusMsg = string.Format(LanguageController.GetText("tx_code_QualifyingCaiShenZhuanShi"));
@@ -392,7 +392,7 @@ public class QualifyingSettlementLevelMsg : MonoBehaviour
                 {
                     txCurStatePoint.text = Convert.ToInt32(baseNum) + string.Empty;
                     sd.value = baseNum;
-                    yield return null;
+                    yield return new WaitForFixedUpdate();
                 }
             }
         }
@@ -426,7 +426,7 @@ public class QualifyingSettlementLevelMsg : MonoBehaviour
                 {
                     txCurStatePoint.text = Convert.ToInt32(baseNum) + string.Empty;
                     sd.value = baseNum;
-                    yield return null;
+                    yield return new WaitForFixedUpdate();
                 }
             }
         }
@@ -489,7 +489,7 @@ public class QualifyingSettlementLevelMsg : MonoBehaviour
                         {
                             txCurStatePoint.text = Convert.ToInt32(secBaseNum) + string.Empty;
                             sd.value = secBaseNum;
-                            yield return null;
+                            yield return new WaitForFixedUpdate();
                         }
                     }
                 }
@@ -508,7 +508,7 @@ public class QualifyingSettlementLevelMsg : MonoBehaviour
                         {
                             txCurStatePoint.text = Convert.ToInt32(secBaseNum) + string.Empty;
                             sd.value = secBaseNum;
-                            yield return null;
+                            yield return new WaitForFixedUpdate();
                         }
                     }
                 }
