@@ -52,8 +52,9 @@ public  class ReadeData_CSV {
 			TextAsset binAsset =(TextAsset) Resources.Load(path + fileName);
             txt = binAsset.text;
         }
-        catch
+        catch (System.Exception e)
         {
+            Debug.LogError("not find File! " + path + fileName + " " + e);
         }
 
         string[] line = txt.Split(new string[] { "\r\n" }, StringSplitOptions.None);
@@ -89,7 +90,7 @@ public  class ReadeData_CSV {
         for (int i = 0; i < line.Length; i++)
         {
 			if (line [i] != string.Empty) {
-				string[] temp = line [i].Split (new char[] { ',' }, count, StringSplitOptions.RemoveEmptyEntries);
+				string[] temp = line [i].Split (new char[] { ',' }, count, StringSplitOptions.None);
 				m_ArrayData.Add (temp);
 			}
 
