@@ -308,7 +308,6 @@ public class SDkManager : MonoBehaviour
         }
         else
         {
-            isClicked = true;
             Log("Scene could not to show");
             sdkClass.loadInsertAd();
         }
