@@ -106,7 +106,11 @@ public class SaleIndustryController : MonoBehaviour
             input_UI.text = 0 + string.Empty;       
         }    
 
-        long currentValue = long.Parse(input_UI.text);
+        long currentValue;
+        if (!long.TryParse(input_UI.text, out currentValue))
+        {
+            input_UI.text = 0 + string.Empty;
+        }
         if (currentValue >= count)
         {
             currentValue = count;
