@@ -32,7 +32,7 @@ public class SetNumDynamically : MonoBehaviour {
                     break;
                 }
                 targetText.text = preStr + Convert.ToInt32(baseNum);
-                yield return null;
+                yield return new WaitForFixedUpdate();
             }
         }
         else 
@@ -48,7 +48,7 @@ public class SetNumDynamically : MonoBehaviour {
                     break;
                 }
                 targetText.text = preStr + Convert.ToInt32(baseNum);
-                yield return null;
+                yield return new WaitForFixedUpdate();
             }
         }
     }
