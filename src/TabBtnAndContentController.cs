@@ -117,7 +117,7 @@ public class TabCtrl_OutLine : MonoBehaviour
             });
             dicTab.Add(item.type, item);
         }
-        curTab = btns[0];
+        curTab = btns.Count > 0 ? btns[0] : null;
     }
 
     /// <summary>
@@ -219,7 +219,7 @@ public class TabCtrl_OutLine_Store : TabCtrl_OutLine
             });
             dicTab.Add(item.type, item);
         }
-        curTab = btns[0];
+        curTab = btns.Count > 0 ? btns[0] : null;
     }
 }
 
@@ -275,6 +275,10 @@ public class TabBtnAndContentController : MonoBehaviour
         }
         //展示的新的页签按钮内容是否显示
         bool show = tab.ShowContent();
+        if (!show)
+        {
+            curTab.ShowContent();
+        }
         if (show)
         {
             curTab = tab;
