@@ -16,7 +16,7 @@ public class ToggleController : MonoBehaviour
         for (int i = 0; i < transform.childCount; i++)
         {
             var m_Toggle = transform.GetChild(i).GetComponent<ToggleBase>();
-            if (!m_AllTogglesDic.ContainsKey(i + 1))
+            if (!m_AllTogglesDic.ContainsKey(m_Toggle.ID))
             {
                 m_AllTogglesDic.Add(m_Toggle.ID, m_Toggle);
             }
