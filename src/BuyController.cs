@@ -126,7 +126,11 @@ public class BuyController : MonoBehaviour
             input_UI.text = 0 + string.Empty;
         }
 
-        long count = long.Parse(input_UI.text);
+        long count;
+        if (!long.TryParse(input_UI.text, out count))
+        {
+            input_UI.text = 0 + string.Empty;
+        }
         if (count >= this.count)
         {
             input_UI.text = this.count + string.Empty;

@@ -204,7 +204,11 @@ public class SealController : MonoBehaviour
 		{
 			input_UI.text = 0 + string.Empty;
 		}
-		long temp = long.Parse(input_UI.text);
+		long temp;
+		if (!long.TryParse(input_UI.text, out temp))
+		{
+			input_UI.text = 0 + string.Empty;
+		}
 
 		//如果大于最大值
 		if (temp >= count)
