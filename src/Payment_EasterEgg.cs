@@ -145,7 +145,7 @@ public class Payment_EasterEgg : MonoBehaviour, IRecieveFromServer
             }
             else
             {
-                temp += "名声减" + prd.reputarion + " ";
+                temp += "名声减" + (-prd.reputarion) + " ";
             }
         }
         if (prd.health != 0)
@@ -156,7 +156,7 @@ public class Payment_EasterEgg : MonoBehaviour, IRecieveFromServer
             }
             else
             {
-                temp += "健康减" + prd.health + " ";
+                temp += "健康减" + (-prd.health) + " ";
             }
         }
         return temp;
