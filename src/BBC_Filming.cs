@@ -407,6 +407,10 @@ public class BBC_Filming : MonoBehaviour
             szMoney = (int)(money / 10000) + string.Empty;
             szUnit = LanguageController.GetText("tx_code_unitW");
         }
+        else
+        {
+            szMoney = money + string.Empty;
+        }
         return szMoney + szUnit;
     }
 
