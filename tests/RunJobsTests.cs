@@ -35,7 +35,7 @@ public class RunJobsTests
         Engine.Run(0.5f);
     }
 
-    // D1 D3: the first run starts rich, with the HUD, the name, the shop and the industries shown.
+    // The first run starts rich, with the HUD, the name, the shop and the industries shown.
     [Fact]
     public void BeginRunShowsTheStartOnTheHud()
     {
@@ -60,7 +60,7 @@ public class RunJobsTests
         NoFaults();
     }
 
-    // D4: several years in a row: the year, the market and the pack's value move on.
+    // Several years in a row: the year, the market and the pack's value move on.
     [Fact]
     public void NextYearsMoveTheMarketAndThePack()
     {
@@ -85,7 +85,7 @@ public class RunJobsTests
         NoFaults();
     }
 
-    // D5 D6: the first run's popups come one a press, then the guide's steps; its end marks the
+    // The first run's popups come one a press, then the guide's steps; its end marks the
     // guide as seen.
     [Fact]
     public void HintQueueThenGuideToItsEnd()
@@ -114,7 +114,7 @@ public class RunJobsTests
         NoFaults();
     }
 
-    // D7: at the last year the retirement panel opens; with ads removed, the delay adds five years.
+    // At the last year the retirement panel opens; with ads removed, the delay adds five years.
     [Fact]
     public void RetirementDelayAddsFiveYears()
     {
@@ -138,7 +138,7 @@ public class RunJobsTests
         NoFaults();
     }
 
-    // D7: without the ad-free voucher the delay is an ad; with no ad to show the player is told so,
+    // Without the ad-free voucher the delay is an ad; with no ad to show the player is told so,
     // and a second press on next year retires.
     [Fact]
     public void RetirementWithoutAnAdEndsTheRun()
@@ -158,7 +158,7 @@ public class RunJobsTests
         Assert.True(Scene.Get<GameOverUIController>().gameObject.activeSelf);
     }
 
-    // D8 D9: the memoir of a full run, the talent points and the local rank list; then the Ok
+    // The memoir of a full run, the talent points and the local rank list; then the Ok
     // button back to the menu and a second run.
     [Fact]
     public void GameOverMemoirThenASecondRun()
@@ -191,7 +191,7 @@ public class RunJobsTests
         NoFaults();
     }
 
-    // D8: the remark and the talent points follow the run: a run ending at 100,000 and one ending
+    // The remark and the talent points follow the run: a run ending at 100,000 and one ending
     // at 50,000,000 get different remarks, and the richer end more points.
     [Fact]
     public void RunsEndingFarApartGetDifferentRemarksAndPoints()
@@ -214,7 +214,7 @@ public class RunJobsTests
         Assert.True(points[1] > points[0]);
     }
 
-    // F1: the hospital chance follows health: over the same years a player kept near 0 health falls
+    // The hospital chance follows health: over the same years a player kept near 0 health falls
     // ill more often than one kept at full health.
     [Fact]
     public void IllnessFollowsHealth()
@@ -235,7 +235,7 @@ public class RunJobsTests
         Assert.True(times[1] > times[0]);
     }
 
-    // E1: the buy dialog offers what the money buys; buying fills the pack and costs 1 health.
+    // The buy dialog offers what the money buys; buying fills the pack and costs 1 health.
     [Fact]
     public void BuyGoodsIntoThePack()
     {
@@ -257,7 +257,7 @@ public class RunJobsTests
         NoFaults();
     }
 
-    // E1: short of money the dialog offers none, a typed count is cut to what the money buys, and
+    // Short of money the dialog offers none, a typed count is cut to what the money buys, and
     // buying none buys nothing.
     [Fact]
     public void BuyGoodsIsRefusedWhenMoneyIsShort()
@@ -279,7 +279,7 @@ public class RunJobsTests
         Assert.Equal(0, player.GetItemCurrentCount());
     }
 
-    // E2 E3: selling goods back at the market price; buying pack room at 10,000 a place.
+    // Selling goods back at the market price; buying pack room at 10,000 a place.
     [Fact]
     public void SellGoodsAndExpandThePack()
     {
@@ -312,7 +312,7 @@ public class RunJobsTests
         NoFaults();
     }
 
-    // E4 E5: creating a company, its frozen years, the one-company limit, its income, and selling it.
+    // Creating a company, its frozen years, the one-company limit, its income, and selling it.
     [Fact]
     public void IndustryCreateFreezeIncomeAndSale()
     {
@@ -371,7 +371,7 @@ public class RunJobsTests
         return payment.transform.GetChild(0).GetChild(0).GetChild(0).GetChild(index).GetComponent<Button>();
     }
 
-    // E6 E7: a car, a flat, a round of golf and a donation: money, standing and health move.
+    // A car, a flat, a round of golf and a donation: money, standing and health move.
     [Fact]
     public void LifestyleSpendingMovesMoneyStandingAndHealth()
     {
@@ -399,7 +399,7 @@ public class RunJobsTests
         NoFaults();
     }
 
-    // E6: a car the money can't pay is refused and nothing changes.
+    // A car the money can't pay is refused and nothing changes.
     [Fact]
     public void CarIsRefusedWhenMoneyIsShort()
     {
@@ -413,7 +413,7 @@ public class RunJobsTests
         Assert.Empty(player.knapsackController.dic_Car);
     }
 
-    // E9 E10: each round at the casino and at the partner lottery costs more than the last; a stake
+    // Each round at the casino and at the partner lottery costs more than the last; a stake
     // the money can't cover is refused.
     [Fact]
     public void GamblingAndPartnerLotteryStakesGrowEachRound()
@@ -443,7 +443,7 @@ public class RunJobsTests
         Assert.Equal(second - 1, player.money);
     }
 
-    // E11: the bag lists the car; selling it pays half its price back and takes its standing.
+    // The bag lists the car; selling it pays half its price back and takes its standing.
     [Fact]
     public void SellACarFromTheBag()
     {
@@ -469,7 +469,7 @@ public class RunJobsTests
         NoFaults();
     }
 
-    // F1: the hospital prices a treatment by the year and restores health.
+    // The hospital prices a treatment by the year and restores health.
     [Fact]
     public void HospitalTreatmentRestoresHealth()
     {
@@ -487,7 +487,7 @@ public class RunJobsTests
         NoFaults();
     }
 
-    // F1: no treatment when healthy, nor when the money is short.
+    // No treatment when healthy, nor when the money is short.
     [Fact]
     public void HospitalRefusesTheHealthyAndThePoor()
     {
@@ -507,7 +507,7 @@ public class RunJobsTests
         Assert.Equal(100, player.money);
     }
 
-    // F1 D4: at no health the player falls ill: the market is closed to him until two years have
+    // At no health the player falls ill: the market is closed to him until two years have
     // passed, and he comes out at full health.
     [Fact]
     public void IllnessFreezesTradingForTwoYears()
@@ -530,7 +530,7 @@ public class RunJobsTests
         Assert.Equal(100, player.GetHealth());
     }
 
-    // D2: a later run rolls the family; a poor start may be offered 20,000 for an ad, which says so
+    // A later run rolls the family; a poor start may be offered 20,000 for an ad, which says so
     // when there is no ad, and closing the offer goes on with the popups.
     [Fact]
     public void PoorStartIsOfferedTheStartBonus()
@@ -554,7 +554,7 @@ public class RunJobsTests
         Assert.Equal(5000, Scene.Get<Player>().money);
     }
 
-    // D7: early retirement ends the run at the present age, not counted as a full run.
+    // Early retirement ends the run at the present age, not counted as a full run.
     [Fact]
     public void EarlyRetirementEndsTheRunNow()
     {
@@ -568,7 +568,7 @@ public class RunJobsTests
         Assert.False(GameDataController._instance.m_QualifyingController.m_QualifyingSettlementController.tag_PlayFullGame);
     }
 
-    // E5: with the talent that raises industry sale prices, a sale at a profit pays what the panel
+    // With the talent that raises industry sale prices, a sale at a profit pays what the panel
     // shows.
     [Fact]
     public void IndustrySaleAtAProfitPaysTheRaisedPriceShown()
