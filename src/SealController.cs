@@ -119,15 +119,15 @@ public class SealController : MonoBehaviour
 					input_UI.text = count + string.Empty;
 				}
 
-				long aa = Convert.ToInt64(count * sealPrice - m_pack_Data.totalMoney);
-				if (aa > 0)
+				long profit = Convert.ToInt64(count * sealPrice - m_pack_Data.totalMoney);
+				if (profit > 0)
 				{
 
 					long priceTotal_middle = Convert.ToInt64(count * sealPrice * ((100 + m_Player.sealItemUpRate) / 100f));
 					
-					long bb = priceTotal_middle - m_pack_Data.totalMoney;
+					long raisedProfit = priceTotal_middle - m_pack_Data.totalMoney;
 
-					hint_UI.text = LanguageController.GetText("tx_code_saleIncome") + bb.ToString("N0");
+					hint_UI.text = LanguageController.GetText("tx_code_saleIncome") + raisedProfit.ToString("N0");
 
 
                     hintTotal_UI.text = LanguageController.GetText("tx_code_saleGet") + priceTotal_middle.ToString("N0");
@@ -135,7 +135,7 @@ public class SealController : MonoBehaviour
 				}
 				else
 				{
-					hint_UI.text = LanguageController.GetText("tx_code_saleIncome") + aa.ToString("N0");
+					hint_UI.text = LanguageController.GetText("tx_code_saleIncome") + profit.ToString("N0");
 
 					hintTotal_UI.text = LanguageController.GetText("tx_code_saleGet") + Convert.ToInt64(count * sealPrice).ToString("N0");
 				}
@@ -172,8 +172,8 @@ public class SealController : MonoBehaviour
 						input_UI.text = count + string.Empty;
 					}
 
-					long aa = Convert.ToInt64(count * sealPrice * 0.5f - m_pack_Data.totalMoney);
-					hint_UI.text = LanguageController.GetText("tx_code_saleIncome") + aa.ToString("N0");
+					long profit = Convert.ToInt64(count * sealPrice * 0.5f - m_pack_Data.totalMoney);
+					hint_UI.text = LanguageController.GetText("tx_code_saleIncome") + profit.ToString("N0");
 				    hintTotal_UI.text = LanguageController.GetText("tx_code_saleGet") + Convert.ToInt64(count * sealPrice * 0.5f).ToString("N0");
 				}
 			}
@@ -227,23 +227,23 @@ public class SealController : MonoBehaviour
 
 
 
-		long aa = 0;
+		long profit = 0;
 		if (ifCanSeal)
 		{
-			aa = Convert.ToInt64(temp * (sealPrice - m_pack_Data.GetPerPrice()));
+			profit = Convert.ToInt64(temp * (sealPrice - m_pack_Data.GetPerPrice()));
 		}
 		else
 		{
-			aa = Convert.ToInt64(temp * (sealPrice * 0.5f - m_pack_Data.GetPerPrice()));
+			profit = Convert.ToInt64(temp * (sealPrice * 0.5f - m_pack_Data.GetPerPrice()));
 		}
-		if (aa > 0)
+		if (profit > 0)
 		{
 
 			long priceTotal_middle = Convert.ToInt64(temp * sealPrice * ((100 + m_Player.sealItemUpRate) / 100f));
 
-			long bb = priceTotal_middle - Convert.ToInt64(temp * m_pack_Data.GetPerPrice());
+			long raisedProfit = priceTotal_middle - Convert.ToInt64(temp * m_pack_Data.GetPerPrice());
 
-				hint_UI.text = LanguageController.GetText("tx_code_saleIncome") + bb.ToString("N0");
+				hint_UI.text = LanguageController.GetText("tx_code_saleIncome") + raisedProfit.ToString("N0");
 
 
 
@@ -252,7 +252,7 @@ public class SealController : MonoBehaviour
 		}
 		else
 		{
-			hint_UI.text = LanguageController.GetText("tx_code_saleIncome") + aa.ToString("N0");
+			hint_UI.text = LanguageController.GetText("tx_code_saleIncome") + profit.ToString("N0");
 
 			hintTotal_UI.text = LanguageController.GetText("tx_code_saleGet") + (ifCanSeal ? temp * sealPrice : Convert.ToInt64(temp * sealPrice * 0.5f)).ToString("N0");
 		
@@ -357,22 +357,22 @@ public class SealController : MonoBehaviour
 
 		if (ifCanSeal)
 		{
-			long aa = Convert.ToInt64(_temp * (sealPrice - m_pack_Data.GetPerPrice()));
-			if (aa > 0)
+			long profit = Convert.ToInt64(_temp * (sealPrice - m_pack_Data.GetPerPrice()));
+			if (profit > 0)
 			{
 
 				long priceTotal_middle = Convert.ToInt64(_temp * sealPrice * ((100 + m_Player.sealItemUpRate) / 100f));
 
-				long bb = priceTotal_middle - Convert.ToInt64(_temp * m_pack_Data.GetPerPrice());
+				long raisedProfit = priceTotal_middle - Convert.ToInt64(_temp * m_pack_Data.GetPerPrice());
 
-				hint_UI.text = LanguageController.GetText("tx_code_saleIncome") + bb.ToString("N0");
+				hint_UI.text = LanguageController.GetText("tx_code_saleIncome") + raisedProfit.ToString("N0");
 
                 hintTotal_UI.text = LanguageController.GetText("tx_code_saleGet") + priceTotal_middle.ToString("N0");
 				
 			}
 			else
 			{
-				hint_UI.text = LanguageController.GetText("tx_code_saleIncome") + aa.ToString("N0");
+				hint_UI.text = LanguageController.GetText("tx_code_saleIncome") + profit.ToString("N0");
 
 				hintTotal_UI.text = LanguageController.GetText("tx_code_saleGet") + Convert.ToInt64(_temp * sealPrice).ToString("N0");
 			}
