@@ -67,8 +67,7 @@ public class KnapsackShowFere : MonoBehaviour
             if (!tag_initMakeCloseText)
             {
                 tag_initMakeCloseText = true;
-                string TestData = string.Format(LanguageController.GetText("tx_code_makeClose"), makeCloseNum);
-                txMakeClose.text = TestData;
+                txMakeClose.text = string.Format(LanguageController.GetText("tx_code_makeClose"), makeCloseNum);
             }
         }
     }
@@ -141,8 +140,7 @@ public class KnapsackShowFere : MonoBehaviour
                 txHint.text = LanguageController.GetText("tx_code_nothingHappen");
             }
             makeCloseNum--;
-            string TestData = string.Format(LanguageController.GetText("tx_code_makeClose"), makeCloseNum);
-            txMakeClose.text = TestData;
+            txMakeClose.text = string.Format(LanguageController.GetText("tx_code_makeClose"), makeCloseNum);
             objHint.SetActive(true);
         }
     }
@@ -177,8 +175,7 @@ public class KnapsackShowFere : MonoBehaviour
     {
         btn_makeClose.enabled = true;
         makeCloseNum = 3;
-        string TestData = string.Format(LanguageController.GetText("tx_code_makeClose"), makeCloseNum);
-        txMakeClose.text = TestData;
+        txMakeClose.text = string.Format(LanguageController.GetText("tx_code_makeClose"), makeCloseNum);
     }
     public void ShowSelectTable()
     {
@@ -202,7 +199,6 @@ public class KnapsackShowFere : MonoBehaviour
         tag_pregnancy = false;
         btn_makeClose.enabled = true;
         makeCloseNum = 3;
-        string TestData = string.Format(LanguageController.GetText("tx_code_makeClose"), makeCloseNum);
-        txMakeClose.text = TestData;
+        txMakeClose.text = string.Format(LanguageController.GetText("tx_code_makeClose"), makeCloseNum);
     }
 }
