@@ -1827,17 +1827,17 @@ public class FileController:MonoBehaviour {
     {
         ReadeData_CSV.GetInstance().LoadFile(TargetPart);
 
-        List<DailyEvent_TriggerRate> A = GetTargetTriggerRateList(TargetPart);
-        A.Clear();
-        AddDailyEventTriggerData(A);
+        List<DailyEvent_TriggerRate> triggerRates = GetTargetTriggerRateList(TargetPart);
+        triggerRates.Clear();
+        AddDailyEventTriggerData(triggerRates);
     }
     //日常事件的具体表
     void LoadDailyEvent_ContentData(string TargetPart)
     {
         ReadeData_CSV.GetInstance().LoadFile(TargetPart);
 
-        List<DailyEvent_Item> A = GetTargetContentList(TargetPart);
-        A.Clear();
+        List<DailyEvent_Item> items = GetTargetContentList(TargetPart);
+        items.Clear();
         for (int i = 1; i < (ReadeData_CSV.GetInstance().m_ArrayData.Count); i++)
         {
             DailyEvent_Item item = new DailyEvent_Item();
@@ -1917,7 +1917,7 @@ public class FileController:MonoBehaviour {
                 yesChoice, yesResultOne, yesResultTwo);
             AddDailyEventChoice(item, ReadeData_CSV.GetInstance().GetString(i, 31),
                 noChoice, noResultOne, noResultTwo);
-            A.Add(item);
+            items.Add(item);
         }
     }
     void AddDailyEventChoice(DailyEvent_Item targetItem, string strHaveResult, DailyEvent_DefalutDataForChoiceAndResult Choice, DailyEvent_DefalutDataForChoiceAndResult resultOne, DailyEvent_DefalutDataForChoiceAndResult resultTwo)
@@ -2363,9 +2363,9 @@ public class FileController:MonoBehaviour {
         Dictionary<float, float> tempDic = new Dictionary<float, float>();
         for (int i = 1; i < (ReadeData_CSV.GetInstance().m_ArrayData.Count); i++)
         {
-            float temp1 = ReadeData_CSV.GetInstance().GetFloat(i, 0);
-            float temp2 = ReadeData_CSV.GetInstance().GetFloat(i, 1);
-            tempDic.Add(temp1, temp2);
+            float wordOfMouth = ReadeData_CSV.GetInstance().GetFloat(i, 0);
+            float rating = ReadeData_CSV.GetInstance().GetFloat(i, 1);
+            tempDic.Add(wordOfMouth, rating);
         }
        GameDataController.m_FilmRatingDic =  tempDic;
     }
