@@ -53,26 +53,24 @@ public class BBC_DirectorShow : MonoBehaviour
 
     public void UpdateDirectorValues(DirectorData directorData)
     {
-        int num1 = 0;
-        int num2 = 0;
-        int num3 = 8;
+        int minShownValue = 0;
 
         switch (directorData.quality)
         {
             case "橙":
-                num1 = 75;
+                minShownValue = 75;
                 break;
             case "紫":
-                num1 = 75;
+                minShownValue = 75;
                 break;
             case "蓝":
-                num1 = 60;
+                minShownValue = 60;
                 break;
             case "绿":
-                num1 = 50;
+                minShownValue = 50;
                 break;
             case "白":
-                num1 = 40;
+                minShownValue = 40;
                 break;
         }
 
@@ -82,7 +80,7 @@ public class BBC_DirectorShow : MonoBehaviour
 
         for (int i = 0; i < tx_Director_Values.Length; i++)
         {
-            if (directorData.DirectorData_Dic[types[i]] >= num1)
+            if (directorData.DirectorData_Dic[types[i]] >= minShownValue)
             {
                 tx_Director_ValuesName[i].transform.parent.gameObject.SetActive(true);
                 tx_Director_ValuesName[i].text = FormatType(types[i]);
