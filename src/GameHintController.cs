@@ -156,11 +156,10 @@ public class GameHintController : MonoBehaviour
     /// <param name="sale_K">销售状态K值</param>
     /// <param name="saleTotalMoney">销售总额</param>
     public void ShowIndusCloseHint(string IndustryName, float sale_K, long saleTotalMoney) {
-        string str1 = string.Format(LanguageController.GetText("tx_code_IndusCloseHint_line_1"), IndustryName);
-        string str2 = string.Format(LanguageController.GetText("tx_code_IndusCloseHint_line_2"), sale_K);
-        string str3 = string.Format(LanguageController.GetText("tx_code_IndusCloseHint_line_3"), IndustryName, saleTotalMoney);
-        string str4 = (str1 + str2 + str3);
-        industryCloseHintTextList.Add(str4);
+        string line1 = string.Format(LanguageController.GetText("tx_code_IndusCloseHint_line_1"), IndustryName);
+        string line2 = string.Format(LanguageController.GetText("tx_code_IndusCloseHint_line_2"), sale_K);
+        string line3 = string.Format(LanguageController.GetText("tx_code_IndusCloseHint_line_3"), IndustryName, saleTotalMoney);
+        industryCloseHintTextList.Add(line1 + line2 + line3);
         if (ap_ThreeLineIdol.IndustryBrokeNum == 0) {
             ap_ThreeLineIdol.IndustryBrokeNum++;
             ap_ThreeLineIdol.CheckAppearCondition();
