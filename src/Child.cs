@@ -187,8 +187,8 @@ public class Child
 
 	private void SetSex()
 	{
-		int num = UnityEngine.Random.Range(0, 100);
-		if (num < 50)
+		int sexRoll = UnityEngine.Random.Range(0, 100);
+		if (sexRoll < 50)
 		{
 			this.childSex = "Man";
 			this.sex = LanguageController.GetText("tx_code_childSex_Man");
@@ -203,59 +203,58 @@ public class Child
 	private void SetName()
 	{
 		LocalSelfJsonData playData = PlayerPrfsTools.PlayData;
-		string text = playData.name[0].ToString() ;
-		int num = 3;
-		int num2 = UnityEngine.Random.Range(0, 100);
-		if (num2 < 94)
+		string fullName = playData.name[0].ToString() ;
+		int givenNameLength = 3;
+		int lengthRoll = UnityEngine.Random.Range(0, 100);
+		if (lengthRoll < 94)
 		{
-			num = 2;
-			if (num2 < 15)
+			givenNameLength = 2;
+			if (lengthRoll < 15)
 			{
-				num = 1;
+				givenNameLength = 1;
 			}
 		}
-		List<string> list = new List<string>();
-		List<string> list2 = new List<string>();
+		List<string> pickedWords = new List<string>();
+		List<string> wordPool = new List<string>();
 		for (int i = 0; i < GameDataController.ChildName_Data.Count; i++)
 		{
-			list2.Add(GameDataController.ChildName_Data[i]);
+			wordPool.Add(GameDataController.ChildName_Data[i]);
 		}
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < givenNameLength; i++)
 		{
-			int index = UnityEngine.Random.Range(0, list2.Count);
-			list.Add(list2[index]);
-			list2.RemoveAt(index);
+			int wordIndex = UnityEngine.Random.Range(0, wordPool.Count);
+			pickedWords.Add(wordPool[wordIndex]);
+			wordPool.RemoveAt(wordIndex);
 		}
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < givenNameLength; i++)
 		{
-			text = text + list[i][this.RollWordIndex()];
+			fullName = fullName + pickedWords[i][this.RollWordIndex()];
 		}
-		this.name = text;
+		this.name = fullName;
 	}
 
 	private int RollWordIndex()
 	{
-		int result = UnityEngine.Random.Range(0, 2);
-		return result;
+		return UnityEngine.Random.Range(0, 2);
 	}
 
 	private void SetCharactor()
 	{
-		List<int> list = new List<int>();
-		foreach (int item in this.m_Player.fere.listCharacterNum)
+		List<int> characterPool = new List<int>();
+		foreach (int characterNum in this.m_Player.fere.listCharacterNum)
 		{
-			list.Add(item);
+			characterPool.Add(characterNum);
 		}
-		int[] array = new int[3];
+		int[] pickedCharacters = new int[3];
 		for (int i = 0; i < 3; i++)
 		{
-			int index = UnityEngine.Random.Range(0, list.Count);
-			array[i] = list[index];
-			list.RemoveAt(index);
+			int poolIndex = UnityEngine.Random.Range(0, characterPool.Count);
+			pickedCharacters[i] = characterPool[poolIndex];
+			characterPool.RemoveAt(poolIndex);
 		}
-		this.Character1 = GameDataController.Character_Datas[array[0]].Clone();
-		this.Character2 = GameDataController.Character_Datas[array[1]].Clone();
-		this.Character3 = GameDataController.Character_Datas[array[2]].Clone();
+		this.Character1 = GameDataController.Character_Datas[pickedCharacters[0]].Clone();
+		this.Character2 = GameDataController.Character_Datas[pickedCharacters[1]].Clone();
+		this.Character3 = GameDataController.Character_Datas[pickedCharacters[2]].Clone();
 		this.Character1.Init(this);
 		this.Character2.Init(this);
 		this.Character3.Init(this);
@@ -314,9 +313,9 @@ public class Child
 		}
 		else if (this.growUpMode == ChildGrowUpMode.Work)
 		{
-			long num = Convert.ToInt64(Mathf.Min(0.7f * this.annualSalary, 1000000f));
-			long num2 = this.annualSalary - num;
-			this.asset += num2;
+			long salaryDeduction = Convert.ToInt64(Mathf.Min(0.7f * this.annualSalary, 1000000f));
+			long salaryKept = this.annualSalary - salaryDeduction;
+			this.asset += salaryKept;
 			this.IncreaseWorkEarning();
 		}
 		else if (this.growUpMode == ChildGrowUpMode.Company)
@@ -448,8 +447,8 @@ public class Child
 	{
 		if (this.asset >= 1000000L)
 		{
-			int num = UnityEngine.Random.Range(0, 100);
-			if (num < 5)
+			int companyRoll = UnityEngine.Random.Range(0, 100);
+			if (companyRoll < 5)
 			{
 				this.tag_newCompany = true;
 				this.growUpMode = ChildGrowUpMode.Company;
@@ -526,39 +525,39 @@ public class Child
 	{
 		if (this.tag_newUniversity)
 		{
-			List<SchoolData> list = new List<SchoolData>();
-			float num = this.investigative;
-			if (num < 0f)
+			List<SchoolData> candidateSchools = new List<SchoolData>();
+			float investigativeScore = this.investigative;
+			if (investigativeScore < 0f)
 			{
-				num = 0f;
+				investigativeScore = 0f;
 			}
-			int num2 = 0;
+			int admittedGrade = 0;
 			using (List<SchoolData>.Enumerator enumerator = GameDataController.DomesticUniversity_Data.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
 					SchoolData schoolData = enumerator.Current;
-					if ((float)schoolData.entranceGrade <= num)
+					if ((float)schoolData.entranceGrade <= investigativeScore)
 					{
-						num2 = schoolData.entranceGrade;
+						admittedGrade = schoolData.entranceGrade;
 						break;
 					}
 				}
 			}
-			if (num2 < 0)
+			if (admittedGrade < 0)
 			{
-				num2 = 0;
+				admittedGrade = 0;
 			}
-			foreach (SchoolData schoolData2 in GameDataController.DomesticUniversity_Data)
+			foreach (SchoolData school in GameDataController.DomesticUniversity_Data)
 			{
-				if (schoolData2.entranceGrade == num2)
+				if (school.entranceGrade == admittedGrade)
 				{
-					list.Add(schoolData2);
+					candidateSchools.Add(school);
 				}
 			}
-			int index = UnityEngine.Random.Range(0, list.Count);
-			this.propertyData = list[index];
-			this.curDomesitcData = list[index];
+			int schoolIndex = UnityEngine.Random.Range(0, candidateSchools.Count);
+			this.propertyData = candidateSchools[schoolIndex];
+			this.curDomesitcData = candidateSchools[schoolIndex];
 			this.summary = this.propertyData.name;
 			GameHintController._instance.ShowOtherInformEventHint(string.Format(LanguageController.GetText("tx_code_childChinaSchoolTip"), this.name, this.curDomesitcData.name), true, true, true, HintType_Other.Common);
 			if (this.propertyData.ID == 1001 || this.propertyData.ID == 1002)
@@ -572,41 +571,41 @@ public class Child
 	{
 		if (this.tag_newUniversity)
 		{
-			float num = this.GetBestThreeCharatorSum();
-			float num2 = num;
-			num2 /= 3f;
-			if (num2 < 0f)
+			float bestThreeCharatorSum = this.GetBestThreeCharatorSum();
+			float averageScore = bestThreeCharatorSum;
+			averageScore /= 3f;
+			if (averageScore < 0f)
 			{
-				num2 = 0f;
+				averageScore = 0f;
 			}
-			List<SchoolData> list = new List<SchoolData>();
-			int num3 = 0;
+			List<SchoolData> candidateSchools = new List<SchoolData>();
+			int admittedGrade = 0;
 			using (List<SchoolData>.Enumerator enumerator = GameDataController.ForeignUniversity_Data.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
 					SchoolData schoolData = enumerator.Current;
-					if ((float)schoolData.entranceGrade <= num2)
+					if ((float)schoolData.entranceGrade <= averageScore)
 					{
-						num3 = schoolData.entranceGrade;
+						admittedGrade = schoolData.entranceGrade;
 						break;
 					}
 				}
 			}
-			if (num3 < 0)
+			if (admittedGrade < 0)
 			{
-				num3 = 0;
+				admittedGrade = 0;
 			}
-			foreach (SchoolData schoolData2 in GameDataController.ForeignUniversity_Data)
+			foreach (SchoolData school in GameDataController.ForeignUniversity_Data)
 			{
-				if (schoolData2.entranceGrade == num3)
+				if (school.entranceGrade == admittedGrade)
 				{
-					list.Add(schoolData2);
+					candidateSchools.Add(school);
 				}
 			}
-			int index = UnityEngine.Random.Range(0, list.Count);
-			this.propertyData = list[index];
-			this.curForeignData = list[index];
+			int schoolIndex = UnityEngine.Random.Range(0, candidateSchools.Count);
+			this.propertyData = candidateSchools[schoolIndex];
+			this.curForeignData = candidateSchools[schoolIndex];
 			this.summary = this.propertyData.name;
 			GameHintController._instance.ShowOtherInformEventHint(string.Format(LanguageController.GetText("tx_code_childForeignSchoolTip"), this.name, this.curForeignData.name), true, true, true, HintType_Other.Common);
 		}
@@ -624,49 +623,49 @@ public class Child
 			this.tag_newWork = false;
 			this.m_ChildMsgItem_Pre.HideScrollbar();
 			CharactorSort bestCharator = this.GetBestCharator();
-			List<JobData> list = new List<JobData>();
+			List<JobData> matchingJobs = new List<JobData>();
 			foreach (JobData jobData in GameDataController.Job_Data)
 			{
 				if (jobData.charactorSort == bestCharator)
 				{
-					list.Add(jobData);
+					matchingJobs.Add(jobData);
 				}
 			}
-			float num = -1f;
-			List<float> list2 = new List<float>();
-			foreach (JobData jobData2 in list)
+			float lastLevel = -1f;
+			List<float> levelValues = new List<float>();
+			foreach (JobData matchingJob in matchingJobs)
 			{
-				if (jobData2.levelValue != num)
+				if (matchingJob.levelValue != lastLevel)
 				{
-					list2.Add(jobData2.levelValue);
-					num = jobData2.levelValue;
+					levelValues.Add(matchingJob.levelValue);
+					lastLevel = matchingJob.levelValue;
 				}
 			}
-			float num2 = 0f;
-			float num3 = this.GetTargetPropertyValue(list[0].charactorSort);
-			if (num3 < 0f)
+			float reachedLevel = 0f;
+			float targetPropertyValue = this.GetTargetPropertyValue(matchingJobs[0].charactorSort);
+			if (targetPropertyValue < 0f)
 			{
-				num3 = 0f;
+				targetPropertyValue = 0f;
 			}
-			for (int i = list2.Count - 1; i >= 0; i--)
+			for (int i = levelValues.Count - 1; i >= 0; i--)
 			{
-				if (num3 >= list2[i])
+				if (targetPropertyValue >= levelValues[i])
 				{
-					num2 = list2[i];
+					reachedLevel = levelValues[i];
 					break;
 				}
 			}
-			List<JobData> list3 = new List<JobData>();
-			foreach (JobData jobData3 in list)
+			List<JobData> levelJobs = new List<JobData>();
+			foreach (JobData matchingJob in matchingJobs)
 			{
-				if (jobData3.levelValue == num2)
+				if (matchingJob.levelValue == reachedLevel)
 				{
-					list3.Add(jobData3);
+					levelJobs.Add(matchingJob);
 				}
 			}
-			int index = UnityEngine.Random.Range(0, list3.Count);
-			this.propertyData = list3[index];
-			this.curWorkData = list3[index];
+			int jobIndex = UnityEngine.Random.Range(0, levelJobs.Count);
+			this.propertyData = levelJobs[jobIndex];
+			this.curWorkData = levelJobs[jobIndex];
 			this.curWorkData.formerEarning = 0L;
 			this.IncreaseWorkEarning();
 			this.summary = this.propertyData.name;
@@ -690,31 +689,31 @@ public class Child
 	private void IncreaseWorkEarning()
 	{
 		float targetPropertyValue = this.GetTargetPropertyValue(this.curWorkData.charactorSort);
-		int num = 18;
-		int num2 = 20;
-		int num3 = 2000;
-		long num4 = 0L;
+		int startAge = 18;
+		int yearlyStep = 20;
+		int raiseDivisor = 2000;
+		long baseEarning = 0L;
 		if (this.curWorkData.formerEarning == 0L)
 		{
-			num4 = this.curWorkData.earning;
+			baseEarning = this.curWorkData.earning;
 		}
 		else
 		{
-			num4 = this.curWorkData.formerEarning;
+			baseEarning = this.curWorkData.formerEarning;
 		}
-		float num5 = 1f * (targetPropertyValue - (float)((this.age - num) * num2)) / (float)num3 * UnityEngine.Random.Range(0.8f, 1.2f);
-		if (num5 > 0.3f)
+		float raiseRate = 1f * (targetPropertyValue - (float)((this.age - startAge) * yearlyStep)) / (float)raiseDivisor * UnityEngine.Random.Range(0.8f, 1.2f);
+		if (raiseRate > 0.3f)
 		{
-			num5 = 0.3f;
+			raiseRate = 0.3f;
 		}
-		else if (num5 < 0.02f)
+		else if (raiseRate < 0.02f)
 		{
-			num5 = 0.02f;
+			raiseRate = 0.02f;
 		}
-		num5 += 1f;
-		float num6 = (float)num4 * num5;
-		float d = Mathf.Floor(num6);
-		this.annualSalary = Convert.ToInt64(d);
+		raiseRate += 1f;
+		float newEarning = (float)baseEarning * raiseRate;
+		float flooredEarning = Mathf.Floor(newEarning);
+		this.annualSalary = Convert.ToInt64(flooredEarning);
 		this.curWorkData.formerEarning = this.annualSalary;
 	}
 
@@ -728,49 +727,49 @@ public class Child
 			CharactorSort bestCharator = this.GetBestCharator();
 			this.curCompanyCharatorSort = bestCharator;
 			this.curCompanyStateData = GameDataController.CompanyState_Data[CompanyState.Down];
-			List<CompanyNameData> list = new List<CompanyNameData>();
+			List<CompanyNameData> industryNames = new List<CompanyNameData>();
 			foreach (CompanyNameData companyNameData in GameDataController.CompanyIndustryName_Data)
 			{
 				if (companyNameData.charactorSort == bestCharator)
 				{
-					list.Add(companyNameData);
+					industryNames.Add(companyNameData);
 				}
 			}
-			int index = UnityEngine.Random.Range(0, GameDataController.CompanyPlaceName_Data.Count);
-			int index2 = UnityEngine.Random.Range(0, GameDataController.CompanyMidName_Data.Count);
-			int index3 = UnityEngine.Random.Range(0, list.Count);
-			int index4 = UnityEngine.Random.Range(0, GameDataController.CompanySortName_Data.Count);
-			this.summary = GameDataController.CompanyPlaceName_Data[index] + GameDataController.CompanyMidName_Data[index2] + list[index3].name + GameDataController.CompanySortName_Data[index4];
+			int placeIndex = UnityEngine.Random.Range(0, GameDataController.CompanyPlaceName_Data.Count);
+			int midNameIndex = UnityEngine.Random.Range(0, GameDataController.CompanyMidName_Data.Count);
+			int industryIndex = UnityEngine.Random.Range(0, industryNames.Count);
+			int sortNameIndex = UnityEngine.Random.Range(0, GameDataController.CompanySortName_Data.Count);
+			this.summary = GameDataController.CompanyPlaceName_Data[placeIndex] + GameDataController.CompanyMidName_Data[midNameIndex] + industryNames[industryIndex].name + GameDataController.CompanySortName_Data[sortNameIndex];
 			GameHintController._instance.ShowOtherInformEventHint(string.Format(LanguageController.GetText("tx_code_childOpenIndustryTip"), this.GetSexName(), this.name, this.summary), true, true, false, HintType_Other.Common);
 		}
 		else
 		{
-			float num = this.GetTargetPropertyValue(this.curCompanyCharatorSort);
-			float num2 = -0.5f;
-			float num3 = 0.5f;
-			float num4 = 0.18f;
-			if (num < 0f)
+			float targetPropertyValue = this.GetTargetPropertyValue(this.curCompanyCharatorSort);
+			float minChange = -0.5f;
+			float baseMaxChange = 0.5f;
+			float maxChangeBonus = 0.18f;
+			if (targetPropertyValue < 0f)
 			{
-				num = 0f;
+				targetPropertyValue = 0f;
 			}
-			else if (num > 1000f)
+			else if (targetPropertyValue > 1000f)
 			{
-				num = 1000f;
+				targetPropertyValue = 1000f;
 			}
-			float num6 = num3 + num4 * num / 1000f;
-			float num7 = UnityEngine.Random.Range(num2, num6);
-			num7 += 1f;
-			this.asset = Convert.ToInt64(this.asset * num7);
+			float maxChange = baseMaxChange + maxChangeBonus * targetPropertyValue / 1000f;
+			float assetFactor = UnityEngine.Random.Range(minChange, maxChange);
+			assetFactor += 1f;
+			this.asset = Convert.ToInt64(this.asset * assetFactor);
 			CompanyState companyState = CompanyState.None;
-			if (num7 > 1f)
+			if (assetFactor > 1f)
 			{
 				companyState = CompanyState.Up;
 			}
-			else if (num7 == 1f)
+			else if (assetFactor == 1f)
 			{
 				companyState = CompanyState.Tie;
 			}
-			else if (num7 < 1f)
+			else if (assetFactor < 1f)
 			{
 				companyState = CompanyState.Down;
 			}
@@ -785,33 +784,31 @@ public class Child
 
 	private string GetSchoolName(SchoolType schoolSort)
 	{
-		string text = string.Empty;
-		int index = UnityEngine.Random.Range(0, GameDataController.SchoolPlaceName_Data.Count);
-		text = GameDataController.SchoolPlaceName_Data[index];
-		string text2 = string.Empty;
-		int index2 = 0;
+		string placeName = string.Empty;
+		int placeIndex = UnityEngine.Random.Range(0, GameDataController.SchoolPlaceName_Data.Count);
+		placeName = GameDataController.SchoolPlaceName_Data[placeIndex];
+		string schoolName = string.Empty;
+		int schoolIndex = 0;
 		switch (schoolSort)
 		{
 		case SchoolType.kindergarten:
-			index2 = UnityEngine.Random.Range(0, GameDataController.KindergartenName_Data.Count);
-			text2 = GameDataController.KindergartenName_Data[index2].Trim() + "幼儿园";
+			schoolIndex = UnityEngine.Random.Range(0, GameDataController.KindergartenName_Data.Count);
+			schoolName = GameDataController.KindergartenName_Data[schoolIndex].Trim() + "幼儿园";
 			break;
 		case SchoolType.PrimarySchool:
-			index2 = UnityEngine.Random.Range(0, GameDataController.PrimarySchoolName_Data.Count);
-			text2 = GameDataController.PrimarySchoolName_Data[index2].Trim();
+			schoolIndex = UnityEngine.Random.Range(0, GameDataController.PrimarySchoolName_Data.Count);
+			schoolName = GameDataController.PrimarySchoolName_Data[schoolIndex].Trim();
 			break;
 		case SchoolType.Juniorhighschool:
-			index2 = UnityEngine.Random.Range(0, GameDataController.JuniorSchoolName_Data.Count);
-			text2 = GameDataController.JuniorSchoolName_Data[index2].Trim();
+			schoolIndex = UnityEngine.Random.Range(0, GameDataController.JuniorSchoolName_Data.Count);
+			schoolName = GameDataController.JuniorSchoolName_Data[schoolIndex].Trim();
 			break;
 		case SchoolType.HighSchool:
-			index2 = UnityEngine.Random.Range(0, GameDataController.HighSchoolName_Data.Count);
-			text2 = GameDataController.HighSchoolName_Data[index2].Trim();
+			schoolIndex = UnityEngine.Random.Range(0, GameDataController.HighSchoolName_Data.Count);
+			schoolName = GameDataController.HighSchoolName_Data[schoolIndex].Trim();
 			break;
 		}
-		string result = string.Empty;
-		result = text + text2;
-		return result;
+		return placeName + schoolName;
 	}
 
 	private void DealWithPropertyData()
@@ -839,9 +836,9 @@ public class Child
 			}
 			else
 			{
-				ChildPropertyData childPropertyData2 = GameDataController.GrowUp_Data[this.growUpState].ReturnClone();
-				this.RandomAddPropety(childPropertyData2);
-				childPropertyData.AddAnotherData(childPropertyData2);
+				ChildPropertyData growUpPropertyData = GameDataController.GrowUp_Data[this.growUpState].ReturnClone();
+				this.RandomAddPropety(growUpPropertyData);
+				childPropertyData.AddAnotherData(growUpPropertyData);
 			}
 		}
 		this.propertyMidData = childPropertyData;
@@ -849,12 +846,12 @@ public class Child
 
 	private void RandomAddPropety(ChildPropertyData data)
 	{
-		int num = UnityEngine.Random.Range(data.min, data.max + 1);
-		num += this.m_Player.chileExtraProperty + this.m_Player.knapsackController.GetKnapsackChildRollProperty();
-		for (int i = 0; i < num; i++)
+		int rollCount = UnityEngine.Random.Range(data.min, data.max + 1);
+		rollCount += this.m_Player.chileExtraProperty + this.m_Player.knapsackController.GetKnapsackChildRollProperty();
+		for (int i = 0; i < rollCount; i++)
 		{
-			string text = UnityEngine.Random.Range(0, 6).ToString();
-			switch (text)
+			string propertyRoll = UnityEngine.Random.Range(0, 6).ToString();
+			switch (propertyRoll)
 			{
 			case "0":
 				data.investigative++;
@@ -898,37 +895,36 @@ public class Child
 				}
 			}
 		}
-		CharactorSort charactorSort = this.propertyCompares[0].charactorSort;
-		return charactorSort;
+		return this.propertyCompares[0].charactorSort;
 	}
 
 	private float GetBestThreeCharatorSum()
 	{
-		float num = 0f;
-		List<float> list = new List<float>();
-		list.Add(this.investigative);
-		list.Add(this.artistic);
-		list.Add(this.social);
-		list.Add(this.enterprising);
-		list.Add(this.conventional);
-		list.Add(this.realistic);
-		for (int i = 0; i < list.Count - 1; i++)
+		float sum = 0f;
+		List<float> propertyValues = new List<float>();
+		propertyValues.Add(this.investigative);
+		propertyValues.Add(this.artistic);
+		propertyValues.Add(this.social);
+		propertyValues.Add(this.enterprising);
+		propertyValues.Add(this.conventional);
+		propertyValues.Add(this.realistic);
+		for (int i = 0; i < propertyValues.Count - 1; i++)
 		{
-			for (int j = 0; j < list.Count - i - 1; j++)
+			for (int j = 0; j < propertyValues.Count - i - 1; j++)
 			{
-				if (list[j] < list[j + 1])
+				if (propertyValues[j] < propertyValues[j + 1])
 				{
-					float value = list[j];
-					list[j] = list[j + 1];
-					list[j + 1] = value;
+					float value = propertyValues[j];
+					propertyValues[j] = propertyValues[j + 1];
+					propertyValues[j + 1] = value;
 				}
 			}
 		}
 		for (int i = 0; i < 3; i++)
 		{
-			num += list[i];
+			sum += propertyValues[i];
 		}
-		return num;
+		return sum;
 	}
 
 	private float GetTargetPropertyValue(CharactorSort sort)
@@ -978,32 +974,32 @@ public class Child
 	public bool CheckGoToDomestcUniversity()
 	{
 		bool result = false;
-		float num = this.investigative;
-		if (num < 0f)
+		float investigativeScore = this.investigative;
+		if (investigativeScore < 0f)
 		{
-			num = 0f;
+			investigativeScore = 0f;
 		}
-		string text = this.curUniversityState.ToString() ;
-		if (text != null)
+		string universityState = this.curUniversityState.ToString() ;
+		if (universityState != null)
 		{
-			if (!(text == "0"))
+			if (!(universityState == "0"))
 			{
-				if (!(text == "1"))
+				if (!(universityState == "1"))
 				{
-					if (text == "2")
+					if (universityState == "2")
 					{
-						if (num >= this.domesticHigh)
+						if (investigativeScore >= this.domesticHigh)
 						{
 							result = true;
 						}
 					}
 				}
-				else if (num >= this.domesticMid)
+				else if (investigativeScore >= this.domesticMid)
 				{
 					result = true;
 				}
 			}
-			else if (num >= this.domesticLow)
+			else if (investigativeScore >= this.domesticLow)
 			{
 				result = true;
 			}
@@ -1015,33 +1011,33 @@ public class Child
 	{
 		bool result = false;
 		float bestThreeCharatorSum = this.GetBestThreeCharatorSum();
-		float num = bestThreeCharatorSum;
-		num /= 3f;
-		if (num < 0f)
+		float averageScore = bestThreeCharatorSum;
+		averageScore /= 3f;
+		if (averageScore < 0f)
 		{
-			num = 0f;
+			averageScore = 0f;
 		}
-		string text = this.curUniversityState.ToString() ;
-		if (text != null)
+		string universityState = this.curUniversityState.ToString() ;
+		if (universityState != null)
 		{
-			if (!(text == "0"))
+			if (!(universityState == "0"))
 			{
-				if (!(text == "1"))
+				if (!(universityState == "1"))
 				{
-					if (text == "2")
+					if (universityState == "2")
 					{
-						if (num >= this.foreignHigh)
+						if (averageScore >= this.foreignHigh)
 						{
 							result = true;
 						}
 					}
 				}
-				else if (num >= this.foreignMid)
+				else if (averageScore >= this.foreignMid)
 				{
 					result = true;
 				}
 			}
-			else if (num >= this.foreignLow)
+			else if (averageScore >= this.foreignLow)
 			{
 				result = true;
 			}
@@ -1052,16 +1048,16 @@ public class Child
 	public string GetDegreeName()
 	{
 		string result = string.Empty;
-		string text = this.curUniversityState.ToString() ;
-		if (text != null)
+		string universityState = this.curUniversityState.ToString() ;
+		if (universityState != null)
 		{
-			if (!(text == "-1"))
+			if (!(universityState == "-1"))
 			{
-				if (!(text == "0"))
+				if (!(universityState == "0"))
 				{
-					if (!(text == "1"))
+					if (!(universityState == "1"))
 					{
-						if (text == "2")
+						if (universityState == "2")
 						{
 							result = LanguageController.GetText("tx_code_childdoctor");
 						}
@@ -1086,16 +1082,15 @@ public class Child
 
 	public string GetSexName()
 	{
-		string text = LanguageController.GetText("tx_code_child_ManNick");
-		string text2 = this.childSex;
-		if (text2 == "Man")
+		string nickName = LanguageController.GetText("tx_code_child_ManNick");
+		if (this.childSex == "Man")
 		{
-			text = LanguageController.GetText("tx_code_child_ManNick");
+			nickName = LanguageController.GetText("tx_code_child_ManNick");
 		}
 		else
 		{
-			text = LanguageController.GetText("tx_code_child_WomanNick");
+			nickName = LanguageController.GetText("tx_code_child_WomanNick");
 		}
-		return text;
+		return nickName;
 	}
 }
