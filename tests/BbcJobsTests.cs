@@ -215,6 +215,21 @@ public class BbcJobsTests
         NoFaults();
     }
 
+    /// <summary>Another player researches the project, the given number of times, on a connection of its own.</summary>
+    static void OtherResearches(GameServerStandIn server, int projectId, int times)
+    {
+        using (TcpClient other = new TcpClient("127.0.0.1", server.Port))
+        {
+            StreamWriter writer = new StreamWriter(other.GetStream()) { AutoFlush = true };
+            StreamReader reader = new StreamReader(other.GetStream());
+            for (int i = 0; i < times; i++)
+            {
+                writer.Write("[\"research_project\",{\"openid\":\"other\",\"projectId\":" + projectId + "}]\n");
+                reader.ReadLine();
+            }
+        }
+    }
+
     [Fact]
     public void ResearchPaysAndMovesTheProgressAndACompletedProjectTakesNothing()
     {
@@ -233,12 +248,7 @@ public class BbcJobsTests
             Assert.Equal(before - project.GetData().money, player.money);
             Assert.Equal(1, project.GetData().researchCount);
             // another player completes the project; this player's research then finds it complete
-            using (TcpClient other = new TcpClient("127.0.0.1", server.Port))
-            {
-                StreamWriter writer = new StreamWriter(other.GetStream()) { AutoFlush = true };
-                writer.Write("[\"research_project\",{\"openid\":\"other\",\"projectId\":" + project.GetData().serverID + "}]\n");
-                new StreamReader(other.GetStream()).ReadLine();
-            }
+            OtherResearches(server, project.GetData().serverID, 1);
             project.DoResearch();
             FrameUntil(() => project.txProgress.text == "100 %");
             Assert.Equal(before - project.GetData().money, player.money);
@@ -286,16 +296,7 @@ public class BbcJobsTests
             FrameUntil(() => page.txFeedback.text.StartsWith("当前"));
             Assert.Equal("当前" + GameDataController._instance.GetGuestId() + "贡献率最高\n贡献了" + data.money.ToString("N0"), page.txFeedback.text);
             // others complete the project; this player's research then finds it complete and pays nothing
-            using (TcpClient other = new TcpClient("127.0.0.1", server.Port))
-            {
-                StreamWriter writer = new StreamWriter(other.GetStream()) { AutoFlush = true };
-                StreamReader reader = new StreamReader(other.GetStream());
-                for (int i = 0; i < 9; i++)
-                {
-                    writer.Write("[\"research_project\",{\"openid\":\"other\",\"projectId\":" + data.serverID + "}]\n");
-                    reader.ReadLine();
-                }
-            }
+            OtherResearches(server, data.serverID, 9);
             player.money = before;
             button.GetComponent<Button>().onClick.Invoke();
             page.Pay();
