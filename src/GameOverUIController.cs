@@ -608,19 +608,19 @@ public class GameOverUIController : MonoBehaviour, IPointerClickHandler
 
         if (fame >= 1000)
         {
-            ls.unknownTime++;
+            ls.LegendsTime++;
         }
         else if (fame >= 500)
         {
-            ls.littleFameTime++;
+            ls.wellKnownTime++;
         }
         else if (fame >= 60)
         {
-            ls.wellKnownTime++;
+            ls.littleFameTime++;
         }
         else if (fame >= 1)
         {
-            ls.LegendsTime++;
+            ls.unknownTime++;
         }
 
         return ls;

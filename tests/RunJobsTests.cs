@@ -163,8 +163,10 @@ public class RunJobsTests
     [Fact]
     public void GameOverMemoirThenASecondRun()
     {
-        Begin();
+        Player player = Begin();
         int points = PlayerPrfsTools.PlayData.sciencePoint;
+        int legends = PlayerPrfsTools.PlayData.LegendsTime;
+        player.ChangeReputation(1000 - player.GetReputation());
         GameDataController.year = 70;
         Ui.OnClickNextYear();
         Ui.OnClickNextYear();
@@ -177,6 +179,9 @@ public class RunJobsTests
         Assert.True(gameOver.Ok_Button.activeSelf);
         Assert.True(PlayerPrfsTools.PlayData.sciencePoint > points);
         Assert.Contains("\"name\":\"Player\",\"money\":100000", PlayerPrefs.GetString("RanklistData"));
+        // A run ending with a fame of 1000 counts toward the gold plaque (legends), none of the lower ones.
+        Assert.Equal(legends + 1, PlayerPrfsTools.PlayData.LegendsTime);
+        Assert.Equal(0, PlayerPrfsTools.PlayData.unknownTime);
 
         // The Ok button: the data reset, the game-over panel closed and the menu shown.
         gameOver.ResetData();
