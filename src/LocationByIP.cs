@@ -89,7 +89,7 @@ public class Content//"经过坐标转换后的经纬度"
 {
     public string address;//"当前定位的大致地址"
     public Address_Detail address_detail;
-    public long point = 0;
+    public Point point;
 
 }
 

@@ -1,9 +1,9 @@
 // Stand-in for the two web services that LocationByIP asks (not part of the first commit): the
 // address service (www.3322.org/dyndns/getip: the caller's address as the server sees it, the first
 // line of the text) and the IP location service (api.map.baidu.com/location/ip: for the address in
-// `ip`, JSON with `status` and `content.address_detail.province`). A small HTTP server on
-// 127.0.0.1; the provinces come from the address ranges in LocationRanges.txt, and an address
-// outside them answers a failing status and no province.
+// `ip`, JSON with `status`, `content.address_detail.province` and `content.point` {x, y}). A small
+// HTTP server on 127.0.0.1; the provinces and points come from the address ranges in
+// LocationRanges.txt, and an address outside them answers a failing status and no province.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,7 +17,7 @@ using System.Web;
 public sealed class LocationServerStandIn : IDisposable
 {
     readonly TcpListener listener;
-    readonly List<(IPNetwork range, string province)> ranges = new List<(IPNetwork, string)>();
+    readonly List<(IPNetwork range, string province, string x, string y)> ranges = new List<(IPNetwork, string, string, string)>();
 
     public int Port;
 
@@ -26,12 +26,12 @@ public sealed class LocationServerStandIn : IDisposable
     {
         listener = new TcpListener(IPAddress.Loopback, port);
         Port = port;
-        // One range a line: "address/prefix-length province".
+        // One range a line: "address/prefix-length province x y" (x, y: the point's longitude and latitude).
         foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "LocationRanges.txt")))
         {
             string[] parts = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            if (parts.Length == 2)
-                ranges.Add((IPNetwork.Parse(parts[0]), parts[1]));
+            if (parts.Length == 4)
+                ranges.Add((IPNetwork.Parse(parts[0]), parts[1], parts[2], parts[3]));
         }
     }
 
@@ -84,15 +84,15 @@ public sealed class LocationServerStandIn : IDisposable
         }
     }
 
-    /// <summary>Status 0 and the province of the range that holds the address, or a failing status (1) and no content.</summary>
+    /// <summary>Status 0 and the province and point of the range that holds the address, or a failing status (1) and no content.</summary>
     string Locate(string ip)
     {
         if (IPAddress.TryParse(ip, out IPAddress address))
         {
-            foreach ((IPNetwork range, string province) in ranges)
+            foreach ((IPNetwork range, string province, string x, string y) in ranges)
             {
                 if (range.Contains(address))
-                    return JsonSerializer.Serialize(new { status = 0, content = new { address_detail = new { province } } });
+                    return JsonSerializer.Serialize(new { status = 0, content = new { address_detail = new { province }, point = new { x, y } } });
             }
         }
         return JsonSerializer.Serialize(new { status = 1 });
