@@ -239,7 +239,7 @@ public class SealController : MonoBehaviour
 		if (profit > 0)
 		{
 
-			long priceTotal_middle = Convert.ToInt64(temp * sealPrice * ((100 + m_Player.sealItemUpRate) / 100f));
+			long priceTotal_middle = Convert.ToInt64(temp * (ifCanSeal ? sealPrice : Convert.ToInt64(sealPrice * 0.5f)) * ((100 + m_Player.sealItemUpRate) / 100f));
 
 			long raisedProfit = priceTotal_middle - Convert.ToInt64(temp * m_pack_Data.GetPerPrice());
 

@@ -314,6 +314,23 @@ public class RunJobsTests
         room.OnClickBuy();
         Assert.Equal(100000 - 3 * goods.price - 20000, player.money);
         Assert.Equal("( 3/102 )", pack.showPackCount_UI.text);
+
+        // Where the game allows it, goods the market no longer sells go at half price. Their market
+        // price has since risen fourfold, so half of it still profits: the total shown is what the sale pays.
+        GameDataController.allowGoodsSealByHalfPrice = true;
+        ItemData data = goods.GetData();
+        data.price_min = data.price_max = 4 * goods.price;
+        data.p_Low = data.p_Height = 0;
+        data.CalculateCurrentPrice();
+        GameDataController._instance.currentItems.Remove(data);
+        Scene.Get<ShopController>().UpdateShop();
+        long money = player.money;
+        pack.transform.GetChild(0).GetComponent<Item_Pack>().OnClickItem();
+        sell.input_UI.text = "1";
+        sell.OnEndEdit();
+        Assert.Equal(LanguageController.GetText("tx_code_saleGet") + (2 * goods.price).ToString("N0"), sell.hintTotal_UI.text);
+        sell.OnClickSealItem();
+        Assert.Equal(money + 2 * goods.price, player.money);
         NoFaults();
     }
 
