@@ -81,10 +81,6 @@ public class DailyEvent_Choice :DailyEvent_ChoiceAndResult_Base {
         {
             return false;
         }
-        if (m_Player.money <= 0)
-        {
-            return true;
-        }
         if (m_Player.money + this.money < 0 || GameDataController.isill)
         {
             return false;

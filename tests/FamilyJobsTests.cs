@@ -407,6 +407,13 @@ public class FamilyJobsTests
         Assert.Equal(10000, player.money);
         Assert.False(daily.gameObject.activeSelf);
         Assert.Equal(LanguageController.GetText("tx_code_NotEnoughMoney_tip"), GameHintController._instance.hint_Text.text);
+        // With no money at all, the same refusal.
+        daily.gameObject.SetActive(true);
+        player.money = 0;
+        GameHintController._instance.hint_Text.text = string.Empty;
+        takeOver.ChoicEvent();
+        Assert.Equal(0, player.money);
+        Assert.Equal(LanguageController.GetText("tx_code_NotEnoughMoney_tip"), GameHintController._instance.hint_Text.text);
 
         player.money = 100000;
         takeOver.RollResult();
